@@ -1,0 +1,13 @@
+using System.Collections;
+
+public class CExclusionPath
+{
+	public defPathType pathType;
+	public readonly ArrayList points = new ArrayList();
+
+	public CExclusionPath()
+	{
+		// The list is already empty when created.
+		points.Clear();
+	}
+}

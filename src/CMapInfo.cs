@@ -1,0 +1,538 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Windows.Forms;
+using GardeRa;
+
+public partial class CMapInfo { // Class to store map information
+	public TextureBrush tBrush; // Brush for ambient light
+	public Image mapImage; // Map image
+	public Int32 mapWidth; // Map page width
+	public Int32 mapHeight; // Map page height
+	public Int32 mapCenterX; // Map center X
+	public Int32 mapCenterY; // Map center Y
+	public Int32 mapGridX10; // Grid X10
+	public Int32 mapGridY10; // Grid Y10
+	public float mapSize10f; // Map size float
+	public defGridType gridType; // Map grid type (square, hex rows, etc.)
+	public ArrayList icons = new ArrayList();
+	public ArrayList markers = new ArrayList();
+	public ArrayList effects = new ArrayList();
+	public ArrayList infoboxes = new ArrayList();
+	public ArrayList sketches = new ArrayList();
+	public ArrayList gridRectCorners = new ArrayList();
+	public defAmbientLightType ambientLightType; // Ambient light type
+	public ArrayList lights = new ArrayList();
+	public ArrayList walls = new ArrayList();
+	public CMapLight darkvisionSource;
+	public ArrayList indicators = new ArrayList();
+	public ArrayList shapes = new ArrayList();
+	public UInt32 arrowPointQty;
+	public PointF[] arrowPoints = new PointF[2];
+	public CMapPath path;
+	public String fileName; // Map filename (local to this machine)
+	public Int32 fileSize; // Map filesize in bytes
+	public String fileDate; // Map file date/time
+	public CFileItem fileItemRef; // Refers to the map's file item, which includes HashCode
+	public static Int32 nextMapID;
+	public String campaignNotes;
+	public ArrayList PCicons;
+	public ArrayList exclusionPaths = new ArrayList();
+	public ArrayList rulers = new ArrayList();
+	public Boolean eraserVisible;
+	public Int32 eraserRadius;
+	public Int32 eraserX;
+	public Int32 eraserY;
+	public TextureBrush paperImageBrush;
+	public CCombatInfo combat = new CCombatInfo();
+	
+	/// <summary>
+	/// Darkvision starts as a zero-radius light that is switched off, so it exists before any map
+	/// loads.
+	/// </summary>
+	public CMapInfo() { // Constructor
+		path = new CMapPath();
+		darkvisionSource = new CMapLight();
+		darkvisionSource.radius = 0;
+		darkvisionSource.on = false;
+		darkvisionSource.type = defLightType.deflighttype_darkvision;
+		eraserVisible = false;
+		paperImageBrush = null;
+	}
+	
+	/// <summary>
+	/// Shifts every placed item by the same offset, in tenth units, so they stay aligned with the
+	/// map. Any new item list must be added here too, or it will drift.
+	/// </summary>
+	public void AdjustCoords(Int32 p_X10, Int32 p_Y10) {
+		foreach (CMapIcon mapIcon in icons)
+			mapIcon.AdjustCoords(p_X10, p_Y10);
+		foreach (CMapMarker mapMarker in markers)
+			mapMarker.AdjustCoords(p_X10, p_Y10);
+		arrowPoints[0].X += (Single)p_X10;
+		arrowPoints[0].Y += (Single)p_Y10;
+		arrowPoints[1].X += (Single)p_X10;
+		arrowPoints[1].Y += (Single)p_Y10;
+		path.AdjustCoords(p_X10, p_Y10);
+		foreach (CMapPath ruler in rulers)
+			ruler.AdjustCoords(p_X10, p_Y10);
+		foreach (CMapEffect mapEffect in effects)
+			mapEffect.AdjustCoords(p_X10, p_Y10);
+		foreach (CMapInfoBox mapInfoBox in infoboxes)
+			mapInfoBox.AdjustCoords(p_X10, p_Y10);
+		foreach (CMapLight mapLight in lights)
+			mapLight.AdjustCoords(p_X10, p_Y10);
+		foreach (CMapWall mapWall in walls)
+			mapWall.AdjustCoords(p_X10, p_Y10);
+		foreach (CMapIndicator mapIndicator in indicators)
+			mapIndicator.AdjustCoords(p_X10, p_Y10);
+		foreach (CMapShape mapShape in shapes)
+			mapShape.AdjustCoords(p_X10, p_Y10);
+		foreach (CMapSketch mapSketch in sketches)
+			mapSketch.AdjustCoords(p_X10, p_Y10);
+		foreach (CExclusionPath exclusionPath in exclusionPaths)
+			exclusionPath.AdjustCoords(p_X10, p_Y10);
+		darkvisionSource.x += p_X10;
+		darkvisionSource.y += p_Y10;
+	}
+	
+	/// <summary>
+	/// Empties all map content but keeps the lists themselves. The darkvision source is switched
+	/// off rather than replaced, because the constructor created it once.
+	/// </summary>
+	public void ClearLists() {
+		icons.Clear();
+		markers.Clear();
+		effects.Clear();
+		exclusionPaths.Clear();
+		infoboxes.Clear();
+		sketches.Clear();
+		gridRectCorners.Clear();
+		lights.Clear();
+		walls.Clear();
+		indicators.Clear();
+		shapes.Clear();
+		path.Reset();
+		rulers.Clear();
+		darkvisionSource.on = false;
+		eraserVisible = false;
+	}
+	
+	/// <summary>
+	/// Rebuilds the combatant list from ids separated by ';', keeping their order. Empty pieces,
+	/// such as the one after a trailing ';', are skipped. Ids with no matching icon are dropped,
+	/// and a repeated id adds the icon twice. Non-numeric text makes Convert.ToInt32 throw after
+	/// the list has already been cleared.
+	/// </summary>
+	public void ProcessCombatantList(String p_list) { // Rebuilds Combatants ArrayList from string
+		String[] stringArray = p_list.Split(';');
+		combat.combatants.Clear();
+		foreach (String s in stringArray) {
+			if (s != "") {
+				foreach (CMapIcon mapIcon in icons) {
+					if (mapIcon.id == Convert.ToInt32(s)) {
+						CCombatant combatant = new CCombatant();
+						combatant.mapIconRef = mapIcon;
+						combat.combatants.Add(combatant);
+						break;
+					}
+				}
+			}
+		}
+	}
+	
+	/// <summary>
+	/// Each Find method returns the first item with a matching id, or null when there is none.
+	/// </summary>
+	public CMapIcon FindIcon(Int32 p_id) {
+		CMapIcon mapIcon;
+		foreach (CMapIcon s_mapIcon in icons) {
+			mapIcon = s_mapIcon;
+			if (mapIcon.id == p_id)
+				return mapIcon;
+		}
+		return null;
+	}
+	
+	public CMapInfoBox FindInfoBox(Int32 p_id) {
+		CMapInfoBox mapInfoBox;
+		foreach (CMapInfoBox s_mapInfoBox in infoboxes) {
+			mapInfoBox = s_mapInfoBox;
+			if (mapInfoBox.id == p_id)
+				return mapInfoBox;
+		}
+		return null;
+	}
+	
+	public CMapMarker FindMarker(Int32 p_id) {
+		CMapMarker mapMarker;
+		foreach (CMapMarker s_mapMarker in markers) {
+			mapMarker = s_mapMarker;
+			if (mapMarker.id == p_id)
+				return mapMarker;
+		}
+		return null;
+	}
+	
+	public CMapEffect FindEffect(Int32 p_id) {
+		CMapEffect mapEffect;
+		foreach (CMapEffect s_mapEffect in effects) {
+			mapEffect = s_mapEffect;
+			if (mapEffect.id == p_id)
+				return mapEffect;
+		}
+		return null;
+	}
+	
+	public CMapLight FindLight(Int32 p_id) {
+		CMapLight mapLight;
+		foreach (CMapLight s_mapLight in lights) {
+			mapLight = s_mapLight;
+			if (mapLight.id == p_id)
+				return mapLight;
+		}
+		return null;
+	}
+	
+	public CMapIndicator FindIndicator(Int32 p_id) {
+		CMapIndicator mapIndicator;
+		foreach (CMapIndicator s_mapIndicator in indicators) {
+			mapIndicator = s_mapIndicator;
+			if (mapIndicator.id == p_id)
+				return mapIndicator;
+		}
+		return null;
+	}
+	
+	public CMapWall FindWall(Int32 p_id) {
+		CMapWall mapWall;
+		foreach (CMapWall s_mapWall in walls) {
+			mapWall = s_mapWall;
+			if (mapWall.id == p_id)
+				return mapWall;
+		}
+		return null;
+	}
+	
+	public CMapShape FindShape(Int32 p_id) {
+		CMapShape mapShape;
+		foreach (CMapShape s_mapShape in shapes) {
+			mapShape = s_mapShape;
+			if (mapShape.id == p_id)
+				return mapShape;
+		}
+		return null;
+	}
+	
+	/// <summary>
+	/// Every icon starts at -255000, which is below any rolled initiative and matches the floor
+	/// used when a round closes. Round 0 makes the first AdvanceTurn only open round 1.
+	/// </summary>
+	public void StartCombat() {
+		combat.inCombat = true;
+		combat.combatants.Clear();
+		combat.currentCombatantIndex = -1;
+		combat.currentCombatantIconID = 0;
+		combat.round = 0;
+		foreach (CMapIcon icon in icons)
+			icon.initRolled = -255000; // Negative initRolled indicates the combatant will not go in combat (e.g. hasn't rolled initiative yet)
+	}
+	
+	public void EndCombat() {
+		combat.inCombat = false;
+	}
+	
+	/// <summary>
+	/// Ticks timers once per round. Effects already at 0 or less are dropped, and all others lose
+	/// one round. Stepping ctr back after RemoveAt keeps the element that slid into that slot from
+	/// being skipped.
+	/// </summary>
+	public void RemoveExpiredSpellEffects() {
+		CSpellEffect spellEffect = null;
+		for (Int32 ctr = 0; ctr < combat.spellEffects.Count; ctr++) { // Remove expired spell effects
+			spellEffect = ((CSpellEffect)(combat.spellEffects[ctr]));
+			if (spellEffect.roundsLeft <= 0) {
+				combat.spellEffects.RemoveAt(ctr);
+				ctr--;
+			} else {
+				spellEffect.roundsLeft--;
+			}
+		}
+	}
+	
+	/// <summary>
+	/// Announces timers whose initValue is greater than p_minInit and at most p_maxInit. An empty
+	/// p_filePath means nothing is logged to file. Timers at 0 rounds are reported as expired, and
+	/// the others are reported with a count that is singular at exactly 1.
+	/// </summary>
+	public void ExpireSpellEffects(RichTextBox p_output, Int32 p_maxInit, Int32 p_minInit, String p_filePath) {
+		CSpellEffect spellEffect = null;
+		for (Int32 ctr = 0; ctr < combat.spellEffects.Count; ctr++) { // Print any expired spell effects
+			spellEffect = ((CSpellEffect)(combat.spellEffects[ctr]));
+			if ((spellEffect.initValue > p_minInit) && (spellEffect.initValue <= p_maxInit)) {
+				// Spell effect is flagged for this initiative
+				if (spellEffect.roundsLeft == 0) {
+					// Spell expired
+					if (p_filePath != "")
+						Tools.AddToChatControl(p_output, "* [b]Timer '" + spellEffect.spell + "' just expired", true, p_filePath);
+					else
+						Tools.AddToChatControl(p_output, "* [b]Timer '" + spellEffect.spell + "' just expired");
+				} else {
+					if (p_filePath != "")
+						if (spellEffect.roundsLeft == 1)
+							Tools.AddToChatControl(p_output, "* [b]Timer '" + spellEffect.spell + "' " + spellEffect.roundsLeft + " round left", true, p_filePath);
+						else
+							Tools.AddToChatControl(p_output, "* [b]Timer '" + spellEffect.spell + "' " + spellEffect.roundsLeft + " rounds left", true, p_filePath);
+					else if (spellEffect.roundsLeft == 1)
+						Tools.AddToChatControl(p_output, "* [b]Timer '" + spellEffect.spell + "' " + spellEffect.roundsLeft + " round left");
+					else
+						Tools.AddToChatControl(p_output, "* [b]Timer '" + spellEffect.spell + "' " + spellEffect.roundsLeft + " rounds left");
+				}
+			}
+		}		
+	}
+	
+	/// <summary>
+	/// Steps to the next living combatant and returns false only when nobody can act. Index -1
+	/// means the top of a round, with no one up yet. Round 0 only arms round 1. Every step
+	/// announces timers whose initValue lies in the window from the new initiative (exclusive) to
+	/// the old one (inclusive). For example, with initiatives 18, 12 and 5, moving from 18 to 12
+	/// reports effects at 13 to 18.
+	/// </summary>
+	public Boolean AdvanceTurn(RichTextBox p_output, String p_filePath) {
+		if (combat.round == 0) {
+			combat.round = 1;
+			combat.currentCombatantIndex = -1;
+			combat.currentCombatantIconID = 0;
+			return true;
+		} else {
+			if (combat.currentCombatantIndex == -1) {
+				if (combat.combatants.Count > 0) {
+					Int32 index = 0;
+					foreach (CCombatant combatant in combat.combatants) {
+						if (combatant.mapIconRef.combatStatus != defCombatStatus.defcombatstatus_dead) {
+							combat.currentCombatantIndex = (Int32)index;
+							combat.currentCombatantIconID = combatant.mapIconRef.id;
+							// The first turn of a round covers everything above the first
+							// combatant's initiative, up to the 255000 ceiling.
+							this.ExpireSpellEffects(p_output, 255000, ((CCombatant)(combat.combatants[index])).mapIconRef.initRolled, p_filePath);
+							return true;
+						}
+						index++;
+					}
+					combat.currentCombatantIconID = 0;
+					return false;
+				} else {
+					combat.currentCombatantIconID = 0;
+					return false;
+				}
+			} else {
+				Boolean activeCombatantRemaining = false;
+				foreach (CCombatant combatant in combat.combatants)
+					if (combatant.mapIconRef.combatStatus != defCombatStatus.defcombatstatus_dead)
+						activeCombatantRemaining = true;
+				if (!activeCombatantRemaining)
+					return false;
+				
+				// If we get this far, there are living combatants
+				Int32 ctr = combat.currentCombatantIndex;
+				// This loop always ends. A living combatant is known to exist, and reaching the
+				// last index returns.
+				for (;;) { // infinite loop - don't worry; breaks out when we've selected a living combatant
+					// Past the last combatant, the round closes. The rest of the initiative range
+					// is announced, timers tick, and the index goes back to -1.
+					if (!(ctr < combat.combatants.Count - 1)) { // last item in list (or beyond)
+						Int32 fromInit = ((CCombatant)combat.combatants[ctr]).mapIconRef.initRolled;
+						combat.round++;
+						this.ExpireSpellEffects(p_output, fromInit, -255000, p_filePath);
+						RemoveExpiredSpellEffects();
+						combat.currentCombatantIndex = -1;
+						combat.currentCombatantIconID = 0;
+						return true;
+					} else {
+						Int32 fromInit = ((CCombatant)combat.combatants[ctr]).mapIconRef.initRolled;
+						ctr++;
+						// Dead combatants are passed over, but the initiative window still slides
+						// across them, so their timers are announced.
+						this.ExpireSpellEffects(p_output, fromInit, ((CCombatant)combat.combatants[ctr]).mapIconRef.initRolled, p_filePath);
+					}
+					if (((CCombatant)combat.combatants[ctr]).mapIconRef.combatStatus != defCombatStatus.defcombatstatus_dead) {
+						combat.currentCombatantIndex = (Int32)ctr;
+						combat.currentCombatantIconID = ((CCombatant)combat.combatants[ctr]).mapIconRef.id;
+						return true;
+					}
+				}
+			}
+		}
+	}
+	
+	/// <summary>
+	/// Returns null at the top of a round, when the index is -1.
+	/// </summary>
+	public CMapIcon GetCurrentCombatantantIcon() {
+		return (combat.currentCombatantIndex != -1) ? ((CCombatant)(combat.combatants[combat.currentCombatantIndex])).mapIconRef : null;
+	}
+	
+	/// <summary>
+	/// Returns true when removing the icon moved the turn on. Removing anyone else only keeps the
+	/// current index pointing at the same combatant.
+	/// </summary>
+	public Boolean RemoveCombatant(CMapIcon p_icon, RichTextBox p_output, String p_filePath) {
+		if ((Object)p_icon != (Object)combat.GetCurrentCombatantIcon()) {
+			UInt32 index = 0;
+			foreach (CCombatant combatant in combat.combatants) {
+				if (combatant.mapIconRef == p_icon) {
+					// Removing inside the foreach is tolerated only because the method returns
+					// right after.
+					combat.combatants.Remove(combatant);
+					// The index type is unsigned, but both values are non-negative here, so the
+					// comparison holds.
+					if (index < combat.currentCombatantIndex)
+						combat.currentCombatantIndex--;
+					return false; // Return false = do not advance turn
+				}
+				index++;
+			}
+			return false; // Return false = do not advance turn
+		} else { // Removing the current combatant - have to advance first - GFLOM :)
+			if (p_filePath != "")
+				Tools.AddToChatControl(p_output, "* [b]Turn automatically advanced by removing icon...", true, p_filePath);
+			else
+				Tools.AddToChatControl(p_output, "* [b]Turn automatically advanced by removing icon...");
+			// The turn is advanced before the combatant is removed, so that the next combatant is
+			// up. If advancing closes the round, the index stays at -1 and no shift is needed.
+			this.AdvanceTurn(p_output, p_filePath);
+			UInt32 index = 0;
+			foreach (CCombatant combatant in combat.combatants) {
+				if (combatant.mapIconRef == p_icon) {
+					combat.combatants.Remove(combatant);
+					if (combat.currentCombatantIndex != -1) {
+						// The new current combatant sat after the removed entry, so its index
+						// drops by one.
+						if (combat.currentCombatantIndex > index)
+							combat.currentCombatantIndex--;
+						combat.currentCombatantIconID = (combat.currentCombatantIndex >= 0) ? ((CCombatant)(combat.combatants[combat.currentCombatantIndex])).mapIconRef.id : 0;
+					}
+					return true; // Return true = advance turn
+				}
+				index++;
+			}
+			combat.currentCombatantIconID = (combat.currentCombatantIndex >= 0) ? ((CCombatant)(combat.combatants[combat.currentCombatantIndex])).mapIconRef.id : 0;
+			return true; // Return true = advance turn
+		}
+	}
+	
+	/// <summary>
+	/// Lets a waiting combatant act now. It takes the current combatant's initiative and is
+	/// inserted at the current index, so it becomes the one up. The combatants after it are lowered
+	/// by one until a strict gap appears. For example, 15(current), 15, 14, 10 with 9 triggering
+	/// becomes 15(trig), 14, 13, 10.
+	/// </summary>
+	public Boolean SetIconTriggeredAction(CMapIcon p_icon) {
+		if (combat.inCombat) {
+			if (combat.currentCombatantIndex == -1) {
+				return false;
+			} else {
+				UInt32 index = 0;
+				CCombatant combatantAbout = null;
+				foreach (CCombatant combatant in combat.combatants)
+					if ((Object)combatant.mapIconRef == (Object)p_icon) {
+						combatantAbout = combatant;
+						break;
+					} else {
+						index++;
+					}
+				
+				if (combatantAbout != null) {
+					// If the combatant we're about (the one in combatantAbout) IS the one that's Up, then don't allow a triggered action
+					if (index == combat.currentCombatantIndex)
+						return false;
+					
+					// Flag any expired effects to decrement...
+					// Remove the combatantAbout from the list and re-insert it so it appears next up
+					// Note the icon will appear under current w/o moving it, if its initiative IDENTICALLY matches that of the current combatant
+					combat.combatants.RemoveAt((Int32)index);
+					// Removing an entry ahead of the current one shifts the current index down
+					// one. This must happen before the current index is read.
+					if (index < combat.currentCombatantIndex)
+						combat.currentCombatantIndex--;
+					combatantAbout.mapIconRef.initRolled = ((CCombatant)combat.combatants[combat.currentCombatantIndex]).mapIconRef.initRolled;
+					combat.combatants.Insert(combat.currentCombatantIndex, combatantAbout);
+					for (Int32 ctr = combat.currentCombatantIndex + 1; ctr < combat.combatants.Count; ctr++) {
+						// Each timer is flagged with the initiative value it had before that value
+						// is lowered. The flagged timers are then adjusted once, after the loop.
+						combat.FlagSpellsToDecrement(((CCombatant)combat.combatants[ctr]).mapIconRef.initRolled);
+						((CCombatant)combat.combatants[ctr]).mapIconRef.initRolled--;
+						if ((ctr < combat.combatants.Count - 1) && (((CCombatant)combat.combatants[ctr]).mapIconRef.initRolled > ((CCombatant)combat.combatants[ctr + 1]).mapIconRef.initRolled))
+							break;
+					}
+					combat.currentCombatantIconID = combatantAbout.mapIconRef.id;
+					combat.DecrementFlaggedSpells();
+					return true;
+				} else {
+					return false;
+				}
+			}
+		} else {
+			return false;
+		}
+	}
+	
+	/// <summary>
+	/// Delays a combatant to act right after the current one. It gets the current initiative minus
+	/// 1, and any following exact ties are pushed down one at a time. For example, 12(current), 11,
+	/// 10 with a delayed combatant becomes 12, 11(delayed), 10, 9.
+	/// </summary>
+	public Boolean SetIconEndDelay(CMapIcon p_icon) {
+		if (combat.inCombat) {
+			if (combat.currentCombatantIndex == -1) {
+				return false;
+			} else {
+				Int32 index = 0;
+				CCombatant combatantAbout = null;
+				foreach (CCombatant combatant in combat.combatants)
+					if ((Object)combatant.mapIconRef == (Object)p_icon) {
+						combatantAbout = combatant;
+						break;
+					} else {
+						index++;
+					}
+				
+				if (combatantAbout != null) {
+					// If the combatant we're about (the one in combatantAbout) IS the one that's Up, then don't allow a delay
+					if (index == combat.currentCombatantIndex)
+						return false;
+					
+					// Remove the combatantAbout from the list and re-insert it in front of any binding ties
+					// Note the icon will appear under current w/o moving it, if its initiative IDENTICALLY matches that of the current combatant
+					combat.combatants.RemoveAt(index);
+					if (index < combat.currentCombatantIndex)
+						combat.currentCombatantIndex--;
+					combatantAbout.mapIconRef.initRolled = ((CCombatant)combat.combatants[combat.currentCombatantIndex]).mapIconRef.initRolled - 1;
+					combat.combatants.Insert(combat.currentCombatantIndex + 1, combatantAbout);
+					// The cascade stops at the first pair that is not tied, so lower combatants
+					// keep their values.
+					for (Int32 ctr = combat.currentCombatantIndex + 1; ctr < combat.combatants.Count - 1; ctr++) {
+						if (((CCombatant)combat.combatants[ctr]).mapIconRef.initRolled == ((CCombatant)combat.combatants[ctr + 1]).mapIconRef.initRolled) {
+							combat.FlagSpellsToDecrement(((CCombatant)combat.combatants[ctr + 1]).mapIconRef.initRolled);
+							((CCombatant)combat.combatants[ctr + 1]).mapIconRef.initRolled--;
+						} else
+							break;
+					}
+					combat.DecrementFlaggedSpells();
+					return true;
+				} else {
+					return false;
+				}
+			}
+		} else {
+			return false;
+		}
+	}
+	
+	public void SubtractPaths(PictureBox p_picture, Region p_Region, ArrayList p_Shapes, Int32 p_originX, Int32 p_originY, Single p_zoom, Graphics p_G) {
+		SubtractPaths(p_picture, p_Region, p_Shapes, p_originX, p_originY, p_zoom, p_G, 0, 0, 0, false, false);
+	}
+}

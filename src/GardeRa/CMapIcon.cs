@@ -1,0 +1,329 @@
+using System;
+using System.Drawing;
+
+namespace GardeRa
+{
+	/// <summary>
+	/// A creature or feature on the map with hit point tracking and an optional image from the file
+	/// registry.
+	/// </summary>
+	public class CMapIcon 
+	{
+		public int id;
+		public int userID;
+		public string name;
+		public string AC;
+		public string speed;
+		public uint hitPoints;
+		public uint damage;
+		public uint nonlethal;
+		public uint tempHP;
+		public int deadHP;
+		public int initMod;
+		public uint sizeFt;
+		public bool visible;
+		public bool pc;
+		public bool feature;
+		public bool locked;
+		public int initRolled;
+		public defCombatStatus combatStatus;
+		public string conditions;
+		public string effects;
+		public int x, y;
+		
+		public CFileItem fileItemRef;
+
+		public bool highlighted;
+		public bool caption;
+		public bool selected;
+		public int contextMapX, contextMapY;
+
+		public int ULX;
+		public int LRX;
+		public int ULY;
+		public int LRY;
+		
+		public int initULX;
+		public int initLRX;
+		public int initULY;
+		public int initLRY;
+
+		public long pathTimeEnd;
+		public int oldX, oldY;
+		public System.Drawing.Color pathColor;
+		public bool pathDrawn;
+		public int markedID;
+		public int cursedID;
+		public int quarryID;
+		public bool quarried;
+		public bool lowLightVision;
+		public int darkVisionRange;
+		public string tabName;
+		public bool tabTypeCharacter;
+
+		public CMapIcon()
+		{
+			this.highlighted  = false;
+			this.caption      = false;
+			this.selected     = false;
+			this.id           = (int)0;
+			this.damage       = (uint)0;
+			this.nonlethal    = (uint)0;
+			this.userID       = (int)0;
+			this.hitPoints    = (uint)10;
+			this.tempHP       = (uint)0;
+			this.deadHP       = -10;
+			this.initMod      = (int)0;
+			this.sizeFt       = (uint)5;
+			this.AC           = "??";
+			this.speed        = "??";
+			// Sentinel for "no initiative rolled yet".
+			this.initRolled   = -255000;
+			this.visible      = false;
+			this.pc           = false;
+			this.locked       = false;
+			this.feature      = false;
+			this.fileItemRef  = null;
+			this.combatStatus = defCombatStatus.COMBAT_STATUS_DISABLED;
+			this.conditions   = "";
+			this.effects      = "";
+			DateTime pathTimeStart = System.DateTime.Now;
+			this.pathTimeEnd  = pathTimeStart.Ticks;
+			this.pathDrawn    = false;
+			this.markedID     = 0;
+			this.cursedID     = 0;
+			this.quarryID     = 0;
+			this.quarried     = false;
+			this.lowLightVision = false;
+			this.darkVisionRange = 0;
+			this.tabName = "";
+			this.tabTypeCharacter = false;
+		}
+		
+		public void AdjustCoords(int p_X10, int p_Y10)
+		{
+			this.x += p_X10;
+			this.y += p_Y10;
+			// The previous position is shifted too so path drawing between old and new stays
+			// consistent.
+			this.oldX += p_X10;
+			this.oldY += p_Y10;
+		}
+
+		/// <summary>
+		/// Colour matches the band chosen by GetHPStatusString, checked in the same order: green
+		/// when unharmed or under a quarter of combined hp, yellow from a quarter, orange from
+		/// half, red from three quarters and at or past zero.
+		/// </summary>
+		public Color GetHPStatusColor()
+		{
+			Color tempColor;
+
+			uint bottom1;
+			uint bottom2;
+			uint bottom3;
+
+			uint hpCombined = this.hitPoints + this.tempHP;
+
+			unchecked
+			{
+				// Half rounded up; e.g. 15 combined hp gives bottom1 8, bottom2 3, bottom3 11.
+				bottom1 = hpCombined - hpCombined/2;
+				bottom2 = hpCombined/4;
+				bottom3 = (uint)(hpCombined * 0.75);
+			}
+
+			if (this.damage + this.nonlethal == 0)
+			{
+				tempColor = Color.FromArgb(0xFF, 0x00, 0xFF, 0x00);
+			}
+			else if (this.damage >= (uint)((int)hpCombined - this.deadHP))
+			{
+				tempColor = Color.FromArgb(0xFF, 0xFF, 0x00, 0x00);
+			}
+			else if (this.damage + this.nonlethal > hpCombined)
+			{
+				tempColor = Color.FromArgb(0xFF, 0xFF, 0x00, 0x00);
+			}
+			else if (this.damage + this.nonlethal == hpCombined)
+			{
+				if (this.nonlethal > 0)
+				{
+					tempColor = Color.FromArgb(0xFF, 0xFF, 0x00, 0x00);
+				}
+				else
+				{
+					tempColor = Color.FromArgb(0xFF, 0xFF, 0x00, 0x00);
+				}
+			}
+			else if (this.damage + this.nonlethal >= bottom3)
+			{
+				tempColor = Color.FromArgb(0xFF, 0xFF, 0x00, 0x00);
+			}
+			else if (this.damage + this.nonlethal >= bottom1)
+			{
+				tempColor = Color.Orange;
+			}
+			else if (this.damage + this.nonlethal >= bottom2)
+			{
+				tempColor = Color.FromArgb(0xFF, 0xFF, 0xFF, 0x00);
+			}
+			else
+			{
+				tempColor = Color.FromArgb(0xFF, 0x00, 0xFF, 0x00);
+			}
+
+			return tempColor;
+		}
+
+		/// <summary>
+		/// Order matters: Dead is tested before Unconscious, so nonlethal damage never brings a
+		/// creature to Dead.
+		/// </summary>
+		public string GetHPStatusString()
+		{
+			string tempStr;
+
+			uint bottom1;
+			uint bottom2;
+			uint bottom3;
+
+			uint hpCombined = this.hitPoints + this.tempHP;
+
+			unchecked
+			{
+				bottom1 = hpCombined - hpCombined/2;
+				bottom2 = hpCombined/4;
+				bottom3 = (uint)(hpCombined * 0.75);
+			}
+
+			if (this.damage + this.nonlethal == 0)
+			{
+				tempStr = "Unscathed";
+			}
+			else if (this.damage >= (uint)((int)hpCombined - this.deadHP))
+			{
+				tempStr = "Dead";
+			}
+			else if (this.damage + this.nonlethal > hpCombined)
+			{
+				tempStr = "Unconscious";
+			}
+			else if (this.damage + this.nonlethal == hpCombined)
+			{
+				if (this.nonlethal > 0)
+				{
+					tempStr = "Staggered";
+				}
+				else
+				{
+					tempStr = "Disabled";
+				}
+			}
+			else if (this.damage + this.nonlethal >= bottom3)
+			{
+				tempStr = "Near Death";
+			}
+			else if (this.damage +this.nonlethal >= bottom1)
+			{
+				tempStr = "Badly Hurt";
+			}
+			else if (this.damage + this.nonlethal >= bottom2)
+			{
+				tempStr = "Hurt";
+			}
+			else
+			{
+				tempStr = "Lightly Hurt";
+			}
+
+			return tempStr;
+		}
+
+		public string GetToolTip(bool p_showHPDetail)
+		{
+			string tempStr = null;
+
+			tempStr = "";
+			if (this.AC != "??")
+			{
+				tempStr = "AC " + this.AC;
+			}
+
+			if (this.speed != "??")
+			{
+				if (tempStr != "")
+				{
+					tempStr += "; ";
+				}
+				tempStr += "Spd " + this.speed;
+			}
+
+			uint NLTemp;
+			int hpTemp;
+			// The hp figure counts only lethal damage, so it can be negative when damage exceeds
+			// combined hp.
+			if ((this.nonlethal != 0) && (p_showHPDetail))
+			{
+				if (tempStr != "")
+				{
+					tempStr += "; ";
+				}
+
+				NLTemp = this.nonlethal;
+				hpTemp = Convert.ToInt32(this.hitPoints + this.tempHP) - Convert.ToInt32(this.damage);
+				
+				tempStr += "NL " + NLTemp.ToString() + ", hp " + hpTemp.ToString();
+			}
+
+			return tempStr;
+		}
+
+		/// <summary>
+		/// Copies an icon record from a network packet; a non-empty filename links the icon to a
+		/// registry entry, creating it if absent.
+		/// </summary>
+		public unsafe void ReadPacketInfo(Structs.strMsgIconInfo* p_iconInfo, CFileRegistry p_fileRegistry, string p_currentCampaignName)
+		{
+			this.AC = GardeRa.Tools.CopyCharArrayToString(&p_iconInfo->AC);
+			this.combatStatus = (defCombatStatus)p_iconInfo->InitStatus;
+			this.damage = (uint)p_iconInfo->damage;
+			this.darkVisionRange = p_iconInfo->DarkvisionRange;
+			this.conditions = GardeRa.Tools.CopyCharArrayToString(&p_iconInfo->IconConditions);
+			this.effects = GardeRa.Tools.CopyCharArrayToString(&p_iconInfo->IconEffects);
+
+			this.hitPoints = (uint)p_iconInfo->hitPoints;
+			this.id = p_iconInfo->id;
+			this.initMod = p_iconInfo->initMod;
+			this.initRolled = p_iconInfo->initRolled;
+			this.lowLightVision = (p_iconInfo->LowLightVision != 0);
+			this.markedID = p_iconInfo->MarkedID;
+			this.cursedID = p_iconInfo->CursedID;
+			this.quarryID = p_iconInfo->QuarryID;
+			this.name = GardeRa.Tools.CopyCharArrayToString(&p_iconInfo->name);
+			this.nonlethal = (uint)p_iconInfo->nonlethal;
+			this.pc = (p_iconInfo->pc != 0);
+			this.locked = (p_iconInfo->@lock != 0);
+			this.feature = (p_iconInfo->feature != 0);
+			this.sizeFt = (uint)p_iconInfo->sizeFt;
+			this.speed = GardeRa.Tools.CopyCharArrayToString(&p_iconInfo->speed);
+			this.tempHP = (uint)p_iconInfo->tempHP;
+			this.deadHP = (int)p_iconInfo->deadHP;
+			this.userID = p_iconInfo->userID;
+			this.visible = (p_iconInfo->visible != 0);
+			this.x = p_iconInfo->x;
+			this.y = p_iconInfo->y;
+			this.tabTypeCharacter = (p_iconInfo->TabTypeCharacter != 0);
+			this.tabName = GardeRa.Tools.CopyCharArrayToString(&p_iconInfo->TabName);
+
+			if (GardeRa.Module1.strlen(&p_iconInfo->Filename) > 0)
+			{
+				this.fileItemRef = p_fileRegistry.InsertFileItem(GardeRa.Tools.CopyCharArrayToString(&p_iconInfo->Filename), p_iconInfo->Filesize, GardeRa.Tools.CopyCharArrayToString(&p_iconInfo->date), (defFileType)p_iconInfo->FileType, p_currentCampaignName);
+			}
+			else
+			{
+				this.fileItemRef = null;
+			}
+		}
+	}
+}

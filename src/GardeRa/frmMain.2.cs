@@ -1,0 +1,29 @@
+using System.Windows.Forms;
+
+namespace GardeRa
+{
+	public partial class frmMain : System.Windows.Forms.Form
+	{
+		/// <summary>
+		/// Runs the window's teardown: empties the sheet list, then releases the player list and
+		/// components.
+		/// </summary>
+		private void boi()
+		{
+			//
+			// Clean up all open forms, because CLR doesn't do
+			// it automatically (contrary to Microsoft's claims).
+			//
+			this.characters.Clear();
+			// Null checks keep teardown from throwing when these were never created.
+			if ( this.playerList != null )
+			{
+				this.playerList.Dispose ( );
+			}
+			if ( this.components != null )
+			{
+				this.components.Dispose ( );
+			}
+		}
+	}
+}
