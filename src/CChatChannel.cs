@@ -102,6 +102,14 @@ public partial class CChatChannel
         return;
     }
 
+    /// <summary>
+    /// Sends the channel's id and its player names separated by ';'.
+    /// </summary>
+    unsafe public void SendPlayerList(CClientInfo *p_client)
+    {
+        Module1.SendText(p_client, defMsgActions.ePlayerList, id, String.Join(";", (string[])playerList.ToArray(typeof(string))));
+    }
+
     unsafe public void RemoveNameFromPlayerList(string p_playerName, CClientInfo *p_client)
     {
         IEnumerator myEnumerator = null;

@@ -36,7 +36,20 @@ public unsafe partial class CCombatInfo
 
 	public void SendCombatantList()
 	{
-		this.SendCombatantList(0);
+		this.SendCombatantList(null);
+	}
+
+	/// <summary>
+	/// Sends the combatants' icon ids as "id;id;...", the list CMapInfo.ProcessCombatantList reads.
+	/// </summary>
+	public void SendCombatantList(CClientInfo* p_client)
+	{
+		string list = "";
+		foreach (CCombatant combatant in this.combatants)
+		{
+			list += combatant.mapIconRef.id + ";";
+		}
+		Module1.SendText(p_client, defMsgActions.eCombatantList, 0, list);
 	}
 
 	public void AddCombatant(CMapIcon p_icon, [MarshalAs(UnmanagedType.U1)] bool p_resetStatus, string p_notes)

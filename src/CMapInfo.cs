@@ -535,4 +535,27 @@ public partial class CMapInfo { // Class to store map information
 	public void SubtractPaths(PictureBox p_picture, Region p_Region, ArrayList p_Shapes, Int32 p_originX, Int32 p_originY, Single p_zoom, Graphics p_G) {
 		SubtractPaths(p_picture, p_Region, p_Shapes, p_originX, p_originY, p_zoom, p_G, 0, 0, 0, false, false);
 	}
+	
+	/// <summary>
+	/// Excludes each CShape's polygon, mapped to the picture (origin + coordinate / 10 * zoom),
+	/// from the region, skipping shapes outside the picture, and counts the shapes it renders in
+	/// CShape.renderedQty. The last five arguments change nothing.
+	/// </summary>
+	public void SubtractPaths(PictureBox p_picture, Region p_Region, ArrayList p_Shapes, Int32 p_originX, Int32 p_originY, Single p_zoom, Graphics p_G, Int32 p_reserved1, Int32 p_reserved2, Int32 p_reserved3, Boolean p_reserved4, Boolean p_reserved5) {
+		foreach (CShape shape in p_Shapes) {
+			if (p_originX + shape.maxBounds.X / 10 * p_zoom < 0 || p_originY + shape.maxBounds.Y / 10 * p_zoom < 0 ||
+				p_originX + shape.minBounds.X / 10 * p_zoom > p_picture.Width || p_originY + shape.minBounds.Y / 10 * p_zoom > p_picture.Height)
+				continue;
+			PointF[] polygon = new PointF[shape.points.Count];
+			for (Int32 i = 0; i < polygon.Length; i++) {
+				PointF point = (PointF)shape.points[i];
+				polygon[i] = new PointF(p_originX + point.X / 10 * p_zoom, p_originY + point.Y / 10 * p_zoom);
+			}
+			using (GraphicsPath path = new GraphicsPath()) {
+				path.AddPolygon(polygon);
+				p_Region.Exclude(path);
+			}
+			CShape.renderedQty++;
+		}
+	}
 }

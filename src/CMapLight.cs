@@ -199,6 +199,14 @@ public partial class CMapLight : IDisposable
 		Send( p_client, p_add, true );
 	}
 
+	// Nothing tells what the third argument means, so it changes nothing.
+	public unsafe void Send( CClientInfo *p_client, bool p_add, bool p_unused )
+	{
+		Structs.strMsgLight packet = new Structs.strMsgLight();
+		PopulatePacket( &packet, p_add );
+		Module1.Send( p_client, &packet, packet.length );
+	}
+
 	/// <summary>
 	/// Fills a network light message; p_add picks add versus move, and length is the marshalled
 	/// size of the struct.
@@ -495,7 +503,7 @@ public partial class CMapLight : IDisposable
 	
 		if(p_wall.vertices.Count < 2)
 			return;
-		if(p_wall.type != defWallTypesEnum.eWall)	// no doors
+		if(p_wall.type != defWallType.Wall)	// no doors
 			return;
 
 		if(radius == 0)

@@ -10,7 +10,6 @@ using System.Windows.Forms;
 using System.Net.Sockets;
 using System.Runtime.Serialization.Formatters.Binary;
 
-using mdlEncrypt;
 
 public partial class CMapShape
 {
@@ -66,6 +65,7 @@ public partial class CMapShape
     public int imageFileSize;
     public int imageFileType;
     public bool showAxes;
+    public System.Drawing.Point[] pathPoints = new System.Drawing.Point[0];	// The outline CalculatePath builds, in map coordinates
 
     public static int nextShapeID = 0;
 
@@ -339,6 +339,149 @@ public partial class CMapShape
 		}
 		CalculatePath();
     }
+
+	/// <summary>
+	/// Rebuilds the outline on the axes FindCornerPoint uses: a rectangle's corners are the ones
+	/// FindCornerPoint returns, an ellipse is flattened on the same axes, freehand points are
+	/// offsets from the center in base units, and polygon and polyline points are map
+	/// coordinates. The bounds enclose the outline.
+	/// </summary>
+	public void CalculatePath()
+    {
+		float cos=(float)System.Math.Cos((((float)angle10/10)*System.Math.PI/180));
+		float sin=(float)System.Math.Sin((((float)angle10/10)*System.Math.PI/180));
+		System.Drawing.PointF vecH=new PointF(cos,sin);
+		System.Drawing.PointF vecV=new PointF(sin,-cos);
+		float halfH=10*hScale*(float)((float)baseWidth/2);
+		float halfV=10*vScale*(float)((float)baseHeight/2);
+		ArrayList outline=new ArrayList();
+		switch(type)
+		{
+			case defShapeType.stRectangle:
+				// Same sums and casts as FindCornerPoint, one corner per quadrant.
+				foreach(int[] sign in new int[][] { new int[] {1,1}, new int[] {1,-1}, new int[] {-1,-1}, new int[] {-1,1} })
+				{
+					outline.Add(new Point(
+						(int)((int)centerX+(int)(10*(sign[0]*vecH.X)*hScale*(float)((float)baseWidth/2))+(int)(10*(sign[1]*vecV.X)*vScale*(float)((float)baseHeight/2))),
+						(int)((int)centerY+(int)(10*(sign[0]*vecH.Y)*hScale*(float)((float)baseWidth/2))+(int)(10*(sign[1]*vecV.Y)*vScale*(float)((float)baseHeight/2)))));
+				}
+				break;
+			case defShapeType.stEllipse:
+				for(int step=0;step<36;step++)
+				{
+					double t=step*System.Math.PI/18;
+					float h=(float)(halfH*System.Math.Cos(t));
+					float v=(float)(halfV*System.Math.Sin(t));
+					outline.Add(new Point((int)(centerX+h*vecH.X+v*vecV.X),(int)(centerY+h*vecH.Y+v*vecV.Y)));
+				}
+				break;
+			case defShapeType.stFreehand:
+				// A positive y offset is down the screen, against vecV.
+				foreach(Point offset in points)
+				{
+					float h=10*hScale*offset.X;
+					float v=-10*vScale*offset.Y;
+					outline.Add(new Point((int)(centerX+h*vecH.X+v*vecV.X),(int)(centerY+h*vecH.Y+v*vecV.Y)));
+				}
+				break;
+			default:
+				outline.AddRange(points);
+				break;
+		}
+		pathPoints=(Point[])outline.ToArray(typeof(Point));
+		for(int i=0;i<pathPoints.Length;i++)
+		{
+			if(i==0)
+			{
+				minBounds=pathPoints[0];
+				maxBounds=pathPoints[0];
+			}
+			minBounds.X=System.Math.Min(minBounds.X,pathPoints[i].X);
+			minBounds.Y=System.Math.Min(minBounds.Y,pathPoints[i].Y);
+			maxBounds.X=System.Math.Max(maxBounds.X,pathPoints[i].X);
+			maxBounds.Y=System.Math.Max(maxBounds.Y,pathPoints[i].Y);
+		}
+    }
+
+	/// <summary>
+	/// Odd/even count of the outline's edges crossed below the point, the closing edge included.
+	/// </summary>
+	public bool PointInsidePath(int p_x, int p_y)
+    {
+		bool inside=false;
+		for(int i=0;i<pathPoints.Length;i++)
+		{
+			Point p0=pathPoints[i];
+			Point p1=pathPoints[(i+1)%pathPoints.Length];
+			if(SegmentIntersect(p_x,p_y,p0.X,p0.Y,p1.X,p1.Y))
+				inside=!inside;
+		}
+		return inside;
+    }
+
+	public void AdjustCoords(int p_X10, int p_Y10)
+    {
+		centerX+=p_X10;
+		centerY+=p_Y10;
+		if(type==defShapeType.stPolygon || type==defShapeType.stPolyline)
+		{
+			for(int i=0;i<points.Count;i++)
+			{
+				Point point=(Point)points[i];
+				points[i]=new Point(point.X+p_X10,point.Y+p_Y10);
+			}
+		}
+		CalculatePath();
+    }
+
+	/// <summary>
+	/// Sends what a receiver needs to rebuild the shape, its points when p_sendVertices, placed
+	/// after the shape p_insertAfterID (-1: none).
+	/// </summary>
+	unsafe public void Send(CClientInfo* p_client, bool p_sendVertices, bool p_add, int p_insertAfterID)
+    {
+		Structs.strMsgShape packet=new Structs.strMsgShape();
+		packet.msgType=defMsgActions.eShape;
+		packet.id=id;
+		packet.type=type;
+		packet.insertAfterID=p_insertAfterID;
+		packet.add=p_add;
+		packet.border=border;
+		packet.borderColor=borderColor.ToArgb();
+		packet.borderWidth=borderWidth;
+		packet.fill=fill;
+		packet.fillColor=fillColor.ToArgb();
+		packet.useImage=useImage;
+		packet.aboveGrid=aboveGrid;
+		packet.loop=loop;
+		packet.locked=locked;
+		packet.angle10=angle10;
+		packet.hScale=hScale;
+		packet.vScale=vScale;
+		packet.baseWidth=baseWidth;
+		packet.baseHeight=baseHeight;
+		packet.centerX=centerX;
+		packet.centerY=centerY;
+		packet.transparency=transparency;
+		if(fileItemRef!=null)
+		{
+			GardeRa.Tools.CopyStringToCharArray(packet.fileName,fileItemRef.filename);
+			GardeRa.Tools.CopyStringToCharArray(packet.fileDate,fileItemRef.date);
+			packet.fileSize=fileItemRef.size;
+		}
+		packet.numPoints=-1;
+		if(p_sendVertices)
+		{
+			packet.numPoints=System.Math.Min(points.Count,500);
+			for(int i=0;i<packet.numPoints;i++)
+			{
+				packet.points[i*2]=((Point)points[i]).X;
+				packet.points[i*2+1]=((Point)points[i]).Y;
+			}
+		}
+		packet.length=404+8*System.Math.Max(packet.numPoints,0);
+		Module1.Send(p_client,&packet,packet.length);
+    }
 };
 
 public class CMapInfoBox
@@ -599,6 +742,14 @@ public class CMapWall : IDisposable
 			}
 			p_packet->wallLen=(short)(p_packet->numVertices*8+36);
 		}
+    }
+
+	unsafe public void Send(CClientInfo* p_client, bool p_sendVertices)
+    {
+		Structs.strMsgWall packet = new Structs.strMsgWall();
+		PopulatePacket(&packet, p_sendVertices);
+		packet.msgType = defMsgActions.eWall;
+		Module1.Send(p_client, &packet, packet.wallLen);
     }
 
     unsafe public void PopulateWall(Structs.strMsgWall* p_packet)

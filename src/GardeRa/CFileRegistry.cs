@@ -57,7 +57,7 @@ namespace GardeRa
 			// use the same chunk size to undo it.
 			buffer = new byte[10000]; 
 			
-			filestreamA = System.IO.File.Open(@"campaigns\" + this.campaignName + @"\" + "archive.dat", FileMode.Open);
+			filestreamA = System.IO.File.Open(@"campaigns/" + this.campaignName + @"/" + "archive.dat", FileMode.Open);
 			filestreamA.Seek(this.archiveIndex, SeekOrigin.Begin);
 
 			memoryStream = new MemoryStream();
@@ -131,7 +131,7 @@ namespace GardeRa
 
 			buffer = new byte[10000]; 
 			
-			filestreamA = System.IO.File.Open(@"campaigns\" + this.campaignName + @"\" + "archive.dat", FileMode.Open);
+			filestreamA = System.IO.File.Open(@"campaigns/" + this.campaignName + @"/" + "archive.dat", FileMode.Open);
 			filestreamA.Seek(this.archiveIndex, SeekOrigin.Begin);
 
 			tempSize2 = this.size;
@@ -184,7 +184,7 @@ namespace GardeRa
 
 			buffer = new byte[10000]; 
 			
-			filestreamA = System.IO.File.Open(@"campaigns\" + this.campaignName + @"\" + "archive.dat", FileMode.Open);
+			filestreamA = System.IO.File.Open(@"campaigns/" + this.campaignName + @"/" + "archive.dat", FileMode.Open);
 			// No archiveIndex check here, unlike the other loaders.
 			filestreamA.Seek(this.archiveIndex, SeekOrigin.Begin);
 
@@ -257,22 +257,22 @@ namespace GardeRa
 		{
 			int tempSize;
 
-			if (!System.IO.File.Exists(@"campaigns\" + p_campaignName + @"\" + "archive.idx") )
+			if (!System.IO.File.Exists(@"campaigns/" + p_campaignName + @"/" + "archive.idx") )
 			{
-				((System.IDisposable)System.IO.File.Create(@"campaigns\" + p_campaignName + @"\" + "archive.idx")).Dispose();
+				((System.IDisposable)System.IO.File.Create(@"campaigns/" + p_campaignName + @"/" + "archive.idx")).Dispose();
 			}
 
-			if (!System.IO.File.Exists(@"campaigns\" + p_campaignName + @"\" + "archive.dat") )
+			if (!System.IO.File.Exists(@"campaigns/" + p_campaignName + @"/" + "archive.dat") )
 			{
-				((System.IDisposable)System.IO.File.Create(@"campaigns\" + p_campaignName + @"\" + "archive.dat")).Dispose();
+				((System.IDisposable)System.IO.File.Create(@"campaigns/" + p_campaignName + @"/" + "archive.dat")).Dispose();
 			}
 
-			System.IO.BinaryWriter BinWriter = new System.IO.BinaryWriter(System.IO.File.Open(@"campaigns\" + p_campaignName + @"\" + "archive.idx", FileMode.Append));
+			System.IO.BinaryWriter BinWriter = new System.IO.BinaryWriter(System.IO.File.Open(@"campaigns/" + p_campaignName + @"/" + "archive.idx", FileMode.Append));
 			BinWriter.Write(this.filename);
 			BinWriter.Write(this.size);
 			BinWriter.Write(this.date);
 
-			System.IO.FileStream FileStreamA = System.IO.File.Open(@"campaigns\" + p_campaignName + @"\" + "archive.dat", FileMode.Open);
+			System.IO.FileStream FileStreamA = System.IO.File.Open(@"campaigns/" + p_campaignName + @"/" + "archive.dat", FileMode.Open);
 			// The new file starts at the current end of archive.dat; e.g. after files of 500 and
 			// 300 bytes the next offset is 800.
 			this.archiveIndex = (int)FileStreamA.Length;
@@ -282,7 +282,7 @@ namespace GardeRa
 
 			byte[] tempBuffer = new byte[10000];
 
-			System.IO.FileStream FileStreamB = System.IO.File.Open(@"campaigns\" + p_campaignName + @"\" + "archive.dat", FileMode.Append);
+			System.IO.FileStream FileStreamB = System.IO.File.Open(@"campaigns/" + p_campaignName + @"/" + "archive.dat", FileMode.Append);
 
 			tempSize = 1;
 
@@ -550,14 +550,14 @@ namespace GardeRa
 			tempCachedComplete = false;
 
 			// A lone idx or dat file still counts as a cache, so it is deleted below.
-			cacheExists = System.IO.File.Exists(@"campaigns\" + p_campaignName + @"\" + "archive.idx") || System.IO.File.Exists(@"campaigns\" + p_campaignName + @"\" + "archive.dat");
+			cacheExists = System.IO.File.Exists(@"campaigns/" + p_campaignName + @"/" + "archive.idx") || System.IO.File.Exists(@"campaigns/" + p_campaignName + @"/" + "archive.dat");
 
-			if (System.IO.File.Exists(@"campaigns\" + p_campaignName + @"\" + "archive.idx") && System.IO.File.Exists(@"campaigns\" + p_campaignName + @"\" + "archive.dat"))
+			if (System.IO.File.Exists(@"campaigns/" + p_campaignName + @"/" + "archive.idx") && System.IO.File.Exists(@"campaigns/" + p_campaignName + @"/" + "archive.dat"))
 			{
 				tempInt = 0;
 				
 				//read archive.idx
-				BinReader = new System.IO.BinaryReader(System.IO.File.Open(@"campaigns\" + p_campaignName + @"\" + "archive.idx", FileMode.Open));
+				BinReader = new System.IO.BinaryReader(System.IO.File.Open(@"campaigns/" + p_campaignName + @"/" + "archive.idx", FileMode.Open));
 				tempCachedComplete = true;
 
 				while (BinReader.PeekChar() != -1)
@@ -595,7 +595,7 @@ namespace GardeRa
 				BinReader.Close();
 
 				//check the size of the archive file
-				System.IO.FileStream tempFileStream2 = System.IO.File.Open(@"campaigns\" + p_campaignName + @"\" + "archive.dat", FileMode.Open);
+				System.IO.FileStream tempFileStream2 = System.IO.File.Open(@"campaigns/" + p_campaignName + @"/" + "archive.dat", FileMode.Open);
 
 				// Catches trailing bytes or a truncated dat file that the offset chain alone would
 				// miss.
@@ -609,8 +609,8 @@ namespace GardeRa
 
 			if (!tempCachedComplete && cacheExists)
 			{
-				System.IO.File.Delete(@"campaigns\" + p_campaignName + @"\" + "archive.idx");
-				System.IO.File.Delete(@"campaigns\" + p_campaignName + @"\" + "archive.dat");
+				System.IO.File.Delete(@"campaigns/" + p_campaignName + @"/" + "archive.idx");
+				System.IO.File.Delete(@"campaigns/" + p_campaignName + @"/" + "archive.dat");
 
 				p_chatFlash.AddChatFlash(p_chatOut, "* [b]Binary archive failed integrity check - archive wiped");
 			}

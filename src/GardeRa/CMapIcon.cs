@@ -285,12 +285,12 @@ namespace GardeRa
 		/// </summary>
 		public unsafe void ReadPacketInfo(Structs.strMsgIconInfo* p_iconInfo, CFileRegistry p_fileRegistry, string p_currentCampaignName)
 		{
-			this.AC = GardeRa.Tools.CopyCharArrayToString(&p_iconInfo->AC);
+			this.AC = GardeRa.Tools.CopyCharArrayToString(p_iconInfo->AC);
 			this.combatStatus = (defCombatStatus)p_iconInfo->InitStatus;
 			this.damage = (uint)p_iconInfo->damage;
 			this.darkVisionRange = p_iconInfo->DarkvisionRange;
-			this.conditions = GardeRa.Tools.CopyCharArrayToString(&p_iconInfo->IconConditions);
-			this.effects = GardeRa.Tools.CopyCharArrayToString(&p_iconInfo->IconEffects);
+			this.conditions = GardeRa.Tools.CopyCharArrayToString(p_iconInfo->IconConditions);
+			this.effects = GardeRa.Tools.CopyCharArrayToString(p_iconInfo->IconEffects);
 
 			this.hitPoints = (uint)p_iconInfo->hitPoints;
 			this.id = p_iconInfo->id;
@@ -300,13 +300,13 @@ namespace GardeRa
 			this.markedID = p_iconInfo->MarkedID;
 			this.cursedID = p_iconInfo->CursedID;
 			this.quarryID = p_iconInfo->QuarryID;
-			this.name = GardeRa.Tools.CopyCharArrayToString(&p_iconInfo->name);
+			this.name = GardeRa.Tools.CopyCharArrayToString(p_iconInfo->name);
 			this.nonlethal = (uint)p_iconInfo->nonlethal;
 			this.pc = (p_iconInfo->pc != 0);
 			this.locked = (p_iconInfo->@lock != 0);
 			this.feature = (p_iconInfo->feature != 0);
 			this.sizeFt = (uint)p_iconInfo->sizeFt;
-			this.speed = GardeRa.Tools.CopyCharArrayToString(&p_iconInfo->speed);
+			this.speed = GardeRa.Tools.CopyCharArrayToString(p_iconInfo->speed);
 			this.tempHP = (uint)p_iconInfo->tempHP;
 			this.deadHP = (int)p_iconInfo->deadHP;
 			this.userID = p_iconInfo->userID;
@@ -314,11 +314,11 @@ namespace GardeRa
 			this.x = p_iconInfo->x;
 			this.y = p_iconInfo->y;
 			this.tabTypeCharacter = (p_iconInfo->TabTypeCharacter != 0);
-			this.tabName = GardeRa.Tools.CopyCharArrayToString(&p_iconInfo->TabName);
+			this.tabName = GardeRa.Tools.CopyCharArrayToString(p_iconInfo->TabName);
 
-			if (GardeRa.Module1.strlen(&p_iconInfo->Filename) > 0)
+			if (GardeRa.Module1.strlen(p_iconInfo->Filename) > 0)
 			{
-				this.fileItemRef = p_fileRegistry.InsertFileItem(GardeRa.Tools.CopyCharArrayToString(&p_iconInfo->Filename), p_iconInfo->Filesize, GardeRa.Tools.CopyCharArrayToString(&p_iconInfo->date), (defFileType)p_iconInfo->FileType, p_currentCampaignName);
+				this.fileItemRef = p_fileRegistry.InsertFileItem(GardeRa.Tools.CopyCharArrayToString(p_iconInfo->Filename), p_iconInfo->Filesize, GardeRa.Tools.CopyCharArrayToString(p_iconInfo->date), (defFileType)p_iconInfo->FileType, p_currentCampaignName);
 			}
 			else
 			{

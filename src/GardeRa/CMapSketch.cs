@@ -19,5 +19,14 @@ namespace GardeRa
 		{
 			points.Clear();
 		}
+
+		public void AdjustCoords(int p_X10, int p_Y10)
+		{
+			for (int i = 0; i < points.Count; i++)
+			{
+				Point point = (Point)points[i];
+				points[i] = new Point(point.X + p_X10, point.Y + p_Y10);
+			}
+		}
 	}
 }

@@ -391,6 +391,29 @@ namespace GardeRa
         }
 
         /// <summary>
+        /// Appends the line, bold when it starts with "[b]" (after any "* "), the marker dropped,
+        /// and scrolls to the end. With p_log the line is also appended to the file p_filePath.
+        /// </summary>
+        public static void AddToChatControl(RichTextBox p_richText, string p_text, bool p_log, string p_filePath)
+        {
+            int markerIndex = p_text.StartsWith("* ") ? 2 : 0;
+            bool bold = string.CompareOrdinal(p_text, markerIndex, "[b]", 0, 3) == 0;
+            string text = bold ? p_text.Remove(markerIndex, 3) : p_text;
+
+            int start = p_richText.TextLength;
+            p_richText.AppendText(text + "\n");
+            p_richText.Select(start, text.Length);
+            p_richText.SelectionFont = new Font(p_richText.Font, bold ? FontStyle.Bold : FontStyle.Regular);
+            p_richText.Select(p_richText.TextLength, 0);
+            p_richText.ScrollToCaret();
+
+            if (p_log)
+            {
+                File.AppendAllText(p_filePath, text + Environment.NewLine);
+            }
+        }
+
+        /// <summary>
         /// A null pointer or a zero-length string adds nothing.
         /// </summary>
         unsafe public static void AddToChatControl(RichTextBox p_richText, sbyte *p_text)
@@ -408,7 +431,7 @@ namespace GardeRa
         /// <summary>
         /// Existing destination files are never overwritten. Subfolders are created before
         /// recursing, but p_directoryDest itself must already exist. Paths are joined with a
-        /// backslash.
+        /// slash.
         /// </summary>
         public static bool CopyDirectory(string p_directorySrc, string p_directoryDest)
 		{
@@ -426,7 +449,7 @@ namespace GardeRa
             foreach (string s in files)
             {
 				// Create the path to the new copy of the file.
-				fileName = p_directoryDest + @"\" + Path.GetFileName(s);
+				fileName = p_directoryDest + @"/" + Path.GetFileName(s);
 
 				// Copy the file.
 				if (!File.Exists (fileName))
@@ -440,7 +463,7 @@ namespace GardeRa
             foreach (string s in directories)
             {
 				// Create the path to the new copy of the directory.
-				directoryName = p_directoryDest + @"\" + Path.GetFileName(s);
+				directoryName = p_directoryDest + @"/" + Path.GetFileName(s);
 
 				// Create the directory.
 				if (!Directory.Exists (directoryName))
@@ -448,7 +471,7 @@ namespace GardeRa
 					Directory.CreateDirectory(directoryName);
 				}
 
-				if (CopyDirectory(s, p_directoryDest + @"\" + Path.GetFileName(s)) == false)
+				if (CopyDirectory(s, p_directoryDest + @"/" + Path.GetFileName(s)) == false)
 				{
 					return false;
 				}

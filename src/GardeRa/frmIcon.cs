@@ -795,8 +795,8 @@ namespace GardeRa
                 "ster portraits are stored in the campaign\'s folder.";
             // This path is relative and resolves against the working directory, which is also
             // passed on as appDirectory.
-            f.SetPath(("campaigns\\" 
-                            + (this.currentCampaignName + "\\monsters")));
+            f.SetPath(("campaigns/" 
+                            + (this.currentCampaignName + "/monsters")));
             f.SetIndexFile("index.txt");
             f.appDirectory = System.IO.Directory.GetCurrentDirectory();
             f.PopulatePortraitList();
@@ -828,8 +828,8 @@ namespace GardeRa
             // shared monster portraits tagged "(m)", then campaign portraits with no tag. The list
             // is sorted, so the tags group shared entries together.
             this.lstPortrait.Items.Clear();
-            if (System.IO.File.Exists("portraits\\index.txt")) {
-                StringArray1 = System.IO.File.ReadAllLines("portraits\\index.txt");
+            if (System.IO.File.Exists("portraits/index.txt")) {
+                StringArray1 = System.IO.File.ReadAllLines("portraits/index.txt");
                 i2 = 0;
                 // Index files hold pairs of lines, a display name followed by a file name, so the
                 // loop steps by two. The "Length - 1" bound drops a trailing unpaired name: a
@@ -837,33 +837,33 @@ namespace GardeRa
                 for (; (i2 < (StringArray1.Length - 1)); i2 = (i2 + 2)) {
                     pfli2 = new CPortraitFileListItem();
                     pfli2.commonName = ("(c)" + StringArray1[i2]);
-                    pfli2.filePath = ("portraits\\" + StringArray1[(i2 + 1)]);
+                    pfli2.filePath = ("portraits/" + StringArray1[(i2 + 1)]);
                     this.lstPortrait.Items.Add(pfli2);
                 }
             }
-            if (System.IO.File.Exists("portraits\\monsterIndex.txt")) {
-                StringArray2 = System.IO.File.ReadAllLines("portraits\\monsterIndex.txt");
+            if (System.IO.File.Exists("portraits/monsterIndex.txt")) {
+                StringArray2 = System.IO.File.ReadAllLines("portraits/monsterIndex.txt");
                 i3 = 0;
                 for (; (i3 < (StringArray2.Length - 1)); i3 = (i3 + 2)) {
                     pfli3 = new CPortraitFileListItem();
                     pfli3.commonName = ("(m)" + StringArray2[i3]);
-                    pfli3.filePath = ("portraits\\" + StringArray2[(i3 + 1)]);
+                    pfli3.filePath = ("portraits/" + StringArray2[(i3 + 1)]);
                     this.lstPortrait.Items.Add(pfli3);
                 }
             }
             if ((this.currentCampaignName != "")) {
-                if (System.IO.File.Exists(("campaigns\\" 
-                                + (this.currentCampaignName + "\\monsters\\index.txt")))) {
-                    indexFile = System.IO.File.ReadAllLines(("campaigns\\" 
-                                    + (this.currentCampaignName + "\\monsters\\index.txt")));
+                if (System.IO.File.Exists(("campaigns/" 
+                                + (this.currentCampaignName + "/monsters/index.txt")))) {
+                    indexFile = System.IO.File.ReadAllLines(("campaigns/" 
+                                    + (this.currentCampaignName + "/monsters/index.txt")));
                     i = 0;
                     for (; (i < (indexFile.Length - 1)); i = (i + 2)) {
                         pfli = new CPortraitFileListItem();
                         // Campaign entries use paths rooted in the campaign's monsters folder.
                         // Shared entries use paths rooted in the portraits folder.
                         pfli.commonName = indexFile[i];
-                        pfli.filePath = ("campaigns\\" 
-                                    + (this.currentCampaignName + ("\\monsters\\" 
+                        pfli.filePath = ("campaigns/" 
+                                    + (this.currentCampaignName + ("/monsters/" 
                                     + indexFile[(i + 1)])));
                         this.lstPortrait.Items.Add(pfli);
                     }
@@ -914,8 +914,8 @@ namespace GardeRa
             if ((this.lstExportedIcons.SelectedItem != null)) {
                 // The selected item is a bare file name from PopulateExportedIcons, joined back
                 // onto the campaign's icons folder.
-                s12 = ("campaigns\\" 
-                            + (this.currentCampaignName + ("\\monsters\\icons\\" + System.Convert.ToString(this.lstExportedIcons.SelectedItem))));
+                s12 = ("campaigns/" 
+                            + (this.currentCampaignName + ("/monsters/icons/" + System.Convert.ToString(this.lstExportedIcons.SelectedItem))));
                 if (System.IO.File.Exists(s12)) {
                     Lines = System.IO.File.ReadAllLines(s12);
                     this.txtAC.Text = Lines[1];
@@ -952,9 +952,9 @@ namespace GardeRa
                     // reduced to its file name and re-rooted under the current campaign's monsters
                     // folder. This lets a file still find its portrait after the campaign folder
                     // has been renamed or moved.
-                    if ((portraitPath.StartsWith("portraits\\") != true)) {
-                        portraitPath = ("campaigns\\" 
-                                    + (this.currentCampaignName + ("\\monsters\\" 
+                    if ((portraitPath.StartsWith("portraits/") != true)) {
+                        portraitPath = ("campaigns/" 
+                                    + (this.currentCampaignName + ("/monsters/" 
                                     + System.IO.Path.GetFileName(portraitPath))));
                     }
                     // Vision fields exist only in files of 12 or more lines, as lines 10 and 11.
@@ -1006,12 +1006,12 @@ namespace GardeRa
             this.lstExportedIcons.Items.Clear();
             filenames = null;
             s = null;
-            if ((System.IO.Directory.Exists(("campaigns\\" 
-                            + (this.currentCampaignName + "\\monsters\\icons"))) != true)) {
+            if ((System.IO.Directory.Exists(("campaigns/" 
+                            + (this.currentCampaignName + "/monsters/icons"))) != true)) {
                 return;
             }
-            filenames = System.IO.Directory.GetFiles(("campaigns\\" 
-                            + (this.currentCampaignName + "\\monsters\\icons")));
+            filenames = System.IO.Directory.GetFiles(("campaigns/" 
+                            + (this.currentCampaignName + "/monsters/icons")));
             i = 0;
             for (; (i < filenames.Length); i = (i + 1)) {
                 s = filenames[i];
@@ -1079,7 +1079,7 @@ namespace GardeRa
             f.Text = "Common Monster Portraits";
             f.lblDescription.Text = "This form allows you to add monster portraits that will be available for all ca" +
                 "mpaigns.";
-            f.SetPath("portraits\\");
+            f.SetPath("portraits/");
             f.SetIndexFile("monsterIndex.txt");
             f.appDirectory = System.IO.Directory.GetCurrentDirectory();
             f.PopulatePortraitList();

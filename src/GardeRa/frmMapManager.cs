@@ -20,7 +20,7 @@ namespace GardeRa
             currentMapRemoved = false;
             currentMapRenamed = false;
             currentMapReplaced = false;
-            currentDirectory = Directory.GetCurrentDirectory() + "\\campaigns\\" + p_currentCampaignName + "\\maps";
+            currentDirectory = Directory.GetCurrentDirectory() + "/campaigns/" + p_currentCampaignName + "/maps";
             currentCampaignName = p_currentCampaignName; 
             currentMapName = p_currentMap;
             currentMapFile = p_currentMapFile;
@@ -255,9 +255,9 @@ namespace GardeRa
                 RenameCurrentMapInCampaignIndex(lstMaps.Text, "");
 
                 // delete map file
-                if (File.Exists("campaigns\\" + currentCampaignName + "\\maps\\" + lstMaps.Text + ".txt"))
+                if (File.Exists("campaigns/" + currentCampaignName + "/maps/" + lstMaps.Text + ".txt"))
                 {
-                    File.Delete("campaigns\\" + currentCampaignName + "\\maps\\" + lstMaps.Text + ".txt");
+                    File.Delete("campaigns/" + currentCampaignName + "/maps/" + lstMaps.Text + ".txt");
                 }
 
                 // if map removed was current map, set MainForm variables
@@ -306,7 +306,7 @@ namespace GardeRa
 
             // Get the graphic by browsing
             ValidGraphic = true;
-            // All other file access uses relative "campaigns\\..." paths, so the working directory
+            // All other file access uses relative "campaigns/..." paths, so the working directory
             // has to be put back after the dialog, which may change it.
             OriginalAppDir = Directory.GetCurrentDirectory();
             openFileDialog1.Multiselect = false;
@@ -347,8 +347,8 @@ namespace GardeRa
                     else
                     {
                         // save files defined for the current map, and the browsed file, as they would appear in campaign maps folder
-                        currentMapImageFileName = OriginalAppDir + "\\campaigns\\" + currentCampaignName + "\\maps\\" + usedByMap;
-                        replacementImageFileName = OriginalAppDir + "\\campaigns\\" + currentCampaignName + "\\maps\\" + NewMapfileName;
+                        currentMapImageFileName = OriginalAppDir + "/campaigns/" + currentCampaignName + "/maps/" + usedByMap;
+                        replacementImageFileName = OriginalAppDir + "/campaigns/" + currentCampaignName + "/maps/" + NewMapfileName;
 
                         // if replacing self, abort
                         if (openFileDialog1.FileName.ToUpper() == currentMapImageFileName.ToUpper())
@@ -457,9 +457,9 @@ namespace GardeRa
             lstMaps.Items.Clear();
             string targetStart = null;
 
-            if (File.Exists("campaigns\\" + currentCampaignName + "\\mapindex.txt"))
+            if (File.Exists("campaigns/" + currentCampaignName + "/mapindex.txt"))
             {
-                inLine = File.ReadAllLines("campaigns\\" + currentCampaignName + "\\mapindex.txt");
+                inLine = File.ReadAllLines("campaigns/" + currentCampaignName + "/mapindex.txt");
 
                 targetStart = "mapName=";
                 foreach (string i in inLine)
@@ -486,9 +486,9 @@ namespace GardeRa
             string targetStart = null;
             string mapFile = null;
 
-            if (File.Exists("campaigns\\" + currentCampaignName + "\\mapindex.txt"))
+            if (File.Exists("campaigns/" + currentCampaignName + "/mapindex.txt"))
             {
-                inLine = File.ReadAllLines("campaigns\\" + currentCampaignName + "\\mapindex.txt");
+                inLine = File.ReadAllLines("campaigns/" + currentCampaignName + "/mapindex.txt");
                 inTargetMap = false;
 
                 for (int m = 0; m <= inLine.Length - 1; m++)
@@ -509,9 +509,9 @@ namespace GardeRa
                         {
                             lblBlankMap.Visible = false;
                             mapFile = mapIndexFile.Substring(targetStart.Length);
-                            if (File.Exists("campaigns\\" + currentCampaignName + "\\maps\\" + mapFile))
+                            if (File.Exists("campaigns/" + currentCampaignName + "/maps/" + mapFile))
                             {
-                                picMap.Image = Tools.ImageFromFile("campaigns\\" + currentCampaignName + "\\maps\\" + mapFile);
+                                picMap.Image = Tools.ImageFromFile("campaigns/" + currentCampaignName + "/maps/" + mapFile);
                             }
                             else
                             {
@@ -576,12 +576,12 @@ namespace GardeRa
             bool keepLine = true;
 
 
-            if (File.Exists("campaigns\\" + currentCampaignName + "\\mapindex.txt"))
+            if (File.Exists("campaigns/" + currentCampaignName + "/mapindex.txt"))
             {
-                mapIndex = File.ReadAllLines("campaigns\\" + currentCampaignName + "\\mapindex.txt");
+                mapIndex = File.ReadAllLines("campaigns/" + currentCampaignName + "/mapindex.txt");
                 // The lines are already in memory, so the file can be truncated and written again
                 // in place. If no header matches, the lines are written back unchanged.
-                writer = File.CreateText("campaigns\\" + currentCampaignName + "\\mapindex.txt");
+                writer = File.CreateText("campaigns/" + currentCampaignName + "/mapindex.txt");
 
                 targetStart = "mapName=";
                 for (int m = 0; m <= mapIndex.Length - 1; m++)
@@ -629,9 +629,9 @@ namespace GardeRa
             string[] inLines = null;
             string targetStart = null;
 
-            if (File.Exists("campaigns\\" + currentCampaignName + "\\campaignIndex.txt"))
+            if (File.Exists("campaigns/" + currentCampaignName + "/campaignIndex.txt"))
             {
-                inLines = File.ReadAllLines("campaigns\\" + currentCampaignName + "\\campaignIndex.txt");
+                inLines = File.ReadAllLines("campaigns/" + currentCampaignName + "/campaignIndex.txt");
 
                 targetStart = "currentMap=";
                 for (int m = 0; m <= inLines.Length - 1; m++)
@@ -641,7 +641,7 @@ namespace GardeRa
                         if (inLines[m].Substring(targetStart.Length) == p_oldMapName)
                         {
                             inLines[m] = targetStart + p_newMapName;
-                            File.WriteAllLines("campaigns\\" + currentCampaignName + "\\campaignIndex.txt", inLines);
+                            File.WriteAllLines("campaigns/" + currentCampaignName + "/campaignIndex.txt", inLines);
                         }
                         break;
                     }
@@ -662,9 +662,9 @@ namespace GardeRa
             string targetStart = "";
             string returnString = null;
 
-            if (File.Exists("campaigns\\" + currentCampaignName + "\\mapindex.txt"))
+            if (File.Exists("campaigns/" + currentCampaignName + "/mapindex.txt"))
             {
-                inLine = File.ReadAllLines("campaigns\\" + currentCampaignName + "\\mapindex.txt");
+                inLine = File.ReadAllLines("campaigns/" + currentCampaignName + "/mapindex.txt");
                 inTargetMap = false;
 
                 foreach (string i in inLine)
@@ -708,9 +708,9 @@ namespace GardeRa
             bool inTargetMap = false;
             string targetStart = "";
 
-            if (File.Exists("campaigns\\" + currentCampaignName + "\\mapindex.txt"))
+            if (File.Exists("campaigns/" + currentCampaignName + "/mapindex.txt"))
             {
-                inLine = File.ReadAllLines("campaigns\\" + currentCampaignName + "\\mapindex.txt");
+                inLine = File.ReadAllLines("campaigns/" + currentCampaignName + "/mapindex.txt");
                 inTargetMap = false;
 
                 for (int m = 0; m <= inLine.Length - 1; m++)
@@ -729,7 +729,7 @@ namespace GardeRa
                         if (inLine[m].StartsWith(targetStart))
                         {
                             inLine[m] = targetStart + p_mapFile;
-                            File.WriteAllLines("campaigns\\" + currentCampaignName + "\\mapindex.txt", inLine);
+                            File.WriteAllLines("campaigns/" + currentCampaignName + "/mapindex.txt", inLine);
                             break;
                         }
                     }
@@ -779,7 +779,7 @@ namespace GardeRa
                 else
                 {
                     StreamReader reader = null;
-                    reader = File.OpenText("campaigns\\" + currentCampaignName + "\\mapindex.txt");
+                    reader = File.OpenText("campaigns/" + currentCampaignName + "/mapindex.txt");
                     if (reader != null)
                     {
                         string inLine = null;
@@ -826,11 +826,11 @@ namespace GardeRa
             RenameCurrentMapInCampaignIndex(lstMaps.Text, newName);
 
             // rename map file
-            if (File.Exists("campaigns\\" + currentCampaignName + "\\maps\\" + lstMaps.Text + ".txt"))
+            if (File.Exists("campaigns/" + currentCampaignName + "/maps/" + lstMaps.Text + ".txt"))
             {
                 // File.Move would throw if the target existed; the case-insensitive duplicate
                 // check above keeps new names from matching another map.
-                File.Move("campaigns\\" + currentCampaignName + "\\maps\\" + lstMaps.Text + ".txt", "campaigns\\" + currentCampaignName + "\\maps\\" + newName + ".txt");
+                File.Move("campaigns/" + currentCampaignName + "/maps/" + lstMaps.Text + ".txt", "campaigns/" + currentCampaignName + "/maps/" + newName + ".txt");
             }
 
             // if map renamed was current map, rename MainForm variables

@@ -432,7 +432,7 @@ namespace GardeRa
 			window.lblDescription.Text = "This form allows you to add new monster portraits for only this campaign.  All monster portraits are stored in the campaign's folder.";
 			// This path is relative to the current directory, the same base that
 			// PopulatePortraitNames reads from.
-			window.SetPath("campaigns\\" + currentCampaignName + "\\monsters");
+			window.SetPath("campaigns/" + currentCampaignName + "/monsters");
 			window.SetIndexFile("index.txt");
 			window.appDirectory = Directory.GetCurrentDirectory();
 			
@@ -454,9 +454,9 @@ namespace GardeRa
 		{
 			lstPortrait.Items.Clear();
 			
-			if( File.Exists( "portraits\\index.txt" ) )
+			if( File.Exists( "portraits/index.txt" ) )
 			{
-				string[] readLines = File.ReadAllLines("portraits\\index.txt");
+				string[] readLines = File.ReadAllLines("portraits/index.txt");
 				
 				// Each entry in an index file takes two lines: a display name, then a file name.
 				// The loop stops at Length-1, so a last unpaired line is ignored. For example, 5
@@ -468,20 +468,20 @@ namespace GardeRa
 					// Campaign entries get none. Since the list is sorted, the prefixed entries
 					// group together.
 					item.commonName = "(c)" + readLines[i];
-					item.filePath = "portraits\\" + readLines[i+1];
+					item.filePath = "portraits/" + readLines[i+1];
 					lstPortrait.Items.Add( item );
 				}
 			}
 			
-			if( File.Exists( "portraits\\monsterIndex.txt" ) )
+			if( File.Exists( "portraits/monsterIndex.txt" ) )
 			{
-				string[] readLines = File.ReadAllLines("portraits\\monsterIndex.txt");
+				string[] readLines = File.ReadAllLines("portraits/monsterIndex.txt");
 				
 				for( int i = 0; i < readLines.Length-1; i+= 2 )
 				{
 					CPortraitFileListItem item = new CPortraitFileListItem();
 					item.commonName = "(m)" + readLines[i];
-					item.filePath = "portraits\\" + readLines[i+1];
+					item.filePath = "portraits/" + readLines[i+1];
 					lstPortrait.Items.Add( item );
 				}
 			}
@@ -489,9 +489,9 @@ namespace GardeRa
 			// do the campaign file too
 			
 			// only if campaign name is NOT empty
-			if( currentCampaignName != "" && File.Exists( "campaigns\\" + currentCampaignName + "\\monsters\\index.txt" ) )
+			if( currentCampaignName != "" && File.Exists( "campaigns/" + currentCampaignName + "/monsters/index.txt" ) )
 			{
-				string[] readLines = File.ReadAllLines("campaigns\\" + currentCampaignName + "\\monsters\\index.txt");
+				string[] readLines = File.ReadAllLines("campaigns/" + currentCampaignName + "/monsters/index.txt");
 
 				for( int i = 0; i < readLines.Length-1; i+= 2 )
 				{
@@ -499,7 +499,7 @@ namespace GardeRa
 					item.commonName = readLines[i];
 					// Campaign file names resolve inside that campaign's monsters folder, not
 					// inside portraits.
-					item.filePath = "campaigns\\" + currentCampaignName + "\\monsters\\" + readLines[i+1];
+					item.filePath = "campaigns/" + currentCampaignName + "/monsters/" + readLines[i+1];
 					lstPortrait.Items.Add( item );
 				}
 			}
@@ -683,7 +683,7 @@ namespace GardeRa
 			window.lblDescription.Text = "This form allows you to add monster portraits that will be available for all campaigns.";
 			// Common portraits live in the shared portraits folder and are listed through
 			// monsterIndex.txt, which gives them the "(m)" entries.
-			window.SetPath("portraits\\");
+			window.SetPath("portraits/");
 			window.SetIndexFile("monsterIndex.txt");
 			window.appDirectory = Directory.GetCurrentDirectory();
 			

@@ -263,7 +263,7 @@ namespace GardeRa
 			path = p_path;
 			// Sound files are placed under the process's current directory. The folder is created
 			// on first use.
-			currentDirectory = Directory.GetCurrentDirectory()+"\\"+path;
+			currentDirectory = Directory.GetCurrentDirectory()+"/"+path;
 			if (!Directory.Exists(currentDirectory))
 				Directory.CreateDirectory(currentDirectory);
 		}
@@ -294,7 +294,7 @@ namespace GardeRa
 					bool cont = false;
 					// This path is relative to the current directory. btnBrowse_Click therefore
 					// restores that directory after the dialog.
-					newFullPath = path+"\\"+Path.GetFileName(subset);
+					newFullPath = path+"/"+Path.GetFileName(subset);
 					// An existing file with the same name is never overwritten. Answering No
 					// aborts the add, and Yes reuses the file already in the folder.
 					if (File.Exists(newFullPath))
@@ -395,7 +395,7 @@ namespace GardeRa
 			{
 				selectedSound = (CPortraitFileListItem)lstSounds.SelectedItem;
 				// The stored file name is joined to the sounds folder path.
-				previewPath = path+"\\"+selectedSound.filePath;
+				previewPath = path+"/"+selectedSound.filePath;
 				if (!File.Exists(previewPath))
 					MessageBox.Show("Unable to find file "+previewPath);
 				else

@@ -405,31 +405,31 @@ namespace GardeRa
             // Each index file lists entries as pairs of lines, a display name then a file name
             // relative to the textures folder. An odd trailing line is ignored. Shared entries get
             // a "(c)" prefix so they are told apart from campaign entries in the sorted list.
-            if (System.IO.File.Exists("textures\\index.txt"))
+            if (System.IO.File.Exists("textures/index.txt"))
             {
-                indexLines = System.IO.File.ReadAllLines("textures\\index.txt");
+                indexLines = System.IO.File.ReadAllLines("textures/index.txt");
 
                 for (i = 0; i < (indexLines.Length - 1); i += 2)
                 {
                     drawShape = new CPortraitFileListItem();
                     drawShape.commonName = "(c)" + indexLines[i];
-                    drawShape.filePath = "textures\\" + indexLines[i + 1];
+                    drawShape.filePath = "textures/" + indexLines[i + 1];
 
                     lstTextures.Items.Add(drawShape);
                 }                
             }
 
-            // An empty campaign name gives "campaigns\\\\textures\\index.txt"; if that file does
+            // An empty campaign name gives "campaigns//textures/index.txt"; if that file does
             // not exist, no campaign textures are loaded.
-            if (System.IO.File.Exists("campaigns\\" + currentCampaignName + "\\textures\\index.txt"))
+            if (System.IO.File.Exists("campaigns/" + currentCampaignName + "/textures/index.txt"))
             {
-                textureIndexLines = System.IO.File.ReadAllLines("campaigns\\" + currentCampaignName + "\\textures\\index.txt");
+                textureIndexLines = System.IO.File.ReadAllLines("campaigns/" + currentCampaignName + "/textures/index.txt");
 
                 for (i = 0; i < (textureIndexLines.Length - 1); i += 2)
                 {
                     campaignShape = new CPortraitFileListItem();
                     campaignShape.commonName = textureIndexLines[i];
-                    campaignShape.filePath = "campaigns\\" + currentCampaignName + "\\textures\\" + textureIndexLines[i + 1];
+                    campaignShape.filePath = "campaigns/" + currentCampaignName + "/textures/" + textureIndexLines[i + 1];
 
                     lstTextures.Items.Add(campaignShape);
                 }                
@@ -489,7 +489,7 @@ namespace GardeRa
             frm.Text = "Campaign Textures";
             // Textures are stored under the current campaign's folder, so currentCampaignName must
             // be set before this button is used.
-            frm.SetPath("campaigns\\" + currentCampaignName + "\\textures");
+            frm.SetPath("campaigns/" + currentCampaignName + "/textures");
             frm.SetIndexFile("index.txt");
             frm.lblDescription.Text = "This form allows you to add textures to this campaign's palette for images or drawn shapes";
             frm.lblSuggest.Text = "JPGs help keep size down, but PNGs are acceptable for see-through textures";

@@ -565,7 +565,7 @@ namespace GardeRa
                     // campaign's sounds folder, are skipped but still counted against p_qty.
                     if (name != "" && fileName != "")
                     {
-                        if (File.Exists("campaigns\\" + campaignName + "\\sounds\\" + fileName) == true)
+                        if (File.Exists("campaigns/" + campaignName + "/sounds/" + fileName) == true)
                         {
                             item = new CPortraitFileListItem();
                             item.commonName = name;
@@ -640,7 +640,7 @@ namespace GardeRa
 			if (lstSounds.SelectedIndex >= 0)
 			{
                 item = (CPortraitFileListItem)lstSounds.SelectedItem;
-                path = "campaigns\\" + campaignName + "\\sounds\\" + item.filePath;
+                path = "campaigns/" + campaignName + "/sounds/" + item.filePath;
                 if (File.Exists(path) == false)
 				{
 					MessageBox.Show("Unable to find file " + path);
@@ -703,7 +703,7 @@ namespace GardeRa
 
             soundForm.masterListBoxRef = lstSounds;
             soundForm.PopulateSoundList();
-            soundForm.SetPath(@"campaigns\" + campaignName + @"\sounds");
+            soundForm.SetPath(@"campaigns/" + campaignName + @"/sounds");
             soundForm.appDirectory = Directory.GetCurrentDirectory();
             soundForm.ShowDialog();
 

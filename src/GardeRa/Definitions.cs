@@ -1,0 +1,123 @@
+// The files in the global namespace use the GardeRa types (CMapIcon, CFileItem ...) by their plain names.
+global using GardeRa;
+
+namespace GardeRa
+{
+	// frmLight's type list shows the types in this order.
+	public enum defLightType
+	{
+		eFull,
+		eShadowy,
+		eDarkvision,
+		eAmbient,
+		eDiminishedAmbient,
+		deflighttype_darkvision = eDarkvision
+	}
+
+	public enum defAmbientLightType
+	{
+		eNone,
+		eFull,
+		eShadowy,
+		eDarkness
+	}
+
+	public enum defCombatStatus
+	{
+		eNormal,
+		eDelaying,
+		eReadied,
+		eOut,
+		COMBAT_STATUS_DISABLED,		// Icon not in combat
+		csActive = eNormal,
+		dead = eOut,
+		defcombatstatus_dead = eOut
+	}
+
+	public enum defWallType
+	{
+		wtWall,
+		Darkness,
+		Shadow,
+		Diminished,
+		Wall = wtWall
+	}
+
+	public enum defMapMode
+	{
+		modeNormal,
+		PlotWall,
+		MapBuilder,
+		PlotPolygon,
+		ResizeMap,
+		ChooseCurseCarrier,
+		ChooseQuarry,
+		AssociateMacroTab,
+		Idle = modeNormal
+	}
+
+	// frmMain.mapMouseMode is a plain int, so these are int constants.
+	public class defMapMouseMode
+	{
+		public const int mouseNormal = 0;
+	}
+
+	public enum defShapeType
+	{
+		stRectangle,
+		stEllipse,
+		stPolygon,
+		stFreehand,
+		stPolyline,
+		Rectangle = stRectangle,
+		Ellipse = stEllipse
+	}
+
+	public enum defShadowMode
+	{
+		smNone
+	}
+
+	public enum defFileType
+	{
+		FILE_TYPE_UNKNOWN = 0,
+		Image = 1,
+		eVisualAid = 2,
+		eSound = 7					// frmSounds sends sound files with type 7
+	}
+
+	public enum defIndicatorType
+	{
+		INDICATOR_TYPE_ICON,
+		INDICATOR_TYPE_LANMETRA_LOGO,
+		Wall
+	}
+
+	public enum defGridType
+	{
+		Square,
+		HexHoriz,
+		HexVert
+	}
+
+	public enum defPathType
+	{
+	}
+
+	// The message type at offset 4 of every packet.
+	public enum defMsgActions
+	{
+		eNone,
+		eAddLight,
+		eMoveLight,
+		eWall,
+		eShape,
+		eCombatantList,
+		ePlayerList
+	}
+
+	public class defConst
+	{
+		public const long intervalCheckForTyping = 2000;		// milliseconds
+	}
+}

@@ -1,0 +1,173 @@
+using System.Runtime.InteropServices;
+
+namespace GardeRa
+{
+	/// <summary>
+	/// The network packets. Every packet starts with its length at offset 0 (padded to 4 bytes) and
+	/// its msgType at offset 4, so that a receiver can frame and dispatch it.
+	/// </summary>
+	public unsafe class Structs
+	{
+		[StructLayout(LayoutKind.Explicit)]
+		public struct strMsgWall
+		{
+			[FieldOffset(0)] public short wallLen;				// 36 + 8 per vertex
+			[FieldOffset(4)] public defMsgActions msgType;
+			[FieldOffset(8)] public int wallID;
+			[FieldOffset(12)] public int numVertices;			// -1: no path sent
+			[FieldOffset(16)] public bool wallActive;
+			[FieldOffset(17)] public bool wallFacingLeft;
+			[FieldOffset(18)] public bool wallLightToDarkness;
+			[FieldOffset(19)] public bool wallLoop;
+			[FieldOffset(20)] public defWallType wallType;
+			[FieldOffset(36)] public fixed int pathPoints[400];	// x, y per vertex
+		}
+
+		[StructLayout(LayoutKind.Explicit)]
+		public struct strMsgLight
+		{
+			[FieldOffset(0)] public int length;
+			[FieldOffset(4)] public defMsgActions msgType;
+			[FieldOffset(8)] public int id;
+			[FieldOffset(12)] public int x;
+			[FieldOffset(16)] public int y;
+			[FieldOffset(20)] public int type;
+			[FieldOffset(24), MarshalAs(UnmanagedType.U1)] public bool on;
+			[FieldOffset(28)] public int lightRadius;
+			[FieldOffset(32)] public int attachedIconID;
+			[FieldOffset(36)] public int arc;
+			[FieldOffset(40)] public int angle10;
+		}
+
+		public struct strMsgIconInfo
+		{
+			public int length;
+			public defMsgActions msgType;
+			public int id;
+			public int userID;
+			public int x;
+			public int y;
+			public int hitPoints;
+			public int damage;
+			public int nonlethal;
+			public int tempHP;
+			public int deadHP;
+			public int initMod;
+			public int initRolled;
+			public int InitStatus;
+			public int sizeFt;
+			public int visible;
+			public int pc;
+			public int @lock;
+			public int feature;
+			public int LowLightVision;
+			public int DarkvisionRange;
+			public int MarkedID;
+			public int CursedID;
+			public int QuarryID;
+			public int TabTypeCharacter;
+			public int Filesize;
+			public int FileType;
+			public fixed sbyte name[32];
+			public fixed sbyte AC[32];
+			public fixed sbyte speed[32];
+			public fixed sbyte IconConditions[256];
+			public fixed sbyte IconEffects[256];
+			public fixed sbyte TabName[64];
+			public fixed sbyte Filename[260];
+			public fixed sbyte date[64];
+		}
+
+		[StructLayout(LayoutKind.Explicit)]
+		public struct strMsgPathInfo
+		{
+			[FieldOffset(0)] public int size;					// 28 + 12 per point
+			[FieldOffset(4)] public defMsgActions msgType;
+			[FieldOffset(8)] public bool visible;
+			[FieldOffset(12)] public int columns;				// number of points
+			[FieldOffset(16)] public int userID;
+			[FieldOffset(20)] public int color;
+			[FieldOffset(28)] public fixed int data[1500];		// x, y, difficult per point
+		}
+
+		public struct strMsgVisualAid
+		{
+			public int length;
+			public defMsgActions msgType;
+			public int id;
+			public int fileSize;
+			public fixed sbyte isFileItem[4];
+			public fixed sbyte name[64];
+			public fixed sbyte description[256];
+			public fixed sbyte fileName[260];
+			public fixed sbyte originalFileName[64];			// the file's date
+			public fixed sbyte rtfText[8192];
+		}
+
+		// Text packets: a list of ids or names separated by ';'.
+		public struct strMsgText
+		{
+			public int length;
+			public defMsgActions msgType;
+			public int id;
+			public int textLength;
+			public fixed sbyte text[8192];
+		}
+
+		[StructLayout(LayoutKind.Explicit)]
+		public struct strMsgShape
+		{
+			[FieldOffset(0)] public int length;					// 404 + 8 per point
+			[FieldOffset(4)] public defMsgActions msgType;
+			[FieldOffset(8)] public int id;
+			[FieldOffset(12)] public defShapeType type;
+			[FieldOffset(16)] public int insertAfterID;
+			[FieldOffset(20)] public int borderColor;
+			[FieldOffset(24)] public int borderWidth;
+			[FieldOffset(28)] public int fillColor;
+			[FieldOffset(32)] public int angle10;
+			[FieldOffset(36)] public float hScale;
+			[FieldOffset(40)] public float vScale;
+			[FieldOffset(44)] public int baseWidth;
+			[FieldOffset(48)] public int baseHeight;
+			[FieldOffset(52)] public int centerX;
+			[FieldOffset(56)] public int centerY;
+			[FieldOffset(60)] public int transparency;
+			[FieldOffset(64)] public int numPoints;				// -1: no points sent
+			[FieldOffset(68)] public int fileSize;
+			[FieldOffset(72)] public bool add;
+			[FieldOffset(73)] public bool border;
+			[FieldOffset(74)] public bool fill;
+			[FieldOffset(75)] public bool useImage;
+			[FieldOffset(76)] public bool aboveGrid;
+			[FieldOffset(77)] public bool loop;
+			[FieldOffset(78)] public bool locked;
+			[FieldOffset(80)] public fixed sbyte fileName[260];
+			[FieldOffset(340)] public fixed sbyte fileDate[64];
+			[FieldOffset(404)] public fixed int points[1000];		// x, y per point
+		}
+	}
+
+	public unsafe struct CClientInfo
+	{
+		public uint fastFlags;						// the client's user id
+		public int socket;							// handle into Module1's socket table
+		public int valid;
+	}
+
+	public unsafe struct CClientSocketMGR
+	{
+		public uint numOfClients;
+		public CClientInfo* clients;
+	}
+
+	public unsafe struct Network
+	{
+		public CClientSocketMGR clientSocketMGR;
+	}
+
+	public struct HWND__
+	{
+		public int unused;
+	}
+}
