@@ -29,11 +29,7 @@ public class CFileRegistryTests
     [Fact]
     public void ArchiveIsReadBackByteForByte()
     {
-        string folder = Path.Combine(Path.GetTempPath(), "garderaArchive" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(Path.Combine(folder, "campaigns/test"));
-        string oldDirectory = Directory.GetCurrentDirectory();
-        Directory.SetCurrentDirectory(folder);
-        try
+        using (new WorkingFolder("campaigns/test"))
         {
             byte[] first = new byte[25000];
             byte[] second = new byte[700];
@@ -62,11 +58,6 @@ public class CFileRegistryTests
             registry.LoadItemsFromIndex("test", new CChatFlash { formRef = new Form() }, chat);
             Assert.EndsWith("Binary archive failed integrity check - archive wiped\n", chat.Text);
             Assert.False(File.Exists("campaigns/test/archive.idx"));
-        }
-        finally
-        {
-            Directory.SetCurrentDirectory(oldDirectory);
-            Directory.Delete(folder, true);
         }
     }
 }

@@ -70,30 +70,18 @@ public class CMapWallTests
     [Fact]
     public unsafe void SendWritesWallLenBytesToEveryClient()
     {
-        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        Socket sender = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-        sender.Connect((IPEndPoint)listener.LocalEndpoint);
-        Socket receiver = listener.AcceptSocket();
-        Module1.AddClient(sender, 5);
+        using (LoopbackClient client = new LoopbackClient(5))
+        {
+            CMapWall wall = new CMapWall();
+            wall.AddPoint(1, 2);
+            wall.AddPoint(3, 4);
+            wall.Send(null, true);
 
-        CMapWall wall = new CMapWall();
-        wall.AddPoint(1, 2);
-        wall.AddPoint(3, 4);
-        wall.Send(null, true);
-
-        byte[] bytes = new byte[1000];
-        receiver.ReceiveTimeout = 5000;
-        int read = 0;
-        while (read < 52)
-            read += receiver.Receive(bytes, read, bytes.Length - read, SocketFlags.None);
-        Assert.Equal(52, read);
-        Assert.Equal(52, BitConverter.ToInt32(bytes, 0));
-        Assert.Equal((int)defMsgActions.eWall, BitConverter.ToInt32(bytes, 4));
-        Assert.Equal(3, BitConverter.ToInt32(bytes, 44));
-        sender.Close();
-        receiver.Close();
-        listener.Stop();
+            byte[] bytes = client.Receive();
+            Assert.Equal(52, bytes.Length);
+            Assert.Equal((int)defMsgActions.eWall, BitConverter.ToInt32(bytes, 4));
+            Assert.Equal(3, BitConverter.ToInt32(bytes, 44));
+        }
     }
 }
 

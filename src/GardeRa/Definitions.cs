@@ -113,7 +113,14 @@ namespace GardeRa
 		eWall,
 		eShape,
 		eCombatantList,
-		ePlayerList
+		ePlayerList,
+		eSettings,
+		eSoundQuery,
+		eSoundReply,
+		ePlaySound,
+		eChat,
+		eTyping,
+		eCurrentCombatant
 	}
 
 	public class defConst

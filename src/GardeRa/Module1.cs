@@ -14,6 +14,7 @@ namespace GardeRa
 		public const int maxClients = 64;
 		public static readonly ArrayList sockets = new ArrayList();
 		public static Network* network = NewNetwork();
+		public static uint userID;						// this program's user id: the game master's, or the one the host gave
 
 		static Network* NewNetwork()
 		{

@@ -104,6 +104,72 @@ namespace GardeRa
 			public fixed sbyte rtfText[8192];
 		}
 
+		[StructLayout(LayoutKind.Explicit)]
+		public struct strMsgSettings
+		{
+			[FieldOffset(0)] public int length;
+			[FieldOffset(4)] public defMsgActions msgType;
+			[FieldOffset(8)] public bool chkShowInitOrder;
+			[FieldOffset(9)] public bool chkSnapIcons;
+			[FieldOffset(10)] public bool chkCountSquares;
+			[FieldOffset(11)] public bool chkCountCombatOnly;
+			[FieldOffset(12)] public bool chkCountChebyshev;
+			[FieldOffset(13)] public bool chkCountSaga;
+			[FieldOffset(14)] public bool chkLighting4e;
+			[FieldOffset(15)] public bool chkInitiativeD10;
+			[FieldOffset(16)] public bool chkShadowyIncreaseShadowy;
+			[FieldOffset(17)] public bool chkGMRollsPrivate;
+			[FieldOffset(18)] public bool chkShowMonsterStats;
+			[FieldOffset(19)] public bool chkLockPCIcons;
+			[FieldOffset(20)] public bool chkNetworkDebug;
+			[FieldOffset(21)] public bool chkPathUnitOne;
+			[FieldOffset(22)] public bool chkAllowPlayersDamageHealIcons;
+			[FieldOffset(23)] public bool chkHideMonsterDamage;
+			[FieldOffset(24)] public int CombatTimerSeconds;
+		}
+
+		// A sound file's name, size and date: asks whether a player has it, the player's answer
+		// (response 0: needs it, 1: has it), or plays it.
+		public struct strMsgSound
+		{
+			public int length;
+			public defMsgActions msgType;
+			public fixed sbyte fileName[260];				// at byte 8
+			public int fileSize;
+			public fixed sbyte fileDate[64];
+			public int response;
+		}
+
+		// A chat line in UTF-8 for a channel, from userID; toUserID 0 is everyone in the channel.
+		public struct strMsgChat
+		{
+			public int length;								// 24 + textLength
+			public defMsgActions msgType;
+			public int channelID;
+			public int userID;
+			public int toUserID;
+			public int textLength;
+			public fixed sbyte text[4096];
+		}
+
+		// userID is typing in channelID.
+		public struct strMsgTyping
+		{
+			public int length;
+			public defMsgActions msgType;
+			public int userID;
+			public int channelID;
+		}
+
+		public struct strMsgCurrentCombatant
+		{
+			public int length;
+			public defMsgActions msgType;
+			public int iconID;
+			public int round;
+			public int timerSeconds;						// 0: no countdown
+		}
+
 		// Text packets: a list of ids or names separated by ';'.
 		public struct strMsgText
 		{

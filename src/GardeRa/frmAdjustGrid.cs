@@ -14,7 +14,7 @@ namespace GardeRa
         public float oldMapSize10f;
         public int oldMapGridX;
         public int oldMapGridY;
-        public GardeRa.CMapInfo mapInfoRef;
+        public CMapInfo mapInfoRef;
         public PictureBox picMapRef;
         public ScrollBar hScrollMapRef;
         public ScrollBar vScrollMapRef;

@@ -206,6 +206,62 @@ namespace GardeRa
             
         }
 
+        private void mnuRemove_Click(object sender, EventArgs e)
+        {
+            CMapIcon mapIconRef = ((CCombatant)this.combatInfoRef.combatants[this.lstvCombatants.SelectedItems[0].Index]).mapIconRef;
+            if (MessageBox.Show("Remove '" + mapIconRef.name + "' from combat?", "Confirm Remove From Combat", MessageBoxButtons.YesNo) == DialogResult.Yes)
+            {
+                // The map removes it, advancing the turn first when it was the current combatant;
+                // that can end the round and expire timers, so both lists are rebuilt.
+                this.mapInfoRef.RemoveCombatant(mapIconRef, this.richOutRef, "");
+                this.PopulateCombatantsList();
+                this.PopulateSpellEffectsList();
+                this.combatInfoRef.SendCombatantList();
+                this.picMapRef.Invalidate();
+            }
+        }
+
+        private unsafe void mnuNewInitiative_Click(object sender, EventArgs e)
+        {
+            string input = null;
+            bool cancelled;
+            float single;
+            int index = this.lstvCombatants.SelectedItems[0].Index;
+            CCombatant combatant = (CCombatant)this.combatInfoRef.combatants[index];
+            CMapIcon currentCombatantIcon = this.combatInfoRef.GetCurrentCombatantIcon();
+            // Shown and read back as a decimal, as for round timers.
+            input = InputBox.GetInput("Enter new initiative", "Assign New Initiative", Convert.ToString((float)((double)((float)combatant.mapIconRef.initRolled) / 1000.0)), 0x10, this.Left, this.Top, true, &cancelled);
+            if (cancelled)
+            {
+                return;
+            }
+            single = (float)(Tools.ToSingle(input) * 1000.0);
+            if (single < 0f)
+            {
+                combatant.mapIconRef.initRolled = (int)((single - 0.5));
+            }
+            else
+            {
+                combatant.mapIconRef.initRolled = (int)((single + 0.5));
+            }
+            // Re-inserting sorts the combatant into its new place, shifting ties as a newcomer
+            // would; its status and notes are kept.
+            this.combatInfoRef.combatants.RemoveAt(index);
+            this.combatInfoRef.AddCombatant(combatant.mapIconRef, false, combatant.notes);
+            // The turn stays with the icon that was up, wherever it now sits.
+            for (index = 0; index < this.combatInfoRef.combatants.Count; index++)
+            {
+                if (((CCombatant)this.combatInfoRef.combatants[index]).mapIconRef == currentCombatantIcon)
+                {
+                    this.combatInfoRef.currentCombatantIndex = index;
+                }
+            }
+            this.PopulateCombatantsList();
+            this.PopulateSpellEffectsList();
+            this.combatInfoRef.SendCombatantList();
+            this.picMapRef.Invalidate();
+        }
+
         private void mnuAddSpell_Click(object sender, EventArgs e)
         {
             int initValue;
@@ -251,11 +307,16 @@ namespace GardeRa
             }
         }
 
-        private void mnuNotes_Click(object sender, EventArgs e)
+        private unsafe void mnuNotes_Click(object sender, EventArgs e)
         {
             string input = null;
+            bool cancelled;
             CCombatant combatant = (CCombatant)this.combatInfoRef.combatants[this.lstvCombatants.SelectedItems[0].Index];
-            input = InputBox.GetInput("Enter notes", "Notes", combatant.notes, 0x100, this.Top, this.Left);
+            input = InputBox.GetInput("Enter notes", "Notes", combatant.notes, 0x100, this.Left, this.Top, true, &cancelled);
+            if (cancelled)
+            {
+                return;
+            }
             // An empty answer asks before wiping notes; answering No leaves the notes unchanged.
             if (((input == "") && (MessageBox.Show("Clear notes?", "Confirm Erase Notes", MessageBoxButtons.YesNo) == DialogResult.No)))
             {
@@ -410,6 +471,8 @@ namespace GardeRa
 
         public CCombatInfo combatInfoRef;
         public PictureBox picMapRef;
+        public CMapInfo mapInfoRef;
+        public RichTextBox richOutRef;
         public bool allowClose;
         private ContextMenuStrip contextCombatants;
         private ToolStripMenuItem mnuRemove;

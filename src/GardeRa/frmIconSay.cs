@@ -155,5 +155,26 @@ namespace GardeRa
 		void frmIconSay_Load (object sender, System.EventArgs e)
 		{
 		}
+
+		/// <summary>
+		/// Tells the players that this user is typing in the current chat channel, at most once
+		/// per check interval.
+		/// </summary>
+		unsafe void txtQuote_TextChanged (object sender, System.EventArgs e)
+		{
+			Structs.strMsgTyping msg = new Structs.strMsgTyping ();
+			DateTime time = System.DateTime.Now;
+
+			if (time.Ticks >= timeToSendNextTypingFlag)
+			{
+				// The interval is in milliseconds, the ticks in 100 ns units.
+				timeToSendNextTypingFlag = time.Ticks + defConst.intervalCheckForTyping * TimeSpan.TicksPerMillisecond;
+				msg.length = sizeof (Structs.strMsgTyping);
+				msg.msgType = defMsgActions.eTyping;
+				msg.userID = (int) Module1.userID;
+				msg.channelID = ((CChatChannel) tabStripRef.SelectedTab.Tag).id;
+				Module1.Send (null, &msg, msg.length);
+			}
+		}
 	}
 }

@@ -21,6 +21,7 @@ namespace GardeRa
 		public PictureBox	picMapRef;
 		public CCampaign	currentCampaignRef;
 		public RichTextBox 	richOutRef;
+		public CPlayerList	playerListRef;
 		#endregion Public members
 		
 		#region Private members
@@ -490,6 +491,60 @@ namespace GardeRa
 		private void txtPlayerContent_MouseEnter(object sender, System.EventArgs e)
 		{
 			Focus();
+		}
+		
+		private void contextContent_Opening(object sender, System.ComponentModel.CancelEventArgs e)
+		{
+			// There is nothing to broadcast without a selected box holding player text.
+			if (lstNames.SelectedIndex < 0 || ((CMapInfoBox) lstNames.Items[lstNames.SelectedIndex]).playerContent == "")
+			{
+				e.Cancel = true;
+			}
+			// "Broadcast To" offers one item per player, named after the player.
+			mnuBroadcastToMain.DropDownItems.Clear();
+			foreach (CPlayer player in playerListRef.players)
+			{
+				mnuBroadcastToMain.DropDownItems.Add(player.name, null, mnuBroadcastToPlayer_Click);
+			}
+		}
+		
+		private void mnuBroadcast_Click(object sender, System.EventArgs e)
+		{
+			BroadcastPlayerContent(0);
+		}
+		
+		/// <summary>
+		/// The clicked item's text is the name of the player who gets the box.
+		/// </summary>
+		private void mnuBroadcastToPlayer_Click(object sender, System.EventArgs e)
+		{
+			foreach (CPlayer player in playerListRef.players)
+			{
+				if (player.name == ((ToolStripMenuItem) sender).Text)
+				{
+					BroadcastPlayerContent((int) player.userID);
+					break;
+				}
+			}
+		}
+		
+		/// <summary>
+		/// Sends the selected box's player text as a main channel chat line, to everyone when
+		/// p_toUserID is 0, and echoes it to the chat box.
+		/// </summary>
+		private unsafe void BroadcastPlayerContent(int p_toUserID)
+		{
+			Structs.strMsgChat msg = new Structs.strMsgChat();
+			CMapInfoBox infoBox = (CMapInfoBox) lstNames.Items[lstNames.SelectedIndex];
+			
+			msg.msgType = defMsgActions.eChat;
+			msg.channelID = 0;
+			msg.userID = (int) Module1.userID;
+			msg.toUserID = p_toUserID;
+			Tools.StoreEncodedStringInByteArray(msg.text, infoBox.playerContent, &msg.textLength);
+			msg.length = 24 + msg.textLength;
+			Module1.Send(null, &msg, msg.length);
+			chatFlashRef.AddChatFlash(richOutRef, infoBox.playerContent);
 		}
 		
 		protected override void Dispose(bool disposing)

@@ -293,8 +293,8 @@ namespace GardeRa
 			lblLightPointsLeft.Text = "Points left: " + Convert.ToString(200 - wtemp.vertices.Count);
 			lblLightPointsLeft.Visible = true;
 
-			// Sends the new empty wall with the arguments 0 and true.
-			wtemp.Send(0, true);
+			// Sends the new empty wall to every client, with its (empty) vertex list.
+			wtemp.Send(null, true);
 		}
 
 		/// <summary>
@@ -848,7 +848,7 @@ namespace GardeRa
 					shape.brush = null;
 				}
 
-				shape.Send(0, false, false);
+				shape.Send(null, false, false);
 				TriggerMapRedraw(true);
 			}
 		}

@@ -409,11 +409,45 @@ namespace GardeRa
             }
 
             // Now we are good to apply settings locally and remote
-            SendSettingsToClients(0);
+            SendSettingsToClients(null);
             // Setting DialogResult closes a modal dialog with OK. This happens only after the
             // settings were sent.
             this.DialogResult = DialogResult.OK;
         }
+        private void btnCancel_Click(object sender, System.EventArgs e)
+        {
+            RestoreOldValues();
+        }
+
+        /// <summary>
+        /// Packs the controls into the settings packet that ApplySettings reads on the players'
+        /// side. The timer text must parse as an integer, as btnApply_Click checks first.
+        /// </summary>
+        unsafe public void SendSettingsToClients(CClientInfo* p_client)
+        {
+            Structs.strMsgSettings packet = new Structs.strMsgSettings();
+            packet.length = sizeof(Structs.strMsgSettings);
+            packet.msgType = defMsgActions.eSettings;
+            packet.chkShowInitOrder = this.chkShowInitOrder.Checked;
+            packet.chkSnapIcons = this.chkSnapIcons.Checked;
+            packet.chkCountSquares = this.chkCountSquares.Checked;
+            packet.chkCountCombatOnly = this.chkCountCombatOnly.Checked;
+            packet.chkCountChebyshev = this.chkCountChebyshev.Checked;
+            packet.chkCountSaga = this.chkCountSaga.Checked;
+            packet.chkLighting4e = this.chkLighting4e.Checked;
+            packet.chkInitiativeD10 = this.chkInitiativeD10.Checked;
+            packet.chkShadowyIncreaseShadowy = this.chkShadowyIncreaseShadowy.Checked;
+            packet.chkGMRollsPrivate = this.chkGMRollsPrivate.Checked;
+            packet.chkShowMonsterStats = this.chkShowMonsterStats.Checked;
+            packet.chkLockPCIcons = this.chkLockPCIcons.Checked;
+            packet.chkNetworkDebug = this.chkNetworkDebug.Checked;
+            packet.chkPathUnitOne = this.chkPathUnitOne.Checked;
+            packet.CombatTimerSeconds = Convert.ToInt32(this.txtCombatTimerSeconds.Text);
+            packet.chkAllowPlayersDamageHealIcons = this.chkAllowPlayersDamageHealIcons.Checked;
+            packet.chkHideMonsterDamage = this.chkHideMonsterDamage.Checked;
+            Module1.Send(p_client, &packet, packet.length);
+        }
+
         private void frmSettings_Load(object sender, EventArgs e)
         {
         }

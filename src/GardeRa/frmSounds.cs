@@ -451,6 +451,91 @@ namespace GardeRa
             lstSounds_MouseDown(sender, null);
         }
 
+        private unsafe void lstSounds_MouseDown(object sender, MouseEventArgs e)
+        {
+            Structs.strMsgSound msg = new Structs.strMsgSound();
+            string path = null;
+            CPortraitFileListItem item = null;
+
+            lblSize.Text = "";
+            if (lstSounds.SelectedIndex >= 0)
+            {
+                item = (CPortraitFileListItem)lstSounds.SelectedItem;
+                path = "campaigns/" + campaignName + "/sounds/" + item.filePath;
+                if (File.Exists(path))
+                {
+                    FillSoundMessage(&msg, defMsgActions.eSoundQuery, item.filePath, path);
+                    lblSize.Text = msg.fileSize + " bytes";
+                    // Every client answers whether it has the file; the replies colour the
+                    // players through SetPlayerHasSound.
+                    Module1.Send(null, &msg, msg.length);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Fills a sound message with the file's name, length and last write time, which
+        /// together identify the file in a player's file registry.
+        /// </summary>
+        private unsafe void FillSoundMessage(Structs.strMsgSound* p_msg, defMsgActions p_msgType, string p_fileName, string p_path)
+        {
+            p_msg->length = sizeof(Structs.strMsgSound);
+            p_msg->msgType = p_msgType;
+            Tools.CopyStringToCharArray(p_msg->fileName, p_fileName);
+            p_msg->fileSize = (int)new FileInfo(p_path).Length;
+            Tools.CopyStringToCharArray(p_msg->fileDate, Convert.ToString(File.GetLastWriteTime(p_path)));
+        }
+
+        /// <summary>
+        /// A preview plays the file here only; otherwise the players are told to play it, all
+        /// connected clients or only those checked in the player tree.
+        /// </summary>
+        private unsafe void PlaySelectedSound(bool p_selectedOnly, bool p_previewOnly)
+        {
+            uint u;
+            Structs.strMsgSound msg = new Structs.strMsgSound();
+            FileStream fs = null;
+            string path = null;
+            CPortraitFileListItem item = null;
+
+            item = (CPortraitFileListItem)lstSounds.SelectedItem;
+            path = "campaigns/" + campaignName + "/sounds/" + item.filePath;
+            if (File.Exists(path) == false)
+            {
+                MessageBox.Show("Unable to find file " + path);
+            }
+            else if (p_previewOnly)
+            {
+                fs = File.OpenRead(path);
+                PlaySoundInFileStream(fs);
+                fs.Close();
+            }
+            else
+            {
+                FillSoundMessage(&msg, defMsgActions.ePlaySound, item.filePath, path);
+                if (p_selectedOnly == false)
+                {
+                    Module1.Send(null, &msg, msg.length);
+                }
+                else
+                {
+                    foreach (TreeNode node in treePlayers.Nodes)
+                    {
+                        if (node.Checked)
+                        {
+                            for (u = 0; u < networkRef->clientSocketMGR.numOfClients; ++u)
+                                if ((int)Module1.GetClient(networkRef, u)->fastFlags == Convert.ToInt32(node.Tag)
+                                    && Module1.CheckConnect(&(Module1.GetClient(networkRef, u)->socket)))
+                                    if (Module1.GetClient(networkRef, u)->valid != 0)
+                                    {
+                                        Module1.Send(Module1.GetClient(networkRef, u), &msg, msg.length);
+                                    }
+                        }
+                    }
+                }
+            }
+        }
+
         public unsafe void SetPlayerHasSound(int p_userID, Structs.strMsgSound* p_msg, int p_response)
         {
             TreeNode node;

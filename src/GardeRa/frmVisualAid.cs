@@ -256,6 +256,29 @@ namespace GardeRa
 			}
 		}
 
+		/// <summary>
+		/// Shows the aid: its name in the title, its description, and its picture when it has a
+		/// file, otherwise its RTF text.
+		/// </summary>
+		private void ApplyChanges()
+		{
+			Text = "Visual Aid: " + visualAidRef.name;
+			lblDescription.Text = visualAidRef.description;
+			if (visualAidRef.fileItemRef != null)
+			{
+				visualAidRef.fileItemRef.LoadItemImage();
+				picAid.Image = visualAidRef.fileItemRef.image;
+				picAid.Visible = true;
+				richAid.Visible = false;
+			}
+			else
+			{
+				richAid.Rtf = visualAidRef.rtfText;
+				richAid.Visible = true;
+				picAid.Visible = false;
+			}
+		}
+
 		private void btnEdit_Click(object sender, System.EventArgs e)
 		{	//not used anymore
 		}

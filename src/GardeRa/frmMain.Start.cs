@@ -1,0 +1,98 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+
+namespace GardeRa
+{
+	public partial class frmMain : System.Windows.Forms.Form
+	{
+		// Per-user values kept in GardeRa.ini between starts.
+		public string playerName = "GM";
+		public string hostAddress = "127.0.0.1";
+		public int hostPort = 7777;
+		public string lastCampaignName = "";
+
+		private void frmMain_Load(object sender, System.EventArgs e)
+		{
+			LoadINIFile();
+		}
+
+		/// <summary>
+		/// Reads GardeRa.ini from the working folder; a missing file or missing keys leave the
+		/// defaults.
+		/// </summary>
+		private void LoadINIFile()
+		{
+			if (!File.Exists("GardeRa.ini"))
+			{
+				return;
+			}
+			foreach (string line in File.ReadAllLines("GardeRa.ini"))
+			{
+				int p = line.IndexOf('=');
+				if (p < 0)
+				{
+					continue;
+				}
+				string value = line.Substring(p + 1);
+				switch (line.Substring(0, p))
+				{
+					case "playerName":
+						playerName = value;
+						break;
+					case "hostAddress":
+						hostAddress = value;
+						break;
+					case "hostPort":
+						hostPort = Convert.ToInt32(value);
+						break;
+					case "lastCampaign":
+						lastCampaignName = value;
+						break;
+					case "chatFontSize":
+						richChatOut.Font = new Font(richChatOut.Font.FontFamily, Tools.ToSingle(value));
+						break;
+				}
+			}
+		}
+
+		private void SaveINIFile()
+		{
+			File.WriteAllLines("GardeRa.ini", new string[] {
+				"playerName=" + playerName,
+				"hostAddress=" + hostAddress,
+				"hostPort=" + hostPort,
+				"lastCampaign=" + lastCampaignName,
+				"chatFontSize=" + richChatOut.Font.Size.ToString(System.Globalization.CultureInfo.InvariantCulture) });
+		}
+
+		private void mnuExit_Click(object sender, System.EventArgs e)
+		{
+			allowCloseCancel = true;
+			Close();
+		}
+
+		/// <summary>
+		/// Only a disposing call runs the window's teardown.
+		/// </summary>
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				try
+				{
+					boi();
+				}
+				finally
+				{
+					base.Dispose(true);
+				}
+			}
+			else
+			{
+				base.Dispose(false);
+			}
+		}
+	}
+}

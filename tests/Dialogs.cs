@@ -1,0 +1,58 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+/// <summary>
+/// Answers the modal windows (message boxes and dialogs) an action opens, as a user would: a
+/// timer running inside the modal loop hands each new window to the answer function, which
+/// clicks or closes it. Message boxes are recorded by their text.
+/// </summary>
+public static class Dialogs
+{
+    public static readonly List<string> Messages = new List<string>();
+
+    public static void Run(Action p_action, Func<Form, bool> p_answer)
+    {
+        HashSet<Form> known = new HashSet<Form>();
+        foreach (Form form in Application.OpenForms)
+            known.Add(form);
+        Timer timer = new Timer { Interval = 50 };
+        timer.Tick += delegate
+        {
+            foreach (Form form in new List<Form>(Application.OpenForms.Cast()))
+            {
+                if (known.Contains(form) || !form.Visible)
+                    continue;
+                if (form.GetType().Name == "MessageBoxForm")
+                {
+                    known.Add(form);
+                    Messages.Add(MessageText(form));
+                }
+                if (p_answer(form))
+                    known.Add(form);
+            }
+        };
+        timer.Start();
+        try
+        {
+            p_action();
+        }
+        finally
+        {
+            timer.Stop();
+            timer.Dispose();
+        }
+    }
+
+    static IEnumerable<Form> Cast(this FormCollection p_forms)
+    {
+        foreach (Form form in p_forms)
+            yield return form;
+    }
+
+    static string MessageText(Form p_box)
+    {
+        System.Reflection.FieldInfo field = p_box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+        return field == null ? p_box.Text : (string)field.GetValue(p_box);
+    }
+}

@@ -1,0 +1,91 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using GardeRa;
+
+/// <summary>
+/// A fresh working folder, with the given subfolders, for the life of a test; the old one is
+/// restored and the folder deleted afterwards. A test class deriving from it gets one per test.
+/// </summary>
+public class WorkingFolder : IDisposable
+{
+    public readonly string folder;
+    readonly string oldDirectory;
+
+    public WorkingFolder(params string[] p_subfolders)
+    {
+        oldDirectory = Directory.GetCurrentDirectory();
+        folder = Path.Combine(Path.GetTempPath(), "gardera" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(folder);
+        foreach (string subfolder in p_subfolders)
+            Directory.CreateDirectory(Path.Combine(folder, subfolder));
+        Directory.SetCurrentDirectory(folder);
+    }
+
+    public virtual void Dispose()
+    {
+        Directory.SetCurrentDirectory(oldDirectory);
+        Directory.Delete(folder, true);
+    }
+}
+
+public static class Reflect
+{
+    public static object Field(object p_object, string p_name)
+    {
+        return p_object.GetType().GetField(p_name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(p_object);
+    }
+
+    public static object Call(object p_object, string p_name, params object[] p_args)
+    {
+        return p_object.GetType().GetMethod(p_name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(p_object, p_args);
+    }
+}
+
+// A client connected over loopback and registered in Module1's table; the test reads what the
+// program sends it from Peer.
+class LoopbackClient : IDisposable
+{
+    public Socket Peer;
+    public unsafe CClientInfo* info;
+    Socket sender;
+    TcpListener listener;
+
+    public unsafe LoopbackClient(uint p_userID)
+    {
+        listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        sender = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+        sender.Connect((IPEndPoint)listener.LocalEndpoint);
+        Peer = listener.AcceptSocket();
+        Peer.ReceiveTimeout = 5000;
+        info = Module1.AddClient(sender, p_userID);
+    }
+
+    // One packet: its length is its first int.
+    public byte[] Receive()
+    {
+        byte[] bytes = new byte[4];
+        Read(bytes, 0);
+        Array.Resize(ref bytes, BitConverter.ToInt32(bytes, 0));
+        Read(bytes, 4);
+        return bytes;
+    }
+
+    // Fills p_bytes from p_from to its end.
+    void Read(byte[] p_bytes, int p_from)
+    {
+        while (p_from < p_bytes.Length)
+            p_from += Peer.Receive(p_bytes, p_from, p_bytes.Length - p_from, SocketFlags.None);
+    }
+
+    public void Dispose()
+    {
+        sender.Close();
+        Peer.Close();
+        listener.Stop();
+    }
+}
+
