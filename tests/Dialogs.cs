@@ -4,8 +4,8 @@ using System.Windows.Forms;
 
 /// <summary>
 /// Answers the modal windows (message boxes and dialogs) an action opens, as a user would: a
-/// timer running inside the modal loop hands each new window to the answer function, which
-/// clicks or closes it. Message boxes are recorded by their text.
+/// timer running inside the modal loop hands each new window, once, to the answer function,
+/// which clicks or closes it. Message boxes are recorded by their text.
 /// </summary>
 public static class Dialogs
 {
@@ -23,13 +23,13 @@ public static class Dialogs
             {
                 if (known.Contains(form) || !form.Visible)
                     continue;
+                known.Add(form);
                 if (form.GetType().Name == "MessageBoxForm")
-                {
-                    known.Add(form);
                     Messages.Add(MessageText(form));
-                }
-                if (p_answer(form))
-                    known.Add(form);
+                // Answered after this tick returns, so that a dialog the answer opens gets its
+                // own answers.
+                Form answered = form;
+                form.BeginInvoke(new Action(() => p_answer(answered)));
             }
         };
         timer.Start();
@@ -42,6 +42,31 @@ public static class Dialogs
             timer.Stop();
             timer.Dispose();
         }
+    }
+
+    /// <summary>
+    /// Answers an InputBox with the text, and closes any message box.
+    /// </summary>
+    public static Func<Form, bool> Input(string p_text)
+    {
+        return form =>
+        {
+            if (form is GardeRa.frmInputBox)
+            {
+                ((GardeRa.frmInputBox)form).txtInput.Text = p_text;
+                form.DialogResult = DialogResult.OK;
+                return true;
+            }
+            return CloseMessageBox(form);
+        };
+    }
+
+    public static bool CloseMessageBox(Form p_form)
+    {
+        if (p_form.GetType().Name != "MessageBoxForm")
+            return false;
+        p_form.Close();
+        return true;
     }
 
     static IEnumerable<Form> Cast(this FormCollection p_forms)

@@ -20,14 +20,6 @@ public class FormMembersTests : WorkingFolder
         Dialogs.Messages.Clear();
     }
 
-    static bool CloseMessageBox(Form p_form)
-    {
-        if (p_form.GetType().Name != "MessageBoxForm")
-            return false;
-        p_form.Close();
-        return true;
-    }
-
     // A WAV of p_bytes bytes: the RIFF size at byte 4 is the length less the 8 header bytes.
     static void WriteWav(string p_path, int p_bytes)
     {
@@ -134,12 +126,12 @@ public class FormMembersTests : WorkingFolder
         WriteWav("campaigns/c/sounds/bell.wav", 100);
         using (frmSounds form = Sounds("bell.wav"))
         {
-            Dialogs.Run(() => ((Button)Reflect.Field(form, "Play")).PerformClick(), CloseMessageBox);
+            Dialogs.Run(() => ((Button)Reflect.Field(form, "Play")).PerformClick(), Dialogs.CloseMessageBox);
             Assert.Equal(new[] { "Select a sound first!" }, Dialogs.Messages);
 
             ((ListBox)Reflect.Field(form, "lstSounds")).SelectedIndex = 0;
             File.Delete("campaigns/c/sounds/bell.wav");
-            Dialogs.Run(() => ((Button)Reflect.Field(form, "Play")).PerformClick(), CloseMessageBox);
+            Dialogs.Run(() => ((Button)Reflect.Field(form, "Play")).PerformClick(), Dialogs.CloseMessageBox);
             Assert.Equal("Unable to find file campaigns/c/sounds/bell.wav", Dialogs.Messages[1]);
         }
     }

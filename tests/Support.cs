@@ -3,6 +3,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Windows.Forms;
 using GardeRa;
 
 /// <summary>
@@ -28,6 +29,44 @@ public class WorkingFolder : IDisposable
     {
         Directory.SetCurrentDirectory(oldDirectory);
         Directory.Delete(folder, true);
+    }
+}
+
+/// <summary>
+/// The main window, shown in a fresh working folder, closed with Exit afterwards.
+/// </summary>
+public class MainWindow : WorkingFolder
+{
+    protected readonly frmMain main;
+
+    public MainWindow() : base("campaigns", "portraits", "textures")
+    {
+        main = new frmMain();
+        main.Show();
+    }
+
+    public override void Dispose()
+    {
+        Item("mnuExit").PerformClick();
+        base.Dispose();
+    }
+
+    protected T Get<T>(string p_name)
+    {
+        return (T)Reflect.Field(main, p_name);
+    }
+
+    protected ToolStripMenuItem Item(string p_name)
+    {
+        return Get<ToolStripMenuItem>(p_name);
+    }
+
+    /// <summary>
+    /// Clicks the menu item, answering what it opens with p_answer.
+    /// </summary>
+    protected void Click(string p_item, Func<Form, bool> p_answer)
+    {
+        Dialogs.Run(() => Item(p_item).PerformClick(), p_answer);
     }
 }
 

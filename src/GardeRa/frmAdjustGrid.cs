@@ -420,6 +420,15 @@ namespace GardeRa
 
         private void frmAdjustGrid_Load(object sender, EventArgs e)
         {
+            // The scroll bars start where the main window's are, and the sliders from the map, as
+            // Restore sets them.
+            this.hScrollMap.Maximum = this.hScrollMapRef.Maximum;
+            this.hScrollMap.LargeChange = this.hScrollMapRef.LargeChange;
+            this.hScrollMap.Value = this.hScrollMapRef.Value;
+            this.vScrollMap.Maximum = this.vScrollMapRef.Maximum;
+            this.vScrollMap.LargeChange = this.vScrollMapRef.LargeChange;
+            this.vScrollMap.Value = this.vScrollMapRef.Value;
+            this.button1_Click(null, null);
         }
 
         private void btnCenterXFine_Click(object sender, EventArgs e)

@@ -1059,12 +1059,14 @@ namespace GardeRa
 			// 
 			this.mnuLoadCampaign.Name = "mnuLoadCampaign";
 			this.mnuLoadCampaign.Text = "&Load Campaign...";
+			this.mnuLoadCampaign.Click += new System.EventHandler(this.mnuLoadCampaign_Click);
 			// 
 			// mnuSaveCampaign
 			// 
 			this.mnuSaveCampaign.Name = "mnuSaveCampaign";
 			this.mnuSaveCampaign.Enabled = false;
 			this.mnuSaveCampaign.Text = "&Save Campaign";
+			this.mnuSaveCampaign.Click += new System.EventHandler(this.mnuSaveCampaign_Click);
 			// 
 			// toolStripSeparator2
 			// 
@@ -1085,11 +1087,13 @@ namespace GardeRa
 			this.mnuNewMap.Name = "mnuNewMap";
 			this.mnuNewMap.Enabled = false;
 			this.mnuNewMap.Text = "Map...";
+			this.mnuNewMap.Click += new System.EventHandler(this.mnuNewMap_Click);
 			// 
 			// mnuNewCampaign
 			// 
 			this.mnuNewCampaign.Name = "mnuNewCampaign";
 			this.mnuNewCampaign.Text = "Campaign...";
+			this.mnuNewCampaign.Click += new System.EventHandler(this.mnuNewCampaign_Click);
 			// 
 			// mnuNewPortrait
 			// 
@@ -1122,11 +1126,13 @@ namespace GardeRa
 			// 
 			this.mnuLoadMap.Name = "mnuLoadMap";
 			this.mnuLoadMap.Text = "&Load Map...";
+			this.mnuLoadMap.Click += new System.EventHandler(this.mnuLoadMap_Click);
 			// 
 			// mnuNewMap2
 			// 
 			this.mnuNewMap2.Name = "mnuNewMap2";
 			this.mnuNewMap2.Text = "&New Map...";
+			this.mnuNewMap2.Click += new System.EventHandler(this.mnuNewMap2_Click);
 			// 
 			// mnuMainSeparator
 			// 
@@ -1150,6 +1156,7 @@ namespace GardeRa
 			// 
 			this.mnuAdjustGrid.Name = "mnuAdjustGrid";
 			this.mnuAdjustGrid.Text = "Adjust Grid";
+			this.mnuAdjustGrid.Click += new System.EventHandler(this.mnuAdjustGrid_Click);
 			// 
 			// mnuMakeVisible
 			// 
@@ -1685,6 +1692,7 @@ namespace GardeRa
 			// 
 			this.mnuMapManager.Name = "mnuMapManager";
 			this.mnuMapManager.Text = "Map &Manager...";
+			this.mnuMapManager.Click += new System.EventHandler(this.mnuMapManager_Click);
 			// 
 			// mnuTagArrows
 			// 
@@ -2222,16 +2230,19 @@ namespace GardeRa
 			this.mnuGridTypeSquare.Checked = true;
 			this.mnuGridTypeSquare.CheckState = System.Windows.Forms.CheckState.Checked;
 			this.mnuGridTypeSquare.Text = "Square Grid";
+			this.mnuGridTypeSquare.Click += new System.EventHandler(this.mnuGridTypeSquare_Click);
 			// 
 			// mnuGridTypeHexHoriz
 			// 
 			this.mnuGridTypeHexHoriz.Name = "mnuGridTypeHexHoriz";
 			this.mnuGridTypeHexHoriz.Text = "Hex Grid (Rows)";
+			this.mnuGridTypeHexHoriz.Click += new System.EventHandler(this.mnuGridTypeHexHoriz_Click);
 			// 
 			// mnuGridTypeHexVert
 			// 
 			this.mnuGridTypeHexVert.Name = "mnuGridTypeHexVert";
 			this.mnuGridTypeHexVert.Text = "Hex Grid (Columns)";
+			this.mnuGridTypeHexVert.Click += new System.EventHandler(this.mnuGridTypeHexVert_Click);
 			// 
 			// toolStripSeparator13
 			// 
@@ -2252,6 +2263,10 @@ namespace GardeRa
 			this.picMap.Size = new System.Drawing.Size(1380, 980);
 			this.picMap.TabIndex = 1;
 			this.picMap.MouseMove += new System.Windows.Forms.MouseEventHandler(this.picMap_MouseMove);
+			this.picMap.MouseDown += new System.Windows.Forms.MouseEventHandler(this.picMap_MouseDown);
+			this.picMap.MouseUp += new System.Windows.Forms.MouseEventHandler(this.picMap_MouseUp);
+			this.picMap.Paint += new System.Windows.Forms.PaintEventHandler(this.picMap_Paint);
+			this.picMap.Resize += new System.EventHandler(this.picMap_Resize);
 			// 
 			// vScrollPicture
 			// 
@@ -2260,6 +2275,7 @@ namespace GardeRa
 			this.vScrollPicture.Name = "vScrollPicture";
 			this.vScrollPicture.Size = new System.Drawing.Size(17, 980);
 			this.vScrollPicture.TabIndex = 2;
+			this.vScrollPicture.Scroll += new System.Windows.Forms.ScrollEventHandler(this.vScrollPicture_Scroll);
 			// 
 			// hScrollPicture
 			// 
@@ -2268,6 +2284,7 @@ namespace GardeRa
 			this.hScrollPicture.Name = "hScrollPicture";
 			this.hScrollPicture.Size = new System.Drawing.Size(1380, 17);
 			this.hScrollPicture.TabIndex = 3;
+			this.hScrollPicture.Scroll += new System.Windows.Forms.ScrollEventHandler(this.hScrollPicture_Scroll);
 			// 
 			// trkZoom
 			// 
@@ -2281,6 +2298,7 @@ namespace GardeRa
 			this.trkZoom.Name = "trkZoom";
 			this.trkZoom.Size = new System.Drawing.Size(200, 30);
 			this.trkZoom.TabIndex = 4;
+			this.trkZoom.Scroll += new System.EventHandler(this.trkZoom_Scroll);
 			// 
 			// chkGrid
 			// 
@@ -2292,6 +2310,7 @@ namespace GardeRa
 			this.chkGrid.Size = new System.Drawing.Size(90, 21);
 			this.chkGrid.TabIndex = 5;
 			this.chkGrid.Text = "Grid";
+			this.chkGrid.CheckedChanged += new System.EventHandler(this.chkGrid_CheckedChanged);
 			// 
 			// chkLighting
 			// 
@@ -2384,6 +2403,7 @@ namespace GardeRa
 			this.picGridSettings.Name = "picGridSettings";
 			this.picGridSettings.Size = new System.Drawing.Size(24, 24);
 			this.picGridSettings.TabIndex = 14;
+			this.picGridSettings.Click += new System.EventHandler(this.picGridSettings_Click);
 			// 
 			// btnCombat
 			// 

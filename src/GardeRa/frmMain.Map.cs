@@ -35,10 +35,298 @@ namespace GardeRa
 			}
 		}
 
+		/// <summary>
+		/// Where map coordinate 0 lies on the picture: the scroll bars' offsets.
+		/// </summary>
+		private int MapOriginX
+		{
+			get { return -hScrollPicture.Value; }
+		}
+
+		private int MapOriginY
+		{
+			get { return -vScrollPicture.Value; }
+		}
+
+		/// <summary>
+		/// Map coordinates are tenths of a pixel at zoom 1: picture = origin + coordinate / 10 * zoom.
+		/// </summary>
+		private int PicToMapX(int p_x)
+		{
+			return (int)((p_x - MapOriginX) * 10 / mapZoom);
+		}
+
+		private int PicToMapY(int p_y)
+		{
+			return (int)((p_y - MapOriginY) * 10 / mapZoom);
+		}
+
+		private float MapToPicX(float p_x)
+		{
+			return MapOriginX + p_x / 10 * mapZoom;
+		}
+
+		private float MapToPicY(float p_y)
+		{
+			return MapOriginY + p_y / 10 * mapZoom;
+		}
+
 		private void picMap_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			mousePicX = e.X;
 			mousePicY = e.Y;
+			if (mapInfo == null)
+			{
+				return;
+			}
+			mouseMapX = PicToMapX(e.X);
+			mouseMapY = PicToMapY(e.Y);
+			if (mapMode == defMapMode.ResizeMap && mapDown)
+			{
+				ctrlMapX2 = mouseMapX;
+				ctrlMapY2 = mouseMapY;
+				TriggerMapRedraw(true);
+			}
+		}
+
+		private void picMap_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			if (mapInfo == null)
+			{
+				return;
+			}
+			mouseMapX = PicToMapX(e.X);
+			mouseMapY = PicToMapY(e.Y);
+			if (mapMode == defMapMode.ResizeMap)
+			{
+				if (e.Button == MouseButtons.Right)
+				{
+					EndResizeMap();
+				}
+				else if (e.Button == MouseButtons.Left)
+				{
+					mapDown = true;
+					ctrlMapX = ctrlMapX2 = mouseMapX;
+					ctrlMapY = ctrlMapY2 = mouseMapY;
+				}
+			}
+		}
+
+		private void picMap_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			if (mapInfo == null || !mapDown || e.Button != MouseButtons.Left)
+			{
+				return;
+			}
+			mapDown = false;
+			if (mapMode == defMapMode.ResizeMap)
+			{
+				// The rectangle becomes the page, and everything on the map moves with its corner.
+				int left = Math.Min(ctrlMapX, ctrlMapX2);
+				int top = Math.Min(ctrlMapY, ctrlMapY2);
+				int width = Math.Abs(ctrlMapX2 - ctrlMapX) / 10;
+				int height = Math.Abs(ctrlMapY2 - ctrlMapY) / 10;
+				if (width > 0 && height > 0)
+				{
+					mapInfo.AdjustCoords(-left, -top);
+					mapInfo.mapWidth = width;
+					mapInfo.mapHeight = height;
+				}
+				EndResizeMap();
+			}
+		}
+
+		private void EndResizeMap()
+		{
+			mapDown = false;
+			mapMode = defMapMode.modeNormal;
+			picMap.Cursor = Cursors.Arrow;
+			SetScrollBars();
+			TriggerMapRedraw(true);
+		}
+
+		private void picMap_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
+		{
+			DrawMap(e.Graphics);
+		}
+
+		/// <summary>
+		/// Draws the loaded map: its graphic, or a plain page for a blank map, and the grid.
+		/// </summary>
+		public void DrawMap(Graphics p_g)
+		{
+			if (mapInfo == null)
+			{
+				return;
+			}
+			Rectangle page = new Rectangle(MapOriginX, MapOriginY, (int)(mapInfo.mapWidth * mapZoom), (int)(mapInfo.mapHeight * mapZoom));
+			if (mapInfo.mapImage != null)
+			{
+				p_g.DrawImage(mapInfo.mapImage, page);
+			}
+			else
+			{
+				p_g.FillRectangle(Brushes.White, page);
+			}
+			if (chkGrid.Checked && gridSettings.show && gridSettings.thickness >= 0)
+			{
+				DrawGrid(p_g, page);
+			}
+			if (mapMode == defMapMode.ResizeMap && mapDown)
+			{
+				using (Pen pen = new Pen(Color.Red, 2))
+				{
+					pen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash;
+					p_g.DrawRectangle(pen, Math.Min(MapToPicX(ctrlMapX), MapToPicX(ctrlMapX2)), Math.Min(MapToPicY(ctrlMapY), MapToPicY(ctrlMapY2)),
+						Math.Abs(ctrlMapX2 - ctrlMapX) / 10 * mapZoom, Math.Abs(ctrlMapY2 - ctrlMapY) / 10 * mapZoom);
+				}
+			}
+		}
+
+		/// <summary>
+		/// A square is 5 feet, half of mapSize10f (the pixels per 10 feet), moved by the grid
+		/// offset. Hex columns are sqrt(3)/2 squares apart with the odd ones half a square lower, as
+		/// Tools.CountHexes counts them; hex rows are the same turned sideways.
+		/// </summary>
+		private void DrawGrid(Graphics p_g, Rectangle p_page)
+		{
+			float cell = mapInfo.mapSize10f / 2 * mapZoom;
+			float offsetX = p_page.X + mapInfo.mapGridX10 / 10f * mapZoom;
+			float offsetY = p_page.Y + mapInfo.mapGridY10 / 10f * mapZoom;
+			bool sideways = mapInfo.gridType == defGridType.HexHoriz;
+
+			p_g.SetClip(p_page);
+			using (Pen pen = new Pen(gridSettings.color, gridSettings.thickness + 1))
+			{
+				if (mapInfo.gridType == defGridType.Square)
+				{
+					for (float x = offsetX; x <= p_page.Right; x += cell)
+					{
+						p_g.DrawLine(pen, x, p_page.Top, x, p_page.Bottom);
+					}
+					for (float y = offsetY; y <= p_page.Bottom; y += cell)
+					{
+						p_g.DrawLine(pen, p_page.Left, y, p_page.Right, y);
+					}
+				}
+				else
+				{
+					float step = cell * (float)Math.Sqrt(3) / 2;
+					float across = sideways ? p_page.Height : p_page.Width;
+					float along = sideways ? p_page.Width : p_page.Height;
+					PointF[] hex = new PointF[6];
+					for (int i = 0; i * step <= across + step; i++)
+					{
+						for (int j = 0; (j - 1) * cell <= along; j++)
+						{
+							float a = i * step;
+							float b = j * cell - ((i & 1) != 0 ? cell / 2 : 0);
+							for (int k = 0; k < 6; k++)
+							{
+								double angle = (k * 60 + (sideways ? 30 : 0)) * Math.PI / 180;
+								float u = (float)(Math.Cos(angle) * cell / Math.Sqrt(3));
+								float v = (float)(Math.Sin(angle) * cell / Math.Sqrt(3));
+								hex[k] = sideways ? new PointF(offsetX + b + u, offsetY + a + v) : new PointF(offsetX + a + u, offsetY + b + v);
+							}
+							p_g.DrawPolygon(pen, hex);
+						}
+					}
+				}
+			}
+			p_g.ResetClip();
+		}
+
+		/// <summary>
+		/// The scroll bars reach as far as the zoomed page is larger than the picture.
+		/// </summary>
+		private void SetScrollBars()
+		{
+			int width = mapInfo == null ? 0 : (int)(mapInfo.mapWidth * mapZoom);
+			int height = mapInfo == null ? 0 : (int)(mapInfo.mapHeight * mapZoom);
+			hScrollPicture.Maximum = Math.Max(0, width - picMap.Width) + hScrollPicture.LargeChange - 1;
+			vScrollPicture.Maximum = Math.Max(0, height - picMap.Height) + vScrollPicture.LargeChange - 1;
+		}
+
+		private void picMap_Resize(object sender, System.EventArgs e)
+		{
+			SetScrollBars();
+		}
+
+		private void trkZoom_Scroll(object sender, System.EventArgs e)
+		{
+			mapZoom = trkZoom.Value / 10f;
+			SetScrollBars();
+			TriggerMapRedraw(true);
+		}
+
+		private void hScrollPicture_Scroll(object sender, System.Windows.Forms.ScrollEventArgs e)
+		{
+			TriggerMapRedraw(true);
+		}
+
+		private void vScrollPicture_Scroll(object sender, System.Windows.Forms.ScrollEventArgs e)
+		{
+			TriggerMapRedraw(true);
+		}
+
+		private void chkGrid_CheckedChanged(object sender, System.EventArgs e)
+		{
+			TriggerMapRedraw(true);
+		}
+
+		/// <summary>
+		/// The grid's colour and thickness; the dialog's changes redraw the map as they are made.
+		/// </summary>
+		private void picGridSettings_Click(object sender, System.EventArgs e)
+		{
+			frmGridSettings dlg = new frmGridSettings(drawMapAtTimerLoop, gridSettings);
+			dlg.ShowDialog();
+			picGridSettings.BackColor = gridSettings.color;
+			TriggerMapRedraw(true);
+		}
+
+		/// <summary>
+		/// The grid's size and position, changed live on the map.
+		/// </summary>
+		private void mnuAdjustGrid_Click(object sender, System.EventArgs e)
+		{
+			frmAdjustGrid dlg = new frmAdjustGrid();
+			oldMapSize10f = mapInfo.mapSize10f;
+			oldMapGridX = mapInfo.mapGridX10;
+			oldMapGridY = mapInfo.mapGridY10;
+			dlg.mapInfoRef = mapInfo;
+			dlg.picMapRef = picMap;
+			dlg.hScrollMapRef = hScrollPicture;
+			dlg.vScrollMapRef = vScrollPicture;
+			dlg.oldMapSize10f = oldMapSize10f;
+			dlg.oldMapGridX = oldMapGridX;
+			dlg.oldMapGridY = oldMapGridY;
+			dlg.ShowDialog();
+			TriggerMapRedraw(true);
+		}
+
+		private void SetGridType(defGridType p_gridType)
+		{
+			mapInfo.gridType = p_gridType;
+			mnuGridTypeSquare.Checked = p_gridType == defGridType.Square;
+			mnuGridTypeHexHoriz.Checked = p_gridType == defGridType.HexHoriz;
+			mnuGridTypeHexVert.Checked = p_gridType == defGridType.HexVert;
+			TriggerMapRedraw(true);
+		}
+
+		private void mnuGridTypeSquare_Click(object sender, System.EventArgs e)
+		{
+			SetGridType(defGridType.Square);
+		}
+
+		private void mnuGridTypeHexHoriz_Click(object sender, System.EventArgs e)
+		{
+			SetGridType(defGridType.HexHoriz);
+		}
+
+		private void mnuGridTypeHexVert_Click(object sender, System.EventArgs e)
+		{
+			SetGridType(defGridType.HexVert);
 		}
 
 		/// <summary>

@@ -13,9 +13,26 @@ namespace GardeRa
 		public int hostPort = 7777;
 		public string lastCampaignName = "";
 
-		private void frmMain_Load(object sender, System.EventArgs e)
+		/// <summary>
+		/// The start: the INI's values, and what loading a campaign needs.
+		/// </summary>
+		private unsafe void frmMain_Load(object sender, System.EventArgs e)
 		{
 			LoadINIFile();
+			chatFlash = new CChatFlash();
+			chatFlash.formRef = this;
+			gridSettings = new CMapGridSettings();
+			gridSettings.thickness = 0;
+			gridSettings.color = picGridSettings.BackColor;
+			gridSettings.show = true;
+			settingsDlg = new frmSettings();
+			settingsDlg.networkRef = Module1.network;
+			settingsDlg.SaveDefaultValues();
+			soundDlg = new frmSounds();
+			soundDlg.networkRef = Module1.network;
+			soundDlg.chkSoundsRef = chkSounds;
+			soundDlg.fileRegistryRef = fileRegistry;
+			soundDlg.campaignName = "";
 		}
 
 		/// <summary>

@@ -1,0 +1,340 @@
+using System;
+using System.Collections;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+
+namespace GardeRa
+{
+	public partial class frmMain : System.Windows.Forms.Form
+	{
+		/// <summary>
+		/// Asks a new campaign's name and creates its folders; the settings go back to their
+		/// defaults and the sound list is emptied.
+		/// </summary>
+		private unsafe void mnuNewCampaign_Click(object sender, System.EventArgs e)
+		{
+			bool cancelled;
+			string name = InputBox.GetInput("Name of the new campaign:", "New Campaign", "", 32, &cancelled).Trim();
+
+			if (cancelled)
+			{
+				return;
+			}
+			if (name == "" || name.IndexOfAny(new char[] { '\\', '/', ':', '*', '?', '<', '>', '|' }) >= 0)
+			{
+				MessageBox.Show("Campaign name cannot be empty or have illegal file characters (\\,/,:,*,?,<,>,|)");
+				return;
+			}
+			if (Directory.Exists("campaigns/" + name))
+			{
+				MessageBox.Show("Campaign '" + name + "' already exists!");
+				return;
+			}
+			// The maps folder is where frmNewMap puts the graphics.
+			Directory.CreateDirectory("campaigns/" + name + "/maps");
+			OpenCampaign(name);
+			settingsDlg.RestoreDefaultValues();
+			soundDlg.ClearSoundList();
+		}
+
+		/// <summary>
+		/// Asks which campaign of campaigns/ to load (the last one by default) and loads it.
+		/// </summary>
+		private unsafe void mnuLoadCampaign_Click(object sender, System.EventArgs e)
+		{
+			bool cancelled;
+			string names = "";
+
+			if (Directory.Exists("campaigns"))
+			{
+				foreach (string folder in Directory.GetDirectories("campaigns"))
+				{
+					names += (names == "" ? "" : ", ") + Path.GetFileName(folder);
+				}
+			}
+			string name = InputBox.GetInput("Campaign to load (" + names + "):", "Load Campaign", lastCampaignName, 32, &cancelled).Trim();
+			if (cancelled)
+			{
+				return;
+			}
+			if (name == "" || !Directory.Exists("campaigns/" + name))
+			{
+				MessageBox.Show("Campaign '" + name + "' not found!");
+				return;
+			}
+			LoadCampaign(name);
+		}
+
+		/// <summary>
+		/// Reads campaigns/&lt;name&gt;/campaignIndex.txt: its current map, the settings and the
+		/// sounds, then the file archive, and loads the current map.
+		/// </summary>
+		public void LoadCampaign(string p_name)
+		{
+			string line;
+			string mapName = "";
+
+			OpenCampaign(p_name);
+			settingsDlg.RestoreDefaultValues();
+			soundDlg.ClearSoundList();
+			if (File.Exists("campaigns/" + p_name + "/campaignIndex.txt"))
+			{
+				StreamReader reader = new StreamReader("campaigns/" + p_name + "/campaignIndex.txt");
+				while ((line = reader.ReadLine()) != null)
+				{
+					if (line.StartsWith("currentMap=") && mapName == "")
+					{
+						mapName = line.Substring("currentMap=".Length);
+					}
+					else if (line.StartsWith("settings="))
+					{
+						settingsDlg.ReadSettings(Convert.ToInt32(line.Substring("settings=".Length)), reader);
+						// ReadSettings sets the 4e rule only on its checkbox.
+						CMapLight.lighting4e = settingsDlg.chkLighting4e.Checked;
+					}
+					else if (line.StartsWith("sounds="))
+					{
+						soundDlg.LoadSounds(reader, Convert.ToInt32(line.Substring("sounds=".Length)));
+					}
+				}
+				reader.Close();
+			}
+			fileRegistry.LoadItemsFromIndex(p_name, chatFlash, richChatOut);
+			if (mapName != "" && ReadMapFile(mapName) != null)
+			{
+				LoadMap(mapName);
+			}
+		}
+
+		/// <summary>
+		/// Makes p_name the current campaign, with no map loaded.
+		/// </summary>
+		private void OpenCampaign(string p_name)
+		{
+			UnloadMap();
+			currentCampaign = new CCampaign();
+			currentCampaign.name = p_name;
+			currentCampaign.currentMap = "";
+			currentCampaign.currentMapFile = "";
+			lastCampaignName = p_name;
+			soundDlg.campaignName = p_name;
+			Text = "GardeRa - " + p_name;
+			mnuSaveCampaign.Enabled = true;
+			mnuNewMap.Enabled = true;
+			mnuSound.Enabled = true;
+			mapToolStripMenuItem.Enabled = true;
+		}
+
+		/// <summary>
+		/// Writes campaignIndex.txt: the current map first (frmMapManager renames that line), then
+		/// the settings and the sounds, in the order LoadCampaign reads them.
+		/// </summary>
+		private void mnuSaveCampaign_Click(object sender, System.EventArgs e)
+		{
+			StreamWriter writer = new StreamWriter("campaigns/" + currentCampaign.name + "/campaignIndex.txt", false);
+			writer.WriteLine("currentMap=" + currentCampaign.currentMap);
+			settingsDlg.WriteSettings(writer);
+			soundDlg.SaveSounds(writer);
+			writer.Close();
+			AddToMainChat("* [b]Campaign '" + currentCampaign.name + "' saved");
+		}
+
+		/// <summary>
+		/// Returns the graphic named for the map in mapindex.txt, "" for a blank map, or null
+		/// when the index has no such map.
+		/// </summary>
+		private string ReadMapFile(string p_mapName)
+		{
+			string mapFile = null;
+
+			if (!File.Exists("campaigns/" + currentCampaign.name + "/mapindex.txt"))
+			{
+				return null;
+			}
+			foreach (string line in File.ReadAllLines("campaigns/" + currentCampaign.name + "/mapindex.txt"))
+			{
+				if (line.StartsWith("mapName="))
+				{
+					if (mapFile != null)
+					{
+						break;
+					}
+					if (line.Substring("mapName=".Length) == p_mapName)
+					{
+						mapFile = "";
+					}
+				}
+				else if (line.StartsWith("mapFile=") && mapFile == "")
+				{
+					mapFile = line.Substring("mapFile=".Length);
+				}
+			}
+			return mapFile;
+		}
+
+		/// <summary>
+		/// Loads the map into a new mapInfo: its graphic from the campaign's maps folder, or a plain
+		/// page for a blank map, with a default square grid.
+		/// </summary>
+		public void LoadMap(string p_mapName)
+		{
+			string mapFile = ReadMapFile(p_mapName);
+			string path = "campaigns/" + currentCampaign.name + "/maps/" + mapFile;
+
+			UnloadMap();
+			mapInfo = new CMapInfo();
+			if (mapFile != "")
+			{
+				mapInfo.mapImage = Tools.ImageFromFile(path);
+				if (mapInfo.mapImage == null)
+				{
+					mapInfo = null;
+					MessageBox.Show("Map graphic not found for '" + p_mapName + "'!");
+					return;
+				}
+				mapInfo.mapWidth = mapInfo.mapImage.Width;
+				mapInfo.mapHeight = mapInfo.mapImage.Height;
+				mapInfo.fileName = mapFile;
+				mapInfo.fileSize = (int)new FileInfo(path).Length;
+				mapInfo.fileDate = Convert.ToString(File.GetLastWriteTime(path));
+			}
+			else
+			{
+				mapInfo.mapWidth = 2000;
+				mapInfo.mapHeight = 1500;
+				mapInfo.fileName = "";
+			}
+			mapInfo.campaignNotes = "";
+			// About 40 squares across, within the 2 to 100 that frmAdjustGrid allows.
+			mapInfo.mapSize10f = Math.Max(2, Math.Min(100, mapInfo.mapWidth / 20));
+			mapInfo.mapGridX10 = 0;
+			mapInfo.mapGridY10 = 0;
+			mapInfo.gridType = defGridType.Square;
+			mapInfo.ambientLightType = defAmbientLightType.eNone;
+			currentMapID = CMapInfo.nextMapID++;
+			currentCampaign.currentMap = p_mapName;
+			currentCampaign.currentMapFile = mapFile;
+			mnuGridTypeSquare.Checked = true;
+			mnuGridTypeHexHoriz.Checked = false;
+			mnuGridTypeHexVert.Checked = false;
+			trkZoom.Value = 10;
+			mapZoom = 1.0f;
+			SetScrollBars();
+			hScrollPicture.Value = 0;
+			vScrollPicture.Value = 0;
+			EnableMapMenus();
+			TriggerMapRedraw(true);
+		}
+
+		/// <summary>
+		/// The Map menu's items act on the loaded map, but for those that choose or make one.
+		/// </summary>
+		private void EnableMapMenus()
+		{
+			foreach (ToolStripItem item in mapToolStripMenuItem.DropDownItems)
+			{
+				if (item != mnuMapManager && item != mnuLoadMap && item != mnuNewMap2)
+				{
+					item.Enabled = mapInfo != null;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Drops the loaded map, if any, and leaves the map's own modes.
+		/// </summary>
+		private void UnloadMap()
+		{
+			mapInfo = null;
+			currentMapID = -1;
+			mapMode = defMapMode.modeNormal;
+			picMap.Cursor = Cursors.Arrow;
+			if (currentCampaign != null)
+			{
+				currentCampaign.currentMap = "";
+				currentCampaign.currentMapFile = "";
+			}
+			EnableMapMenus();
+			TriggerMapRedraw(true);
+		}
+
+		/// <summary>
+		/// Asks which map of the campaign's mapindex.txt to load.
+		/// </summary>
+		private unsafe void mnuLoadMap_Click(object sender, System.EventArgs e)
+		{
+			bool cancelled;
+			string names = "";
+
+			if (File.Exists("campaigns/" + currentCampaign.name + "/mapindex.txt"))
+			{
+				foreach (string line in File.ReadAllLines("campaigns/" + currentCampaign.name + "/mapindex.txt"))
+				{
+					if (line.StartsWith("mapName="))
+					{
+						names += (names == "" ? "" : ", ") + line.Substring("mapName=".Length);
+					}
+				}
+			}
+			string name = InputBox.GetInput("Map to load (" + names + "):", "Load Map", currentCampaign.currentMap, 32, &cancelled).Trim();
+			if (cancelled)
+			{
+				return;
+			}
+			if (ReadMapFile(name) == null)
+			{
+				MessageBox.Show("Map '" + name + "' not found!");
+				return;
+			}
+			LoadMap(name);
+		}
+
+		/// <summary>
+		/// Adds a map to the campaign with frmNewMap, then offers to load it.
+		/// </summary>
+		private void mnuNewMap_Click(object sender, System.EventArgs e)
+		{
+			frmNewMap newMapFrm = new frmNewMap();
+			newMapFrm.currentCampaignName = currentCampaign.name;
+			newMapFrm.appDirectory = Directory.GetCurrentDirectory();
+			if (newMapFrm.ShowDialog() == DialogResult.OK)
+			{
+				mnuLoadMap_Click(sender, e);
+			}
+		}
+
+		private void mnuNewMap2_Click(object sender, System.EventArgs e)
+		{
+			mnuNewMap_Click(sender, e);
+		}
+
+		/// <summary>
+		/// Opens the map manager and follows what it did to the current map.
+		/// </summary>
+		private void mnuMapManager_Click(object sender, System.EventArgs e)
+		{
+			frmMapManager manager = new frmMapManager(currentCampaign.name, currentCampaign.currentMap, currentCampaign.currentMapFile);
+			manager.PopulateMapList();
+			manager.ShowDialog();
+			if (manager.currentMapRemoved)
+			{
+				UnloadMap();
+			}
+			else if (manager.currentMapReplaced)
+			{
+				string path = "campaigns/" + currentCampaign.name + "/maps/" + manager.currentMapFile;
+				currentCampaign.currentMapFile = manager.currentMapFile;
+				mapInfo.mapImage = Tools.ImageFromFile(path);
+				mapInfo.fileName = manager.currentMapFile;
+				mapInfo.fileSize = (int)new FileInfo(path).Length;
+				mapInfo.fileDate = Convert.ToString(File.GetLastWriteTime(path));
+				TriggerMapRedraw(true);
+			}
+			if (manager.currentMapRenamed)
+			{
+				currentCampaign.currentMap = manager.currentMapName;
+			}
+		}
+	}
+}
