@@ -537,25 +537,68 @@ public partial class CMapInfo { // Class to store map information
 	}
 	
 	/// <summary>
-	/// Excludes each CShape's polygon, mapped to the picture (origin + coordinate / 10 * zoom),
-	/// from the region, skipping shapes outside the picture, and counts the shapes it renders in
-	/// CShape.renderedQty. The last five arguments change nothing.
+	/// Excludes each CShape's polygon, mapped to the picture (origin + coordinate / 10 * zoom)
+	/// and cut to it, from the region, skipping shapes outside the picture, and counts the shapes
+	/// it renders in CShape.renderedQty. The last five arguments change nothing.
 	/// </summary>
 	public void SubtractPaths(PictureBox p_picture, Region p_Region, ArrayList p_Shapes, Int32 p_originX, Int32 p_originY, Single p_zoom, Graphics p_G, Int32 p_reserved1, Int32 p_reserved2, Int32 p_reserved3, Boolean p_reserved4, Boolean p_reserved5) {
 		foreach (CShape shape in p_Shapes) {
-			if (p_originX + shape.maxBounds.X / 10 * p_zoom < 0 || p_originY + shape.maxBounds.Y / 10 * p_zoom < 0 ||
-				p_originX + shape.minBounds.X / 10 * p_zoom > p_picture.Width || p_originY + shape.minBounds.Y / 10 * p_zoom > p_picture.Height)
-				continue;
 			PointF[] polygon = new PointF[shape.points.Count];
 			for (Int32 i = 0; i < polygon.Length; i++) {
 				PointF point = (PointF)shape.points[i];
 				polygon[i] = new PointF(p_originX + point.X / 10 * p_zoom, p_originY + point.Y / 10 * p_zoom);
 			}
+			polygon = ClipPolygon(polygon, new RectangleF(0, 0, p_picture.Width, p_picture.Height));
+			if (polygon.Length < 3)
+				continue;
 			using (GraphicsPath path = new GraphicsPath()) {
 				path.AddPolygon(polygon);
 				p_Region.Exclude(path);
 			}
 			CShape.renderedQty++;
 		}
+	}
+	
+	/// <summary>
+	/// Cuts a polygon to a rectangle, one side at a time (Sutherland-Hodgman). Regions are kept
+	/// within the picture this way, because Mono's GDI+ refuses region operations on shapes much
+	/// larger than a screen.
+	/// </summary>
+	public static PointF[] ClipPolygon(PointF[] p_polygon, RectangleF p_rect) {
+		List<PointF> points = new List<PointF>(p_polygon);
+		for (Int32 side = 0; side < 4 && points.Count > 0; side++) {
+			List<PointF> input = points;
+			points = new List<PointF>();
+			for (Int32 i = 0; i < input.Count; i++) {
+				PointF from = input[(i + input.Count - 1) % input.Count];
+				PointF to = input[i];
+				if (InsideSide(to, side, p_rect)) {
+					if (!InsideSide(from, side, p_rect))
+						points.Add(CrossSide(from, to, side, p_rect));
+					points.Add(to);
+				} else if (InsideSide(from, side, p_rect)) {
+					points.Add(CrossSide(from, to, side, p_rect));
+				}
+			}
+		}
+		return points.ToArray();
+	}
+	
+	static Boolean InsideSide(PointF p_point, Int32 p_side, RectangleF p_rect) {
+		switch (p_side) {
+			case 0: return p_point.X >= p_rect.Left;
+			case 1: return p_point.X <= p_rect.Right;
+			case 2: return p_point.Y >= p_rect.Top;
+			default: return p_point.Y <= p_rect.Bottom;
+		}
+	}
+	
+	static PointF CrossSide(PointF p_from, PointF p_to, Int32 p_side, RectangleF p_rect) {
+		if (p_side < 2) {
+			Single x = p_side == 0 ? p_rect.Left : p_rect.Right;
+			return new PointF(x, p_from.Y + (p_to.Y - p_from.Y) * (x - p_from.X) / (p_to.X - p_from.X));
+		}
+		Single y = p_side == 2 ? p_rect.Top : p_rect.Bottom;
+		return new PointF(p_from.X + (p_to.X - p_from.X) * (y - p_from.Y) / (p_to.Y - p_from.Y), y);
 	}
 }

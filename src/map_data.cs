@@ -591,7 +591,7 @@ public class CMapWall : IDisposable
     public bool highlighted;
     public defWallType type;					// Type of wall
     public int id;								// ID number
-    public static int nextWallID = 0;
+    public static int nextWallID = 1;			// 0 stands for no wall
     // For MouseMove Vertex Drag
     public int oldMouseMapX;
     public int oldMouseMapY;

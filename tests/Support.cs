@@ -51,6 +51,44 @@ public class MainWindow : WorkingFolder
         base.Dispose();
     }
 
+    /// <summary>
+    /// Opens the campaign "Test" and its blank map "Blank": a 2000 by 1500 page, 100 pixels per
+    /// 10 feet, at zoom 1, so a map unit is a tenth of a picture pixel.
+    /// </summary>
+    protected void LoadBlankMap()
+    {
+        Directory.CreateDirectory("campaigns/Test/maps");
+        File.WriteAllLines("campaigns/Test/mapindex.txt", new[] { "mapName=Blank" });
+        main.LoadCampaign("Test");
+        main.LoadMap("Blank");
+    }
+
+    /// <summary>
+    /// Raises the map picture's mouse event (Down, Move or Up) at the picture point.
+    /// </summary>
+    protected void Mouse(string p_event, MouseButtons p_button, int p_x, int p_y)
+    {
+        Reflect.Call(main, "picMap_Mouse" + p_event, Get<PictureBox>("picMap"), new MouseEventArgs(p_button, 1, p_x, p_y, 0));
+    }
+
+    protected void LeftClick(int p_x, int p_y)
+    {
+        Mouse("Down", MouseButtons.Left, p_x, p_y);
+        Mouse("Up", MouseButtons.Left, p_x, p_y);
+    }
+
+    protected void Drag(int p_x0, int p_y0, int p_x1, int p_y1)
+    {
+        Mouse("Down", MouseButtons.Left, p_x0, p_y0);
+        Mouse("Move", MouseButtons.Left, p_x1, p_y1);
+        Mouse("Up", MouseButtons.Left, p_x1, p_y1);
+    }
+
+    protected void Key(Keys p_key)
+    {
+        Reflect.Call(main, "frmMain_KeyDown", main, new KeyEventArgs(p_key));
+    }
+
     protected T Get<T>(string p_name)
     {
         return (T)Reflect.Field(main, p_name);

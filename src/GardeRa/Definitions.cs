@@ -60,6 +60,11 @@ namespace GardeRa
 	public class defMapMouseMode
 	{
 		public const int mouseNormal = 0;
+		public const int mouseSelectRect = 1;		// drawing a rectangle that selects icons
+		public const int mouseDragIcons = 2;
+		public const int mouseDragLight = 3;
+		public const int mouseDragWallVertex = 4;
+		public const int mouseRotateLight = 5;		// the next left click turns the light
 	}
 
 	public enum defShapeType

@@ -232,6 +232,8 @@ namespace GardeRa
 		/// </summary>
 		private void EnableMapMenus()
 		{
+			chkLighting.Checked = false;
+			chkLighting.Enabled = mapInfo != null;
 			foreach (ToolStripItem item in mapToolStripMenuItem.DropDownItems)
 			{
 				if (item != mnuMapManager && item != mnuLoadMap && item != mnuNewMap2)

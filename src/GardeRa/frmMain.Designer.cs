@@ -1398,11 +1398,13 @@ namespace GardeRa
 			// 
 			this.mnuLighting.Name = "mnuLighting";
 			this.mnuLighting.Text = "Lighting";
+			this.mnuLighting.Click += new System.EventHandler(this.mnuLighting_Click);
 			// 
 			// addLightToolStripMenuItem
 			// 
 			this.addLightToolStripMenuItem.Name = "addLightToolStripMenuItem";
 			this.addLightToolStripMenuItem.Text = "Add Light";
+			this.addLightToolStripMenuItem.Click += new System.EventHandler(this.addLightToolStripMenuItem_Click);
 			// 
 			// mnuPlotWall
 			// 
@@ -1414,6 +1416,7 @@ namespace GardeRa
 			// 
 			this.mnuInsertVertex.Name = "mnuInsertVertex";
 			this.mnuInsertVertex.Text = "Insert Vertex";
+			this.mnuInsertVertex.Click += new System.EventHandler(this.mnuInsertVertex_Click);
 			// 
 			// completeLoopToolStripMenuItem
 			// 
@@ -1434,11 +1437,13 @@ namespace GardeRa
 			// 
 			this.mnuModifyLight.Name = "mnuModifyLight";
 			this.mnuModifyLight.Text = "Modify Light";
+			this.mnuModifyLight.Click += new System.EventHandler(this.mnuModifyLight_Click);
 			// 
 			// mnuRemoveLight
 			// 
 			this.mnuRemoveLight.Name = "mnuRemoveLight";
 			this.mnuRemoveLight.Text = "Remove Light";
+			this.mnuRemoveLight.Click += new System.EventHandler(this.mnuRemoveLight_Click);
 			// 
 			// mnuWallSeparator
 			// 
@@ -1463,21 +1468,25 @@ namespace GardeRa
 			// 
 			this.mnuAttachLight.Name = "mnuAttachLight";
 			this.mnuAttachLight.Text = "Attach Light to Icon";
+			this.mnuAttachLight.Click += new System.EventHandler(this.mnuAttachLight_Click);
 			// 
 			// mnuFlipFacing
 			// 
 			this.mnuFlipFacing.Name = "mnuFlipFacing";
 			this.mnuFlipFacing.Text = "Flip Facing";
+			this.mnuFlipFacing.Click += new System.EventHandler(this.mnuFlipFacing_Click);
 			// 
 			// mnuActivateWall
 			// 
 			this.mnuActivateWall.Name = "mnuActivateWall";
 			this.mnuActivateWall.Text = "Activate Wall";
+			this.mnuActivateWall.Click += new System.EventHandler(this.mnuActivateWall_Click);
 			// 
 			// mnuRemoveVertex
 			// 
 			this.mnuRemoveVertex.Name = "mnuRemoveVertex";
 			this.mnuRemoveVertex.Text = "Remove Vertex";
+			this.mnuRemoveVertex.Click += new System.EventHandler(this.mnuRemoveVertex_Click);
 			// 
 			// mnuContinueWallPlot
 			// 
@@ -1489,21 +1498,25 @@ namespace GardeRa
 			// 
 			this.mnuBreakWallLoop.Name = "mnuBreakWallLoop";
 			this.mnuBreakWallLoop.Text = "Break Wall Loop";
+			this.mnuBreakWallLoop.Click += new System.EventHandler(this.mnuBreakWallLoop_Click);
 			// 
 			// mnuRemoveWall
 			// 
 			this.mnuRemoveWall.Name = "mnuRemoveWall";
 			this.mnuRemoveWall.Text = "Remove Wall";
+			this.mnuRemoveWall.Click += new System.EventHandler(this.mnuRemoveWall_Click);
 			// 
 			// mnuFullLightTo
 			// 
 			this.mnuFullLightTo.Name = "mnuFullLightTo";
 			this.mnuFullLightTo.Text = "Full Light To";
+			this.mnuFullLightTo.Click += new System.EventHandler(this.mnuFullLightTo_Click);
 			// 
 			// mnuSplitWall
 			// 
 			this.mnuSplitWall.Name = "mnuSplitWall";
 			this.mnuSplitWall.Text = "Split Wall";
+			this.mnuSplitWall.Click += new System.EventHandler(this.mnuSplitWall_Click);
 			// 
 			// toolStripSeparator9
 			// 
@@ -1666,21 +1679,25 @@ namespace GardeRa
 			// 
 			this.mnuShadowWall.Name = "mnuShadowWall";
 			this.mnuShadowWall.Text = "Shadow Wall";
+			this.mnuShadowWall.Click += new System.EventHandler(this.mnuShadowWall_Click);
 			// 
 			// mnuDarknessArea
 			// 
 			this.mnuDarknessArea.Name = "mnuDarknessArea";
 			this.mnuDarknessArea.Text = "Darkness Area";
+			this.mnuDarknessArea.Click += new System.EventHandler(this.mnuDarknessArea_Click);
 			// 
 			// mnuShadowArea
 			// 
 			this.mnuShadowArea.Name = "mnuShadowArea";
 			this.mnuShadowArea.Text = "Shadow Area";
+			this.mnuShadowArea.Click += new System.EventHandler(this.mnuShadowArea_Click);
 			// 
 			// mnuDiminishedArea
 			// 
 			this.mnuDiminishedArea.Name = "mnuDiminishedArea";
 			this.mnuDiminishedArea.Text = "Diminished Area";
+			this.mnuDiminishedArea.Click += new System.EventHandler(this.mnuDiminishedArea_Click);
 			// 
 			// mnuRedefineMapEdge
 			// 
@@ -1975,11 +1992,13 @@ namespace GardeRa
 			// 
 			this.mnuExitLighting.Name = "mnuExitLighting";
 			this.mnuExitLighting.Text = "Exit Lighting";
+			this.mnuExitLighting.Click += new System.EventHandler(this.mnuExitLighting_Click);
 			// 
 			// mnuRotateLight
 			// 
 			this.mnuRotateLight.Name = "mnuRotateLight";
 			this.mnuRotateLight.Text = "Rotate Light";
+			this.mnuRotateLight.Click += new System.EventHandler(this.mnuRotateLight_Click);
 			// 
 			// mnuRemoveMarker
 			// 
@@ -2049,11 +2068,13 @@ namespace GardeRa
 			// 
 			this.mnuCopyToClipboard1.Name = "mnuCopyToClipboard1";
 			this.mnuCopyToClipboard1.Text = "Copy (ctrl-C)";
+			this.mnuCopyToClipboard1.Click += new System.EventHandler(this.mnuCopyToClipboard1_Click);
 			// 
 			// mnuPasteClipboard1
 			// 
 			this.mnuPasteClipboard1.Name = "mnuPasteClipboard1";
 			this.mnuPasteClipboard1.Text = "Paste (ctrl-V)";
+			this.mnuPasteClipboard1.Click += new System.EventHandler(this.mnuPasteClipboard1_Click);
 			// 
 			// lightingClipboardSeparator
 			// 
@@ -2077,6 +2098,7 @@ namespace GardeRa
 			// 
 			this.mnuActivateLight1.Name = "mnuActivateLight1";
 			this.mnuActivateLight1.Text = "Acti(&V)ate Light";
+			this.mnuActivateLight1.Click += new System.EventHandler(this.mnuActivateLight1_Click);
 			// 
 			// mnuSubTabMoveMacrosToFolder
 			// 
@@ -2265,6 +2287,8 @@ namespace GardeRa
 			this.picMap.MouseMove += new System.Windows.Forms.MouseEventHandler(this.picMap_MouseMove);
 			this.picMap.MouseDown += new System.Windows.Forms.MouseEventHandler(this.picMap_MouseDown);
 			this.picMap.MouseUp += new System.Windows.Forms.MouseEventHandler(this.picMap_MouseUp);
+			this.picMap.MouseLeave += new System.EventHandler(this.picMap_MouseLeave);
+			this.picMap.MouseEnter += new System.EventHandler(this.picMap_MouseEnter);
 			this.picMap.Paint += new System.Windows.Forms.PaintEventHandler(this.picMap_Paint);
 			this.picMap.Resize += new System.EventHandler(this.picMap_Resize);
 			// 
@@ -2321,6 +2345,7 @@ namespace GardeRa
 			this.chkLighting.Size = new System.Drawing.Size(90, 21);
 			this.chkLighting.TabIndex = 6;
 			this.chkLighting.Text = "Lighting";
+			this.chkLighting.CheckedChanged += new System.EventHandler(this.chkLighting_CheckedChanged);
 			// 
 			// chkOcclusion
 			// 
@@ -2606,6 +2631,7 @@ namespace GardeRa
 			this.lstAmbientLight.Name = "lstAmbientLight";
 			this.lstAmbientLight.Size = new System.Drawing.Size(185, 70);
 			this.lstAmbientLight.TabIndex = 27;
+			this.lstAmbientLight.SelectedIndexChanged += new System.EventHandler(this.lstAmbientLight_SelectedIndexChanged);
 			// 
 			// lblLightPointsLeft
 			// 
@@ -2623,6 +2649,7 @@ namespace GardeRa
 			this.btnLightingDone.Size = new System.Drawing.Size(90, 28);
 			this.btnLightingDone.TabIndex = 28;
 			this.btnLightingDone.Text = "Done";
+			this.btnLightingDone.Click += new System.EventHandler(this.btnLightingDone_Click);
 			// 
 			// pnlMapBuild
 			// 
@@ -3589,10 +3616,12 @@ namespace GardeRa
 			this.Controls.Add(this.vScrollPicture);
 			this.Controls.Add(this.picMap);
 			this.Controls.Add(this.menuStripMain);
+			this.KeyPreview = true;
 			this.MainMenuStrip = this.menuStripMain;
 			this.Name = "frmMain";
 			this.Text = "GardeRa";
 			this.Load += new System.EventHandler(this.frmMain_Load);
+			this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.frmMain_KeyDown);
 			this.menuStripMain.ResumeLayout(false);
 			this.contextMacro.ResumeLayout(false);
 			this.contextMacroGroup.ResumeLayout(false);

@@ -71,69 +71,23 @@ namespace GardeRa
 			return MapOriginY + p_y / 10 * mapZoom;
 		}
 
-		private void picMap_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
+		/// <summary>
+		/// The rectangle drawn in ResizeMap mode becomes the page, and everything on the map
+		/// moves with its corner.
+		/// </summary>
+		private void ResizeMapToRectangle()
 		{
-			mousePicX = e.X;
-			mousePicY = e.Y;
-			if (mapInfo == null)
+			int left = Math.Min(ctrlMapX, ctrlMapX2);
+			int top = Math.Min(ctrlMapY, ctrlMapY2);
+			int width = Math.Abs(ctrlMapX2 - ctrlMapX) / 10;
+			int height = Math.Abs(ctrlMapY2 - ctrlMapY) / 10;
+			if (width > 0 && height > 0)
 			{
-				return;
+				mapInfo.AdjustCoords(-left, -top);
+				mapInfo.mapWidth = width;
+				mapInfo.mapHeight = height;
 			}
-			mouseMapX = PicToMapX(e.X);
-			mouseMapY = PicToMapY(e.Y);
-			if (mapMode == defMapMode.ResizeMap && mapDown)
-			{
-				ctrlMapX2 = mouseMapX;
-				ctrlMapY2 = mouseMapY;
-				TriggerMapRedraw(true);
-			}
-		}
-
-		private void picMap_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
-		{
-			if (mapInfo == null)
-			{
-				return;
-			}
-			mouseMapX = PicToMapX(e.X);
-			mouseMapY = PicToMapY(e.Y);
-			if (mapMode == defMapMode.ResizeMap)
-			{
-				if (e.Button == MouseButtons.Right)
-				{
-					EndResizeMap();
-				}
-				else if (e.Button == MouseButtons.Left)
-				{
-					mapDown = true;
-					ctrlMapX = ctrlMapX2 = mouseMapX;
-					ctrlMapY = ctrlMapY2 = mouseMapY;
-				}
-			}
-		}
-
-		private void picMap_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
-		{
-			if (mapInfo == null || !mapDown || e.Button != MouseButtons.Left)
-			{
-				return;
-			}
-			mapDown = false;
-			if (mapMode == defMapMode.ResizeMap)
-			{
-				// The rectangle becomes the page, and everything on the map moves with its corner.
-				int left = Math.Min(ctrlMapX, ctrlMapX2);
-				int top = Math.Min(ctrlMapY, ctrlMapY2);
-				int width = Math.Abs(ctrlMapX2 - ctrlMapX) / 10;
-				int height = Math.Abs(ctrlMapY2 - ctrlMapY) / 10;
-				if (width > 0 && height > 0)
-				{
-					mapInfo.AdjustCoords(-left, -top);
-					mapInfo.mapWidth = width;
-					mapInfo.mapHeight = height;
-				}
-				EndResizeMap();
-			}
+			EndResizeMap();
 		}
 
 		private void EndResizeMap()
@@ -151,7 +105,8 @@ namespace GardeRa
 		}
 
 		/// <summary>
-		/// Draws the loaded map: its graphic, or a plain page for a blank map, and the grid.
+		/// Draws the loaded map: its graphic, or a plain page for a blank map, the grid, the
+		/// darkness the lights leave, the walls and lights, and what the mouse is drawing.
 		/// </summary>
 		public void DrawMap(Graphics p_g)
 		{
@@ -172,6 +127,9 @@ namespace GardeRa
 			{
 				DrawGrid(p_g, page);
 			}
+			DrawDarkness(p_g, page);
+			DrawWallsAndLights(p_g);
+			DrawSelectRect(p_g);
 			if (mapMode == defMapMode.ResizeMap && mapDown)
 			{
 				using (Pen pen = new Pen(Color.Red, 2))
