@@ -236,7 +236,14 @@ namespace GardeRa
 				tempImage = System.Drawing.Image.FromStream(memoryStream);
 
 				Rectangle rect1 = new Rectangle(0, 0, tempImage.Width, tempImage.Height);
-				textureBrush1 = new TextureBrush(tempImage, rect1, imageAttributes1);
+				// The matrix is drawn into a copy first: Mono's GDI+ ignores the attributes of a
+				// texture brush and stops it tiling.
+				Bitmap tinted = new Bitmap(tempImage.Width, tempImage.Height);
+				using (Graphics graphics = Graphics.FromImage(tinted))
+				{
+					graphics.DrawImage(tempImage, rect1, 0, 0, tempImage.Width, tempImage.Height, GraphicsUnit.Pixel, imageAttributes1);
+				}
+				textureBrush1 = new TextureBrush(tinted);
 			}
 			catch (Exception ex)
 			{

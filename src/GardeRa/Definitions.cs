@@ -65,6 +65,9 @@ namespace GardeRa
 		public const int mouseDragLight = 3;
 		public const int mouseDragWallVertex = 4;
 		public const int mouseRotateLight = 5;		// the next left click turns the light
+		public const int mouseDrawShape = 10;		// a map builder tool drawing a new shape
+		public const int mouseMoveShape = 11;		// the selected shape following the mouse
+		public const int mouseResizeShape = 12;		// the selected shape's corner handle
 	}
 
 	public enum defShapeType

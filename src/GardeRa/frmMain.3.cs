@@ -599,6 +599,7 @@ namespace GardeRa
 				{
 					borderColor.BackColor = dlg.picResult.BackColor;
 				}
+				ShowColorHistory();
 			}
 		}
 
@@ -644,6 +645,7 @@ namespace GardeRa
 						MessageBox.Show("There was a problem retrieving the texture.  File does not exist where expected.");
 					}
 				}
+				ShowColorHistory();
 			}
 		}
 
@@ -826,7 +828,12 @@ namespace GardeRa
 
 						dt = File.GetLastWriteTime(dlg.shapeSelectedImagePath);
 
-						shape.fileItemRef = fileRegistry.InsertFileItem(dlg.shapeSelectedImagePath, i, Convert.ToString(dt), defFileType.Image, "");
+						shape.fileItemRef = fileRegistry.InsertFileItem(dlg.shapeSelectedImagePath, i, Convert.ToString(dt), defFileType.Image, currentCampaign.name);
+						// The brush is read from the campaign's archive, so the file goes there once.
+						if (shape.fileItemRef.archiveIndex < 0) 
+						{
+							shape.fileItemRef.WriteToArchive(currentCampaign.name, dlg.shapeSelectedImagePath);
+						}
 						shape.useImage = true;
 					}
 					else
@@ -851,6 +858,7 @@ namespace GardeRa
 				shape.Send(null, false, false);
 				TriggerMapRedraw(true);
 			}
+			ShowColorHistory();
 		}
 
 		private void panel1_Paint(object sender, System.Windows.Forms.PaintEventArgs e)

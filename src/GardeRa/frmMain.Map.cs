@@ -123,10 +123,12 @@ namespace GardeRa
 			{
 				p_g.FillRectangle(Brushes.White, page);
 			}
+			DrawShapes(p_g, false);
 			if (chkGrid.Checked && gridSettings.show && gridSettings.thickness >= 0)
 			{
 				DrawGrid(p_g, page);
 			}
+			DrawShapes(p_g, true);
 			DrawDarkness(p_g, page);
 			DrawWallsAndLights(p_g);
 			DrawSelectRect(p_g);

@@ -123,6 +123,11 @@ namespace GardeRa
 					RecalculateLightsNearWall(wall);
 					TriggerMapRedraw(true);
 					return;
+				case defMapMouseMode.mouseDrawShape:
+				case defMapMouseMode.mouseMoveShape:
+				case defMapMouseMode.mouseResizeShape:
+					DragShape();
+					return;
 			}
 			if (mapMode == defMapMode.ResizeMap && mapDown)
 			{
@@ -194,6 +199,7 @@ namespace GardeRa
 				toolTipMain.SetToolTip(picMap, tip);
 				TriggerMapRedraw(true);
 			}
+			HighlightShapeUnderMouse();
 		}
 
 		/// <summary>
@@ -214,6 +220,7 @@ namespace GardeRa
 			contextLightID = light != null ? light.id : 0;
 			contextWallID = vertex != null ? ((CMapWall)vertex.parentWall).id : 0;
 			contextWallVertexIndex = vertex != null ? ((CMapWall)vertex.parentWall).vertices.IndexOf(vertex) : -1;
+			contextShapeID = FindShapeAt(p_x, p_y)?.id ?? -1;		// shape ids start at 0
 		}
 
 		private void picMap_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
@@ -253,6 +260,9 @@ namespace GardeRa
 					return;
 				case defMapMode.PlotWall:
 					EndWallPlot();
+					return;
+				case defMapMode.PlotPolygon:
+					EndShapePlot();
 					return;
 				case defMapMode.ChooseCurseCarrier:
 				case defMapMode.ChooseQuarry:
@@ -308,6 +318,16 @@ namespace GardeRa
 			if (mapMode == defMapMode.PlotWall)
 			{
 				AddWallPoint(mouseMapX, mouseMapY);
+				return;
+			}
+			if (mapMode == defMapMode.PlotPolygon)
+			{
+				AddShapePoint(mouseMapX, mouseMapY);
+				return;
+			}
+			if (mapMode == defMapMode.MapBuilder)
+			{
+				MapBuilderLeftDown();
 				return;
 			}
 			if (mapMouseMode == defMapMouseMode.mouseRotateLight)
@@ -421,6 +441,11 @@ namespace GardeRa
 					draggingWall = false;
 					((CMapWall)currentWallVertex.parentWall).Send(null, true);
 					break;
+				case defMapMouseMode.mouseDrawShape:
+				case defMapMouseMode.mouseMoveShape:
+				case defMapMouseMode.mouseResizeShape:
+					EndShapeDrag();
+					break;
 			}
 			mapMouseMode = defMapMouseMode.mouseNormal;
 			if (mapMode == defMapMode.ResizeMap && mapDown)
@@ -438,6 +463,11 @@ namespace GardeRa
 			if (e.KeyCode == Keys.Enter && mapMode == defMapMode.PlotWall)
 			{
 				EndWallPlot();
+				e.SuppressKeyPress = true;
+			}
+			else if (e.KeyCode == Keys.Enter && mapMode == defMapMode.PlotPolygon)
+			{
+				EndShapePlot();
 				e.SuppressKeyPress = true;
 			}
 			else if (mouseInPic && chkLighting.Checked)

@@ -33,6 +33,7 @@ namespace GardeRa
 			soundDlg.chkSoundsRef = chkSounds;
 			soundDlg.fileRegistryRef = fileRegistry;
 			soundDlg.campaignName = "";
+			ShowColorHistory();
 		}
 
 		/// <summary>
