@@ -325,5 +325,69 @@ namespace GardeRa
 				this.fileItemRef = null;
 			}
 		}
+
+		public unsafe void Send(CClientInfo* p_client)
+		{
+			Structs.strMsgIconInfo packet = new Structs.strMsgIconInfo();
+			this.PopulatePacket(&packet);
+			GardeRa.Module1.Send(p_client, &packet, packet.length);
+		}
+
+		/// <summary>
+		/// Fills an icon record the way ReadPacketInfo reads it; the filename fields stay empty for
+		/// an icon without an image.
+		/// </summary>
+		public unsafe void PopulatePacket(Structs.strMsgIconInfo* p_iconInfo)
+		{
+			p_iconInfo->length = sizeof(Structs.strMsgIconInfo);
+			p_iconInfo->msgType = defMsgActions.eIconInfo;
+			CopyToField(p_iconInfo->AC, this.AC, 32);
+			p_iconInfo->InitStatus = (int)this.combatStatus;
+			p_iconInfo->damage = (int)this.damage;
+			p_iconInfo->DarkvisionRange = this.darkVisionRange;
+			CopyToField(p_iconInfo->IconConditions, this.conditions, 256);
+			CopyToField(p_iconInfo->IconEffects, this.effects, 256);
+
+			p_iconInfo->hitPoints = (int)this.hitPoints;
+			p_iconInfo->id = this.id;
+			p_iconInfo->initMod = this.initMod;
+			p_iconInfo->initRolled = this.initRolled;
+			p_iconInfo->LowLightVision = this.lowLightVision ? 1 : 0;
+			p_iconInfo->MarkedID = this.markedID;
+			p_iconInfo->CursedID = this.cursedID;
+			p_iconInfo->QuarryID = this.quarryID;
+			CopyToField(p_iconInfo->name, this.name, 32);
+			p_iconInfo->nonlethal = (int)this.nonlethal;
+			p_iconInfo->pc = this.pc ? 1 : 0;
+			p_iconInfo->@lock = this.locked ? 1 : 0;
+			p_iconInfo->feature = this.feature ? 1 : 0;
+			p_iconInfo->sizeFt = (int)this.sizeFt;
+			CopyToField(p_iconInfo->speed, this.speed, 32);
+			p_iconInfo->tempHP = (int)this.tempHP;
+			p_iconInfo->deadHP = this.deadHP;
+			p_iconInfo->userID = this.userID;
+			p_iconInfo->visible = this.visible ? 1 : 0;
+			p_iconInfo->x = this.x;
+			p_iconInfo->y = this.y;
+			p_iconInfo->TabTypeCharacter = this.tabTypeCharacter ? 1 : 0;
+			CopyToField(p_iconInfo->TabName, this.tabName, 64);
+
+			if (this.fileItemRef != null)
+			{
+				CopyToField(p_iconInfo->Filename, this.fileItemRef.filename, 260);
+				p_iconInfo->Filesize = this.fileItemRef.size;
+				CopyToField(p_iconInfo->date, this.fileItemRef.date, 64);
+				p_iconInfo->FileType = (int)this.fileItemRef.fileType;
+			}
+		}
+
+		/// <summary>
+		/// Copies at most p_size - 1 characters, so the terminator stays inside the field: a
+		/// 32-character name in a 32-byte field keeps 31.
+		/// </summary>
+		private static unsafe void CopyToField(sbyte* p_field, string p_text, int p_size)
+		{
+			GardeRa.Tools.CopyStringToCharArray(p_field, p_text.Length < p_size ? p_text : p_text.Substring(0, p_size - 1));
+		}
 	}
 }

@@ -125,7 +125,8 @@ namespace GardeRa
 		ePlaySound,
 		eChat,
 		eTyping,
-		eCurrentCombatant
+		eCurrentCombatant,
+		eIconInfo
 	}
 
 	public class defConst

@@ -386,7 +386,9 @@ namespace GardeRa
             // toolTip1
             // 
             this.toolTip1.AutomaticDelay = 0;
-            this.toolTip1.AutoPopDelay = 0;
+            // Mono's tooltip timer refuses an interval of 0 when a tip shows, so tips stay up for
+            // 5 seconds.
+            this.toolTip1.AutoPopDelay = 5000;
             this.toolTip1.InitialDelay = 0;
             this.toolTip1.ReshowDelay = 0;
             this.toolTip1.ShowAlways = true;

@@ -888,11 +888,13 @@ namespace GardeRa
 			// 
 			this.mnuPlaceIcon.Name = "mnuPlaceIcon";
 			this.mnuPlaceIcon.Text = "Place Icon";
+			this.mnuPlaceIcon.Click += new System.EventHandler(this.mnuPlaceIcon_Click);
 			// 
 			// mnuModifyIcon
 			// 
 			this.mnuModifyIcon.Name = "mnuModifyIcon";
 			this.mnuModifyIcon.Text = "Modify Icon";
+			this.mnuModifyIcon.Click += new System.EventHandler(this.mnuModifyIcon_Click);
 			// 
 			// mnuRemoveIcon
 			// 
@@ -1315,6 +1317,7 @@ namespace GardeRa
 			// 
 			this.mnuExportIcon.Name = "mnuExportIcon";
 			this.mnuExportIcon.Text = "Export Icon";
+			this.mnuExportIcon.Click += new System.EventHandler(this.mnuExportIcon_Click);
 			// 
 			// mnuHideAll
 			// 
@@ -1363,6 +1366,7 @@ namespace GardeRa
 			// 
 			this.mnuIconEffects.Name = "mnuIconEffects";
 			this.mnuIconEffects.Text = "Icon Effects...";
+			this.mnuIconEffects.Click += new System.EventHandler(this.mnuIconEffects_Click);
 			// 
 			// mnuCopyText
 			// 
@@ -1540,6 +1544,7 @@ namespace GardeRa
 			// 
 			this.mnuIconSay.Name = "mnuIconSay";
 			this.mnuIconSay.Text = "Icon Say...";
+			this.mnuIconSay.Click += new System.EventHandler(this.mnuIconSay_Click);
 			// 
 			// mnuShowWallIndicator
 			// 

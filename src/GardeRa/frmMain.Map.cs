@@ -127,6 +127,7 @@ namespace GardeRa
 			{
 				DrawGrid(p_g, page);
 			}
+			DrawIcons(p_g);
 			DrawDarkness(p_g, page);
 			DrawWallsAndLights(p_g);
 			DrawSelectRect(p_g);

@@ -315,6 +315,11 @@ namespace GardeRa
 				RotateLight(mouseMapX, mouseMapY);
 				return;
 			}
+			if (mapMode == defMapMode.ChooseCurseCarrier || mapMode == defMapMode.ChooseQuarry || mapMode == defMapMode.AssociateMacroTab)
+			{
+				PickIcon();
+				return;
+			}
 			if (mapMode != defMapMode.modeNormal)
 			{
 				return;
@@ -439,6 +444,10 @@ namespace GardeRa
 			{
 				EndWallPlot();
 				e.SuppressKeyPress = true;
+			}
+			else if (e.KeyCode == Keys.T && mouseInPic)
+			{
+				SelectIconTab();
 			}
 			else if (mouseInPic && chkLighting.Checked)
 			{

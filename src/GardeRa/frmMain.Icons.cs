@@ -1,0 +1,431 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Windows.Forms;
+
+namespace GardeRa
+{
+	public partial class frmMain : System.Windows.Forms.Form
+	{
+		#region Icon dialogs
+		/// <summary>
+		/// The icons a context item acts on: every selected icon when the clicked one is selected,
+		/// else the clicked one alone, and none when the click missed the icons.
+		/// </summary>
+		private ArrayList ContextIcons()
+		{
+			ArrayList icons = new ArrayList();
+			CMapIcon icon = mapInfo.FindIcon(contextIconID);
+
+			if (icon != null && icon.selected)
+			{
+				foreach (CMapIcon iconTemp in mapInfo.icons)
+				{
+					if (iconTemp.selected)
+					{
+						icons.Add(iconTemp);
+					}
+				}
+			}
+			else if (icon != null)
+			{
+				icons.Add(icon);
+			}
+			return icons;
+		}
+
+		/// <summary>
+		/// frmIcon for this campaign, with its portraits and exported icons listed.
+		/// </summary>
+		private frmIcon NewIconDialog(string p_title)
+		{
+			frmIcon dlg = new frmIcon();
+			dlg.Text = p_title;
+			dlg.currentCampaignName = currentCampaign.name;
+			dlg.PopulatePortraitNames();
+			dlg.PopulateExportedIcons();
+			return dlg;
+		}
+
+		/// <summary>
+		/// Shows the icon's values in frmIcon or frmModifyIcons, whose controls have the same names.
+		/// PC is set before Feature and Feature before Locked, as their handlers enable each other.
+		/// </summary>
+		private void FillIconDialog(Form p_dlg, CMapIcon p_icon)
+		{
+			Control.ControlCollection controls = p_dlg.Controls;
+
+			controls["txtName"].Text = p_icon.name;
+			controls["txtAC"].Text = p_icon.AC;
+			controls["txtSpeed"].Text = p_icon.speed;
+			controls["txtHP"].Text = p_icon.hitPoints.ToString();
+			controls["txtDamage"].Text = p_icon.damage.ToString();
+			controls["txtNonLethal"].Text = p_icon.nonlethal.ToString();
+			controls["txtTempHP"].Text = p_icon.tempHP.ToString();
+			controls["txtDeadHP"].Text = p_icon.deadHP.ToString();
+			controls["txtInitMod"].Text = p_icon.initMod.ToString();
+			controls["txtSpace"].Text = p_icon.sizeFt.ToString();
+			controls["txtDarkvisionRange"].Text = p_icon.darkVisionRange.ToString();
+			((CheckBox)controls["chkVisible"]).Checked = p_icon.visible;
+			((CheckBox)controls["chkPC"]).Checked = p_icon.pc;
+			((CheckBox)controls["chkFeature"]).Checked = p_icon.feature;
+			((CheckBox)controls["chkLocked"]).Checked = p_icon.locked;
+			((CheckBox)controls["chkLowLightVision"]).Checked = p_icon.lowLightVision;
+		}
+
+		/// <summary>
+		/// Writes the dialog's values into the icon, each field only where p_apply passes its name
+		/// (frmModifyIcons' "chkApply" boxes); the size in feet is the Space box.
+		/// </summary>
+		private void ReadIconDialog(Form p_dlg, string p_portraitPath, CMapIcon p_icon, Predicate<string> p_apply)
+		{
+			Control.ControlCollection controls = p_dlg.Controls;
+
+			if (p_apply("Name")) p_icon.name = controls["txtName"].Text;
+			if (p_apply("AC")) p_icon.AC = controls["txtAC"].Text;
+			if (p_apply("Speed")) p_icon.speed = controls["txtSpeed"].Text;
+			if (p_apply("HP")) p_icon.hitPoints = Convert.ToUInt32(controls["txtHP"].Text);
+			if (p_apply("Damage")) p_icon.damage = Convert.ToUInt32(controls["txtDamage"].Text);
+			if (p_apply("NL")) p_icon.nonlethal = Convert.ToUInt32(controls["txtNonLethal"].Text);
+			if (p_apply("TempHP")) p_icon.tempHP = Convert.ToUInt32(controls["txtTempHP"].Text);
+			if (p_apply("DeadHP")) p_icon.deadHP = Convert.ToInt32(controls["txtDeadHP"].Text);
+			if (p_apply("Init")) p_icon.initMod = Convert.ToInt32(controls["txtInitMod"].Text);
+			if (p_apply("Space")) p_icon.sizeFt = Convert.ToUInt32(controls["txtSpace"].Text);
+			if (p_apply("Visible")) p_icon.visible = ((CheckBox)controls["chkVisible"]).Checked;
+			if (p_apply("PC")) p_icon.pc = ((CheckBox)controls["chkPC"]).Checked;
+			if (p_apply("Feature")) p_icon.feature = ((CheckBox)controls["chkFeature"]).Checked;
+			if (p_apply("Locked")) p_icon.locked = ((CheckBox)controls["chkLocked"]).Checked;
+			if (p_apply("LowLightVision")) p_icon.lowLightVision = ((CheckBox)controls["chkLowLightVision"]).Checked;
+			if (p_apply("DarkvisionRange")) p_icon.darkVisionRange = Convert.ToInt32(controls["txtDarkvisionRange"].Text);
+			if (p_apply("Portrait")) p_icon.fileItemRef = RegisterPortrait(p_portraitPath);
+		}
+
+		/// <summary>
+		/// The portrait's item in the file registry, or null for none. The map draws an icon's
+		/// portrait from the campaign's archive, so the file is written there the first time; an
+		/// item the archive's index already holds keeps its place.
+		/// </summary>
+		private CFileItem RegisterPortrait(string p_path)
+		{
+			CFileItem fileItem;
+
+			if (p_path == "" || !File.Exists(p_path))
+			{
+				return null;
+			}
+			FileInfo file = new FileInfo(p_path);
+			fileItem = fileRegistry.InsertFileItem(p_path, (int)file.Length, Convert.ToString(file.LastWriteTime), defFileType.Image, currentCampaign.name);
+			if (fileItem.archiveIndex < 0)
+			{
+				fileItem.WriteToArchive(currentCampaign.name, p_path);
+			}
+			return fileItem;
+		}
+
+		/// <summary>
+		/// Puts the icon in its layer of mapInfo.icons (features under other icons, PCs on top and
+		/// tracked by the campaign), adding a new one, then sends it and redraws.
+		/// </summary>
+		private unsafe void LayerAndSend(CMapIcon p_icon)
+		{
+			currentCampaign.TrackPCIcons(p_icon, mapInfo.icons);
+			p_icon.Send(null);
+			TriggerMapRedraw(true);
+		}
+
+		private void mnuPlaceIcon_Click(object sender, System.EventArgs e)
+		{
+			frmIcon dlg = NewIconDialog("Place Icon");
+
+			if (dlg.ShowDialog() == DialogResult.OK)
+			{
+				CMapIcon icon = new CMapIcon();
+				icon.id = currentCampaign.nextIconID++;
+				icon.x = icon.oldX = contextMapX;
+				icon.y = icon.oldY = contextMapY;
+				ReadIconDialog(dlg, dlg.currentSelectedPortraitPath, icon, field => true);
+				LayerAndSend(icon);
+			}
+		}
+
+		/// <summary>
+		/// One icon is edited in frmIcon; several selected ones in frmModifyIcons, filled from the
+		/// first, where only the ticked fields are applied to them all.
+		/// </summary>
+		private void mnuModifyIcon_Click(object sender, System.EventArgs e)
+		{
+			ArrayList icons = ContextIcons();
+
+			if (icons.Count == 1)
+			{
+				CMapIcon icon = (CMapIcon)icons[0];
+				frmIcon dlg = NewIconDialog("Modify Icon");
+				FillIconDialog(dlg, icon);
+				dlg.SetSelectedPortraitPath(icon.fileItemRef != null ? icon.fileItemRef.filename : "");
+				if (dlg.ShowDialog() == DialogResult.OK)
+				{
+					ReadIconDialog(dlg, dlg.currentSelectedPortraitPath, icon, field => true);
+					LayerAndSend(icon);
+				}
+			}
+			else if (icons.Count > 1)
+			{
+				CMapIcon first = (CMapIcon)icons[0];
+				frmModifyIcons dlg = new frmModifyIcons();
+				dlg.Text = "Modify Icons";
+				dlg.currentCampaignName = currentCampaign.name;
+				dlg.PopulatePortraitNames();
+				FillIconDialog(dlg, first);
+				dlg.SetSelectedPortraitPath(first.fileItemRef != null ? first.fileItemRef.filename : "");
+				// Filling the boxes ticked their apply boxes.
+				dlg.ClearAllCheckboxes();
+				if (dlg.ShowDialog() == DialogResult.OK)
+				{
+					foreach (CMapIcon icon in icons)
+					{
+						ReadIconDialog(dlg, dlg.currentSelectedPortraitPath, icon, field => ((CheckBox)dlg.Controls["chkApply" + field]).Checked);
+						LayerAndSend(icon);
+					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// Writes the icon's stats in the lines frmIcon reads back from its exported list: name,
+		/// AC, HP, init mod, PC, space, speed, locked, feature, portrait path, low-light vision,
+		/// darkvision range, dead HP.
+		/// </summary>
+		private void mnuExportIcon_Click(object sender, System.EventArgs e)
+		{
+			CMapIcon icon = mapInfo.FindIcon(contextIconID);
+			string folder = "campaigns/" + currentCampaign.name + "/monsters/icons";
+
+			if (icon != null)
+			{
+				Directory.CreateDirectory(folder);
+				File.WriteAllLines(folder + "/" + icon.name + ".txt", new string[] {
+					icon.name,
+					icon.AC,
+					icon.hitPoints.ToString(),
+					icon.initMod.ToString(),
+					icon.pc.ToString(),
+					icon.sizeFt.ToString(),
+					icon.speed,
+					icon.locked.ToString(),
+					icon.feature.ToString(),
+					icon.fileItemRef != null ? icon.fileItemRef.filename : "",
+					icon.lowLightVision.ToString(),
+					icon.darkVisionRange.ToString(),
+					icon.deadHP.ToString() });
+			}
+		}
+
+		/// <summary>
+		/// The dialog lists the effects of every icon acted on; names compare without case, as the
+		/// dialog merges them.
+		/// </summary>
+		private unsafe void mnuIconEffects_Click(object sender, System.EventArgs e)
+		{
+			ArrayList icons = ContextIcons();
+			frmIconEffects dlg = new frmIconEffects();
+
+			foreach (CMapIcon icon in icons)
+			{
+				dlg.PopulateCurrentEffects(icon.effects);
+			}
+			if (icons.Count > 0 && dlg.ShowDialog() == DialogResult.OK)
+			{
+				foreach (CMapIcon icon in icons)
+				{
+					List<string> effects = new List<string>(icon.effects.Split(new char[] { ':' }, StringSplitOptions.RemoveEmptyEntries));
+					foreach (string effect in dlg.lstRemoveEffects.Items)
+					{
+						effects.RemoveAll(name => string.Equals(name, effect, StringComparison.OrdinalIgnoreCase));
+					}
+					foreach (string effect in dlg.lstAddEffects.Items)
+					{
+						if (!effects.Exists(name => string.Equals(name, effect, StringComparison.OrdinalIgnoreCase)))
+						{
+							effects.Add(effect);
+						}
+					}
+					icon.effects = string.Join(":", effects);
+					icon.Send(null);
+				}
+				TriggerMapRedraw(true);
+			}
+		}
+
+		/// <summary>
+		/// The clicked icon speaks under its name; a click beside the icons offers the last name
+		/// used. The line goes to the chat tab showing and is sent as chat on its channel.
+		/// </summary>
+		private unsafe void mnuIconSay_Click(object sender, System.EventArgs e)
+		{
+			CMapIcon icon = mapInfo.FindIcon(contextIconID);
+			frmIconSay dlg = new frmIconSay();
+
+			dlg.txtName.Text = icon != null ? icon.name : lastIconSayName;
+			dlg.playerListRef = playerList;
+			dlg.tabStripRef = tabChats;
+			if (dlg.ShowDialog() == DialogResult.OK)
+			{
+				CChatChannel channel = (CChatChannel)tabChats.SelectedTab.Tag;
+				Structs.strMsgChat msg = new Structs.strMsgChat();
+				string text = dlg.txtName.Text + ": " + dlg.txtQuote.Text;
+
+				lastIconSayName = dlg.txtName.Text;
+				Tools.AddToChatControl(channel.chatOut, text);
+				msg.msgType = defMsgActions.eChat;
+				msg.channelID = channel.id;
+				msg.userID = (int)Module1.userID;
+				msg.toUserID = 0;
+				Tools.StoreEncodedStringInByteArray(msg.text, text, &msg.textLength);
+				msg.length = 24 + msg.textLength;
+				Module1.Send(null, &msg, msg.length);
+			}
+		}
+		#endregion
+
+		#region Picks and keys
+		/// <summary>
+		/// A left click in a picking mode. The curse carrier becomes cursedID of every marked icon
+		/// and the quarry the quarryID of the marked one, ending the pick; in AssociateMacroTab
+		/// each clicked icon takes the macro tab until a right click. A miss does nothing.
+		/// </summary>
+		private unsafe void PickIcon()
+		{
+			CMapIcon icon = FindIconAt(mouseMapX, mouseMapY);
+
+			if (icon == null)
+			{
+				return;
+			}
+			if (mapMode == defMapMode.AssociateMacroTab)
+			{
+				icon.tabName = contextTabName;
+				icon.tabTypeCharacter = contextTabCharacter;
+				icon.Send(null);
+				return;
+			}
+			foreach (CMapIcon marked in mapInfo.icons)
+			{
+				if (contextMarkedIDs.IndexOf(";" + marked.id + ";") >= 0)
+				{
+					if (mapMode == defMapMode.ChooseCurseCarrier)
+					{
+						marked.cursedID = icon.id;
+					}
+					else
+					{
+						marked.quarryID = icon.id;
+						icon.quarried = true;
+					}
+					marked.Send(null);
+				}
+			}
+			EndPick();
+		}
+
+		/// <summary>
+		/// T over an icon shows the macro tab it was associated with, among the characters' tabs
+		/// or the monsters'.
+		/// </summary>
+		private void SelectIconTab()
+		{
+			CMapIcon icon = FindIconAt(mouseMapX, mouseMapY);
+			TabControl tabs;
+
+			if (icon != null)
+			{
+				tabs = icon.tabTypeCharacter ? tabMacro : tabMonsterMacro;
+				foreach (TabPage page in tabs.TabPages)
+				{
+					if (page.Text == icon.tabName)
+					{
+						tabs.SelectedTab = page;
+					}
+				}
+			}
+		}
+		#endregion
+
+		#region Drawing
+		/// <summary>
+		/// Each icon in its square, as wide as its size in feet: its portrait or a filled circle
+		/// (blue for a PC), a ring in its hit point colour, its name and effects below, and a
+		/// letter for each mark (C cursed, Q quarry, M marked). This is the game master's window,
+		/// so hidden icons are drawn faded. A selected icon gets a blue frame; a highlighted one, or
+		/// one marked for a curse or quarry pick (which the hover highlight would drop), a yellow
+		/// frame around that; and the current combatant an orange one outside both.
+		/// </summary>
+		private void DrawIcons(Graphics p_g)
+		{
+			CMapIcon combatant = mapInfo.combat.GetCurrentCombatantIcon();
+			bool picking = mapMode == defMapMode.ChooseCurseCarrier || mapMode == defMapMode.ChooseQuarry;
+
+			using (Font font = new Font(FontFamily.GenericSansSerif, 8))
+			using (StringFormat centered = new StringFormat())
+			{
+				centered.Alignment = StringAlignment.Center;
+				foreach (CMapIcon icon in mapInfo.icons)
+				{
+					int alpha = icon.visible ? 255 : 96;
+					float size = IconSize(icon) / 10f * mapZoom;
+					RectangleF square = new RectangleF(MapToPicX(icon.x), MapToPicY(icon.y), size, size);
+					string marks = (icon.cursedID != 0 ? "C" : "") + (icon.quarryID != 0 ? "Q" : "") + (icon.markedID != 0 ? "M" : "");
+
+					if (icon.fileItemRef != null && (icon.fileItemRef.image != null || icon.fileItemRef.LoadItemImage()))
+					{
+						using (ImageAttributes attributes = new ImageAttributes())
+						{
+							attributes.SetColorMatrix(new ColorMatrix { Matrix33 = alpha / 255f });
+							p_g.DrawImage(icon.fileItemRef.image, Rectangle.Round(square), 0, 0, icon.fileItemRef.image.Width, icon.fileItemRef.image.Height, GraphicsUnit.Pixel, attributes);
+						}
+					}
+					else
+					{
+						using (Brush brush = new SolidBrush(Color.FromArgb(alpha, icon.pc ? Color.RoyalBlue : Color.Firebrick)))
+						{
+							p_g.FillEllipse(brush, square);
+						}
+					}
+					using (Pen ring = new Pen(Color.FromArgb(alpha, icon.GetHPStatusColor()), 3))
+					{
+						p_g.DrawEllipse(ring, square);
+					}
+					DrawIconFrame(p_g, square, icon.selected, Color.DodgerBlue, 2);
+					DrawIconFrame(p_g, square, icon.highlighted || (picking && contextMarkedIDs.IndexOf(";" + icon.id + ";") >= 0), Color.Yellow, 5);
+					DrawIconFrame(p_g, square, icon == combatant, Color.Orange, 8);
+					using (Brush nameBrush = new SolidBrush(Color.FromArgb(alpha, Color.Black)))
+					using (Brush effectBrush = new SolidBrush(Color.FromArgb(alpha, Color.MediumBlue)))
+					{
+						p_g.DrawString(icon.name, font, nameBrush, square.X + size / 2, square.Bottom + 2, centered);
+						p_g.DrawString(icon.effects.Replace(":", ", "), font, effectBrush, square.X + size / 2, square.Bottom + 2 + font.Height, centered);
+					}
+					if (marks != "")
+					{
+						SizeF markSize = p_g.MeasureString(marks, font, PointF.Empty, StringFormat.GenericTypographic);
+						p_g.FillRectangle(Brushes.Purple, square.Right - markSize.Width - 4, square.Y, markSize.Width + 4, markSize.Height);
+						p_g.DrawString(marks, font, Brushes.White, square.Right - markSize.Width - 2, square.Y, StringFormat.GenericTypographic);
+					}
+				}
+			}
+		}
+
+		private void DrawIconFrame(Graphics p_g, RectangleF p_square, bool p_shown, Color p_color, float p_gap)
+		{
+			if (p_shown)
+			{
+				using (Pen pen = new Pen(p_color, 2))
+				{
+					p_g.DrawRectangle(pen, p_square.X - p_gap, p_square.Y - p_gap, p_square.Width + 2 * p_gap, p_square.Height + 2 * p_gap);
+				}
+			}
+		}
+		#endregion
+	}
+}
