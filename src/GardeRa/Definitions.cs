@@ -128,7 +128,8 @@ namespace GardeRa
 		ePlaySound,
 		eChat,
 		eTyping,
-		eCurrentCombatant
+		eCurrentCombatant,
+		eIconInfo
 	}
 
 	public class defConst

@@ -129,6 +129,7 @@ namespace GardeRa
 				DrawGrid(p_g, page);
 			}
 			DrawShapes(p_g, true);
+			DrawIcons(p_g);
 			DrawDarkness(p_g, page);
 			DrawWallsAndLights(p_g);
 			DrawSelectRect(p_g);

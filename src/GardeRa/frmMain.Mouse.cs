@@ -335,6 +335,11 @@ namespace GardeRa
 				RotateLight(mouseMapX, mouseMapY);
 				return;
 			}
+			if (mapMode == defMapMode.ChooseCurseCarrier || mapMode == defMapMode.ChooseQuarry || mapMode == defMapMode.AssociateMacroTab)
+			{
+				PickIcon();
+				return;
+			}
 			if (mapMode != defMapMode.modeNormal)
 			{
 				return;
@@ -469,6 +474,10 @@ namespace GardeRa
 			{
 				EndShapePlot();
 				e.SuppressKeyPress = true;
+			}
+			else if (e.KeyCode == Keys.T && mouseInPic)
+			{
+				SelectIconTab();
 			}
 			else if (mouseInPic && chkLighting.Checked)
 			{
