@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using System.Windows.Forms;
 
 /// <summary>
@@ -58,6 +59,24 @@ public static class Dialogs
                 return true;
             }
             return CloseMessageBox(form);
+        };
+    }
+
+    /// <summary>
+    /// Answers a file dialog by typing the path into its file name box and pressing its Open
+    /// (or Save) button, and closes any message box.
+    /// </summary>
+    public static Func<Form, bool> File(string p_path)
+    {
+        return form =>
+        {
+            FieldInfo owner = typeof(CommonDialog).GetNestedType("DialogForm", BindingFlags.NonPublic).GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+            FileDialog dialog = owner.DeclaringType.IsInstanceOfType(form) ? owner.GetValue(form) as FileDialog : null;
+            if (dialog == null)
+                return CloseMessageBox(form);
+            ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).Text = p_path;
+            ((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).PerformClick();
+            return true;
         };
     }
 

@@ -21,7 +21,7 @@ public class FormMembersTests : WorkingFolder
     }
 
     // A WAV of p_bytes bytes: the RIFF size at byte 4 is the length less the 8 header bytes.
-    static void WriteWav(string p_path, int p_bytes)
+    internal static void WriteWav(string p_path, int p_bytes)
     {
         byte[] wav = new byte[p_bytes];
         Encoding.ASCII.GetBytes("RIFF").CopyTo(wav, 0);
@@ -137,16 +137,16 @@ public class FormMembersTests : WorkingFolder
     }
 
     [DllImport("libc")]
-    static extern int dup(int p_fd);
+    internal static extern int dup(int p_fd);
 
     [DllImport("libc")]
-    static extern int dup2(int p_fd, int p_fd2);
+    internal static extern int dup2(int p_fd, int p_fd2);
 
     [DllImport("libc")]
-    static extern int close(int p_fd);
+    internal static extern int close(int p_fd);
 
     [DllImport("libc", CharSet = CharSet.Ansi)]
-    static extern int open(string p_path, int p_flags, int p_mode);
+    internal static extern int open(string p_path, int p_flags, int p_mode);
 
     [Fact]
     public void PreviewPlaysFileLocally()

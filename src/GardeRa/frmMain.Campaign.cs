@@ -108,7 +108,7 @@ namespace GardeRa
 		}
 
 		/// <summary>
-		/// Makes p_name the current campaign, with no map loaded.
+		/// Makes p_name the current campaign, with no map loaded and no visual aids.
 		/// </summary>
 		private void OpenCampaign(string p_name)
 		{
@@ -124,6 +124,10 @@ namespace GardeRa
 			mnuNewMap.Enabled = true;
 			mnuSound.Enabled = true;
 			mapToolStripMenuItem.Enabled = true;
+			pnlVisualAids.Visible = true;
+			visualAidFormMgr.ClearAll();
+			treeVisualAids.Nodes.Clear();
+			visualAidFormMgr.visualAidsRef = currentCampaign.visualAids;
 		}
 
 		/// <summary>

@@ -12,5 +12,76 @@ namespace GardeRa
 		{
 			Tools.AddToChatControl(richChatOut, p_text);
 		}
+
+		/// <summary>
+		/// The box of the chat tab showing; each tab's Tag is its channel.
+		/// </summary>
+		private RichTextBox CurrentChatBox()
+		{
+			return ((CChatChannel)tabChats.SelectedTab.Tag).chatOut;
+		}
+
+		/// <summary>
+		/// Posts each line of p_text to the current chat box under the player's name; empty lines
+		/// post nothing.
+		/// </summary>
+		private void PostToChat(string p_text)
+		{
+			foreach (string line in p_text.Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries))
+			{
+				Tools.AddToChatControl(CurrentChatBox(), playerName + ": " + line);
+			}
+		}
+
+		/// <summary>
+		/// Enter posts the entry's line, keeps it for Ctrl+Up and Ctrl+Down, and empties the entry.
+		/// </summary>
+		private void txtChatEntry_KeyDown(object sender, KeyEventArgs e)
+		{
+			if (e.KeyCode == Keys.Enter)
+			{
+				PostToChat(chatText.Text);
+				chatText.SaveLine();
+				chatText.Text = "";
+				e.SuppressKeyPress = true;
+			}
+		}
+
+		/// <summary>
+		/// Sets the font size of every channel; the INI keeps the main box's size.
+		/// </summary>
+		private void SetChatFontSize(float p_size)
+		{
+			foreach (CChatChannel channel in chatChannels)
+			{
+				channel.SetFontSize(p_size);
+			}
+			CheckChatFontSizeItem();
+		}
+
+		/// <summary>
+		/// Checks the font size item of the main box's size.
+		/// </summary>
+		private void CheckChatFontSizeItem()
+		{
+			mnuChatFontSize8pt.Checked = richChatOut.Font.Size == 8;
+			mnuChatFontSize10pt.Checked = richChatOut.Font.Size == 10;
+			mnuChatFontSize12pt.Checked = richChatOut.Font.Size == 12;
+		}
+
+		private void mnuChatFontSize8pt_Click(object sender, System.EventArgs e)
+		{
+			SetChatFontSize(8);
+		}
+
+		private void mnuChatFontSize10pt_Click(object sender, System.EventArgs e)
+		{
+			SetChatFontSize(10);
+		}
+
+		private void mnuChatFontSize12pt_Click(object sender, System.EventArgs e)
+		{
+			SetChatFontSize(12);
+		}
 	}
 }

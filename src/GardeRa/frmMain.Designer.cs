@@ -789,16 +789,19 @@ namespace GardeRa
 			// 
 			this.mnuInsertMacro.Name = "mnuInsertMacro";
 			this.mnuInsertMacro.Text = "Insert Macro";
+			this.mnuInsertMacro.Click += new System.EventHandler(this.mnuInsertMacro_Click);
 			// 
 			// mnuEditMacro
 			// 
 			this.mnuEditMacro.Name = "mnuEditMacro";
 			this.mnuEditMacro.Text = "Edit Macro";
+			this.mnuEditMacro.Click += new System.EventHandler(this.mnuEditMacro_Click);
 			// 
 			// mnuNewMacro
 			// 
 			this.mnuNewMacro.Name = "mnuNewMacro";
 			this.mnuNewMacro.Text = "New Macro";
+			this.mnuNewMacro.Click += new System.EventHandler(this.mnuNewMacro_Click);
 			// 
 			// fileToolStripMenuItem
 			// 
@@ -828,6 +831,7 @@ namespace GardeRa
 			// 
 			this.mnuNewTab.Name = "mnuNewTab";
 			this.mnuNewTab.Text = "New Tab";
+			this.mnuNewTab.Click += new System.EventHandler(this.mnuNewTab_Click);
 			// 
 			// mnuRenameTab
 			// 
@@ -843,11 +847,13 @@ namespace GardeRa
 			// 
 			this.mnuLoadTab.Name = "mnuLoadTab";
 			this.mnuLoadTab.Text = "Load Tab";
+			this.mnuLoadTab.Click += new System.EventHandler(this.mnuLoadTab_Click);
 			// 
 			// mnuSaveTab
 			// 
 			this.mnuSaveTab.Name = "mnuSaveTab";
 			this.mnuSaveTab.Text = "Save Tab";
+			this.mnuSaveTab.Click += new System.EventHandler(this.mnuSaveTab_Click);
 			// 
 			// sessionToolStripMenuItem
 			// 
@@ -1248,11 +1254,13 @@ namespace GardeRa
 			// 
 			this.mnuSwitchCharMacro.Name = "mnuSwitchCharMacro";
 			this.mnuSwitchCharMacro.Text = "Switch Char Macro";
+			this.mnuSwitchCharMacro.Click += new System.EventHandler(this.mnuSwitchCharMacro_Click);
 			// 
 			// mnuSwitchMonsterMacro
 			// 
 			this.mnuSwitchMonsterMacro.Name = "mnuSwitchMonsterMacro";
 			this.mnuSwitchMonsterMacro.Text = "Switch Monster Macro";
+			this.mnuSwitchMonsterMacro.Click += new System.EventHandler(this.mnuSwitchMonsterMacro_Click);
 			// 
 			// mnuCharacters
 			// 
@@ -1260,11 +1268,13 @@ namespace GardeRa
 			this.mnuCharacters.Checked = true;
 			this.mnuCharacters.CheckState = System.Windows.Forms.CheckState.Checked;
 			this.mnuCharacters.Text = "Characters";
+			this.mnuCharacters.Click += new System.EventHandler(this.mnuCharacters_Click);
 			// 
 			// mnuMonsters
 			// 
 			this.mnuMonsters.Name = "mnuMonsters";
 			this.mnuMonsters.Text = "Monsters";
+			this.mnuMonsters.Click += new System.EventHandler(this.mnuMonsters_Click);
 			// 
 			// mnuPlaceEffect
 			// 
@@ -1325,6 +1335,7 @@ namespace GardeRa
 			// 
 			this.mnuSettings.Name = "mnuSettings";
 			this.mnuSettings.Text = "S&ettings...";
+			this.mnuSettings.Click += new System.EventHandler(this.mnuSettings_Click);
 			// 
 			// mnuAdjustGridRect
 			// 
@@ -1915,6 +1926,7 @@ namespace GardeRa
 			// 
 			this.mnuRemoveVisualAid.Name = "mnuRemoveVisualAid";
 			this.mnuRemoveVisualAid.Text = "Remove Visual Aid";
+			this.mnuRemoveVisualAid.Click += new System.EventHandler(this.mnuRemoveVisualAid_Click);
 			// 
 			// mnuModifyVisualAid
 			// 
@@ -1925,6 +1937,7 @@ namespace GardeRa
 			// 
 			this.mnuNewVisualAid.Name = "mnuNewVisualAid";
 			this.mnuNewVisualAid.Text = "New Visual Aid";
+			this.mnuNewVisualAid.Click += new System.EventHandler(this.mnuNewVisualAid_Click);
 			// 
 			// mnuVisualTestButton
 			// 
@@ -2111,6 +2124,7 @@ namespace GardeRa
 			this.mnuSound.Name = "mnuSound";
 			this.mnuSound.Enabled = false;
 			this.mnuSound.Text = "So&unds...";
+			this.mnuSound.Click += new System.EventHandler(this.mnuSound_Click);
 			// 
 			// fontSizeToolStripMenuItem
 			// 
@@ -2125,6 +2139,7 @@ namespace GardeRa
 			// 
 			this.mnuChatFontSize8pt.Name = "mnuChatFontSize8pt";
 			this.mnuChatFontSize8pt.Text = "8 pt";
+			this.mnuChatFontSize8pt.Click += new System.EventHandler(this.mnuChatFontSize8pt_Click);
 			// 
 			// mnuChatFontSize10pt
 			// 
@@ -2132,11 +2147,13 @@ namespace GardeRa
 			this.mnuChatFontSize10pt.Checked = true;
 			this.mnuChatFontSize10pt.CheckState = System.Windows.Forms.CheckState.Checked;
 			this.mnuChatFontSize10pt.Text = "10 pt";
+			this.mnuChatFontSize10pt.Click += new System.EventHandler(this.mnuChatFontSize10pt_Click);
 			// 
 			// mnuChatFontSize12pt
 			// 
 			this.mnuChatFontSize12pt.Name = "mnuChatFontSize12pt";
 			this.mnuChatFontSize12pt.Text = "12 pt";
+			this.mnuChatFontSize12pt.Click += new System.EventHandler(this.mnuChatFontSize12pt_Click);
 			// 
 			// mnuFullScreen
 			// 
@@ -3349,6 +3366,7 @@ namespace GardeRa
 			this.treeVisualAids.Name = "treeVisualAids";
 			this.treeVisualAids.Size = new System.Drawing.Size(205, 185);
 			this.treeVisualAids.TabIndex = 88;
+			this.treeVisualAids.NodeMouseDoubleClick += new System.Windows.Forms.TreeNodeMouseClickEventHandler(this.treeVisualAids_NodeMouseDoubleClick);
 			// 
 			// btnOpenVisual
 			// 
@@ -3358,6 +3376,7 @@ namespace GardeRa
 			this.btnOpenVisual.Size = new System.Drawing.Size(90, 28);
 			this.btnOpenVisual.TabIndex = 89;
 			this.btnOpenVisual.Text = "Open";
+			this.btnOpenVisual.Click += new System.EventHandler(this.btnOpenVisual_Click);
 			// 
 			// btnExpandVisual
 			// 
@@ -3447,6 +3466,7 @@ namespace GardeRa
 			this.txtChatEntry.Name = "txtChatEntry";
 			this.txtChatEntry.Size = new System.Drawing.Size(430, 24);
 			this.txtChatEntry.TabIndex = 97;
+			this.txtChatEntry.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtChatEntry_KeyDown);
 			// 
 			// tabMacro
 			// 
@@ -3456,6 +3476,7 @@ namespace GardeRa
 			this.tabMacro.Name = "tabMacro";
 			this.tabMacro.Size = new System.Drawing.Size(430, 24);
 			this.tabMacro.TabIndex = 98;
+			this.tabMacro.SelectedIndexChanged += new System.EventHandler(this.tabMacro_SelectedIndexChanged);
 			// 
 			// tabMonsterMacro
 			// 
@@ -3466,6 +3487,7 @@ namespace GardeRa
 			this.tabMonsterMacro.Size = new System.Drawing.Size(430, 24);
 			this.tabMonsterMacro.TabIndex = 99;
 			this.tabMonsterMacro.Visible = false;
+			this.tabMonsterMacro.SelectedIndexChanged += new System.EventHandler(this.tabMonsterMacro_SelectedIndexChanged);
 			// 
 			// tabMacroSubTabs
 			// 
@@ -3475,6 +3497,7 @@ namespace GardeRa
 			this.tabMacroSubTabs.Name = "tabMacroSubTabs";
 			this.tabMacroSubTabs.Size = new System.Drawing.Size(430, 24);
 			this.tabMacroSubTabs.TabIndex = 100;
+			this.tabMacroSubTabs.SelectedIndexChanged += new System.EventHandler(this.tabMacroSubTabs_SelectedIndexChanged);
 			// 
 			// grpMacro
 			// 
@@ -3494,6 +3517,7 @@ namespace GardeRa
 			this.vScrollMacro.Name = "vScrollMacro";
 			this.vScrollMacro.Size = new System.Drawing.Size(17, 256);
 			this.vScrollMacro.TabIndex = 102;
+			this.vScrollMacro.ValueChanged += new System.EventHandler(this.vScrollMacro_ValueChanged);
 			// 
 			// btnNewTab
 			// 
@@ -3504,6 +3528,7 @@ namespace GardeRa
 			this.btnNewTab.Size = new System.Drawing.Size(100, 28);
 			this.btnNewTab.TabIndex = 103;
 			this.btnNewTab.Text = "New Tab";
+			this.btnNewTab.Click += new System.EventHandler(this.btnNewTab_Click);
 			// 
 			// btnLoadTab
 			// 
@@ -3514,6 +3539,7 @@ namespace GardeRa
 			this.btnLoadTab.Size = new System.Drawing.Size(100, 28);
 			this.btnLoadTab.TabIndex = 104;
 			this.btnLoadTab.Text = "Load Tab";
+			this.btnLoadTab.Click += new System.EventHandler(this.btnLoadTab_Click);
 			// 
 			// timerMap
 			// 

@@ -14,7 +14,8 @@ namespace GardeRa
 		public string lastCampaignName = "";
 
 		/// <summary>
-		/// The start: the INI's values, and what loading a campaign needs.
+		/// The start: the INI's values, what loading a campaign needs, the main chat channel, the
+		/// macro tabs and the visual aids' manager.
 		/// </summary>
 		private unsafe void frmMain_Load(object sender, System.EventArgs e)
 		{
@@ -33,6 +34,21 @@ namespace GardeRa
 			soundDlg.chkSoundsRef = chkSounds;
 			soundDlg.fileRegistryRef = fileRegistry;
 			soundDlg.campaignName = "";
+			// Channel 0 is the main tab's own box.
+			CChatChannel mainChannel = new CChatChannel(0, "Main", richChatOut);
+			mainChannel.chatOut = richChatOut;
+			chatChannels.Add(mainChannel);
+			tabChatMain.Tag = mainChannel;
+			CheckChatFontSizeItem();
+			editMacroDlg = new frmEditMacro();
+			// The scroll bar's value is the first row of macro buttons shown.
+			vScrollMacro.Maximum = macroButtonRowQty - 1;
+			vScrollMacro.LargeChange = macroButtonShowRowQty;
+			ShowMacroTabs(true);
+			visualAidFormMgr.pictureRef = picMap;
+			visualAidFormMgr.pnlRef = pnlVisualAids;
+			visualAidFormMgr.treeVisualAidsRef = treeVisualAids;
+			visualAidFormMgr.buttonHandlerRef = new EventHandler(VisualAidButton_Click);
 		}
 
 		/// <summary>
