@@ -789,16 +789,19 @@ namespace GardeRa
 			// 
 			this.mnuInsertMacro.Name = "mnuInsertMacro";
 			this.mnuInsertMacro.Text = "Insert Macro";
+			this.mnuInsertMacro.Click += new System.EventHandler(this.mnuInsertMacro_Click);
 			// 
 			// mnuEditMacro
 			// 
 			this.mnuEditMacro.Name = "mnuEditMacro";
 			this.mnuEditMacro.Text = "Edit Macro";
+			this.mnuEditMacro.Click += new System.EventHandler(this.mnuEditMacro_Click);
 			// 
 			// mnuNewMacro
 			// 
 			this.mnuNewMacro.Name = "mnuNewMacro";
 			this.mnuNewMacro.Text = "New Macro";
+			this.mnuNewMacro.Click += new System.EventHandler(this.mnuNewMacro_Click);
 			// 
 			// fileToolStripMenuItem
 			// 
@@ -828,6 +831,7 @@ namespace GardeRa
 			// 
 			this.mnuNewTab.Name = "mnuNewTab";
 			this.mnuNewTab.Text = "New Tab";
+			this.mnuNewTab.Click += new System.EventHandler(this.mnuNewTab_Click);
 			// 
 			// mnuRenameTab
 			// 
@@ -843,11 +847,13 @@ namespace GardeRa
 			// 
 			this.mnuLoadTab.Name = "mnuLoadTab";
 			this.mnuLoadTab.Text = "Load Tab";
+			this.mnuLoadTab.Click += new System.EventHandler(this.mnuLoadTab_Click);
 			// 
 			// mnuSaveTab
 			// 
 			this.mnuSaveTab.Name = "mnuSaveTab";
 			this.mnuSaveTab.Text = "Save Tab";
+			this.mnuSaveTab.Click += new System.EventHandler(this.mnuSaveTab_Click);
 			// 
 			// sessionToolStripMenuItem
 			// 
@@ -1250,11 +1256,13 @@ namespace GardeRa
 			// 
 			this.mnuSwitchCharMacro.Name = "mnuSwitchCharMacro";
 			this.mnuSwitchCharMacro.Text = "Switch Char Macro";
+			this.mnuSwitchCharMacro.Click += new System.EventHandler(this.mnuSwitchCharMacro_Click);
 			// 
 			// mnuSwitchMonsterMacro
 			// 
 			this.mnuSwitchMonsterMacro.Name = "mnuSwitchMonsterMacro";
 			this.mnuSwitchMonsterMacro.Text = "Switch Monster Macro";
+			this.mnuSwitchMonsterMacro.Click += new System.EventHandler(this.mnuSwitchMonsterMacro_Click);
 			// 
 			// mnuCharacters
 			// 
@@ -1262,11 +1270,13 @@ namespace GardeRa
 			this.mnuCharacters.Checked = true;
 			this.mnuCharacters.CheckState = System.Windows.Forms.CheckState.Checked;
 			this.mnuCharacters.Text = "Characters";
+			this.mnuCharacters.Click += new System.EventHandler(this.mnuCharacters_Click);
 			// 
 			// mnuMonsters
 			// 
 			this.mnuMonsters.Name = "mnuMonsters";
 			this.mnuMonsters.Text = "Monsters";
+			this.mnuMonsters.Click += new System.EventHandler(this.mnuMonsters_Click);
 			// 
 			// mnuPlaceEffect
 			// 
@@ -1328,6 +1338,7 @@ namespace GardeRa
 			// 
 			this.mnuSettings.Name = "mnuSettings";
 			this.mnuSettings.Text = "S&ettings...";
+			this.mnuSettings.Click += new System.EventHandler(this.mnuSettings_Click);
 			// 
 			// mnuAdjustGridRect
 			// 
@@ -1937,6 +1948,7 @@ namespace GardeRa
 			// 
 			this.mnuRemoveVisualAid.Name = "mnuRemoveVisualAid";
 			this.mnuRemoveVisualAid.Text = "Remove Visual Aid";
+			this.mnuRemoveVisualAid.Click += new System.EventHandler(this.mnuRemoveVisualAid_Click);
 			// 
 			// mnuModifyVisualAid
 			// 
@@ -1947,6 +1959,7 @@ namespace GardeRa
 			// 
 			this.mnuNewVisualAid.Name = "mnuNewVisualAid";
 			this.mnuNewVisualAid.Text = "New Visual Aid";
+			this.mnuNewVisualAid.Click += new System.EventHandler(this.mnuNewVisualAid_Click);
 			// 
 			// mnuVisualTestButton
 			// 
@@ -2138,6 +2151,7 @@ namespace GardeRa
 			this.mnuSound.Name = "mnuSound";
 			this.mnuSound.Enabled = false;
 			this.mnuSound.Text = "So&unds...";
+			this.mnuSound.Click += new System.EventHandler(this.mnuSound_Click);
 			// 
 			// fontSizeToolStripMenuItem
 			// 
@@ -2152,6 +2166,7 @@ namespace GardeRa
 			// 
 			this.mnuChatFontSize8pt.Name = "mnuChatFontSize8pt";
 			this.mnuChatFontSize8pt.Text = "8 pt";
+			this.mnuChatFontSize8pt.Click += new System.EventHandler(this.mnuChatFontSize8pt_Click);
 			// 
 			// mnuChatFontSize10pt
 			// 
@@ -2159,11 +2174,13 @@ namespace GardeRa
 			this.mnuChatFontSize10pt.Checked = true;
 			this.mnuChatFontSize10pt.CheckState = System.Windows.Forms.CheckState.Checked;
 			this.mnuChatFontSize10pt.Text = "10 pt";
+			this.mnuChatFontSize10pt.Click += new System.EventHandler(this.mnuChatFontSize10pt_Click);
 			// 
 			// mnuChatFontSize12pt
 			// 
 			this.mnuChatFontSize12pt.Name = "mnuChatFontSize12pt";
 			this.mnuChatFontSize12pt.Text = "12 pt";
+			this.mnuChatFontSize12pt.Click += new System.EventHandler(this.mnuChatFontSize12pt_Click);
 			// 
 			// mnuFullScreen
 			// 
@@ -3381,6 +3398,7 @@ namespace GardeRa
 			this.treeVisualAids.Name = "treeVisualAids";
 			this.treeVisualAids.Size = new System.Drawing.Size(205, 185);
 			this.treeVisualAids.TabIndex = 88;
+			this.treeVisualAids.NodeMouseDoubleClick += new System.Windows.Forms.TreeNodeMouseClickEventHandler(this.treeVisualAids_NodeMouseDoubleClick);
 			// 
 			// btnOpenVisual
 			// 
@@ -3390,6 +3408,7 @@ namespace GardeRa
 			this.btnOpenVisual.Size = new System.Drawing.Size(90, 28);
 			this.btnOpenVisual.TabIndex = 89;
 			this.btnOpenVisual.Text = "Open";
+			this.btnOpenVisual.Click += new System.EventHandler(this.btnOpenVisual_Click);
 			// 
 			// btnExpandVisual
 			// 
@@ -3479,6 +3498,7 @@ namespace GardeRa
 			this.txtChatEntry.Name = "txtChatEntry";
 			this.txtChatEntry.Size = new System.Drawing.Size(430, 24);
 			this.txtChatEntry.TabIndex = 97;
+			this.txtChatEntry.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtChatEntry_KeyDown);
 			// 
 			// tabMacro
 			// 
@@ -3488,6 +3508,7 @@ namespace GardeRa
 			this.tabMacro.Name = "tabMacro";
 			this.tabMacro.Size = new System.Drawing.Size(430, 24);
 			this.tabMacro.TabIndex = 98;
+			this.tabMacro.SelectedIndexChanged += new System.EventHandler(this.tabMacro_SelectedIndexChanged);
 			// 
 			// tabMonsterMacro
 			// 
@@ -3498,6 +3519,7 @@ namespace GardeRa
 			this.tabMonsterMacro.Size = new System.Drawing.Size(430, 24);
 			this.tabMonsterMacro.TabIndex = 99;
 			this.tabMonsterMacro.Visible = false;
+			this.tabMonsterMacro.SelectedIndexChanged += new System.EventHandler(this.tabMonsterMacro_SelectedIndexChanged);
 			// 
 			// tabMacroSubTabs
 			// 
@@ -3507,6 +3529,7 @@ namespace GardeRa
 			this.tabMacroSubTabs.Name = "tabMacroSubTabs";
 			this.tabMacroSubTabs.Size = new System.Drawing.Size(430, 24);
 			this.tabMacroSubTabs.TabIndex = 100;
+			this.tabMacroSubTabs.SelectedIndexChanged += new System.EventHandler(this.tabMacroSubTabs_SelectedIndexChanged);
 			// 
 			// grpMacro
 			// 
@@ -3526,6 +3549,7 @@ namespace GardeRa
 			this.vScrollMacro.Name = "vScrollMacro";
 			this.vScrollMacro.Size = new System.Drawing.Size(17, 256);
 			this.vScrollMacro.TabIndex = 102;
+			this.vScrollMacro.ValueChanged += new System.EventHandler(this.vScrollMacro_ValueChanged);
 			// 
 			// btnNewTab
 			// 
@@ -3536,6 +3560,7 @@ namespace GardeRa
 			this.btnNewTab.Size = new System.Drawing.Size(100, 28);
 			this.btnNewTab.TabIndex = 103;
 			this.btnNewTab.Text = "New Tab";
+			this.btnNewTab.Click += new System.EventHandler(this.btnNewTab_Click);
 			// 
 			// btnLoadTab
 			// 
@@ -3546,6 +3571,7 @@ namespace GardeRa
 			this.btnLoadTab.Size = new System.Drawing.Size(100, 28);
 			this.btnLoadTab.TabIndex = 104;
 			this.btnLoadTab.Text = "Load Tab";
+			this.btnLoadTab.Click += new System.EventHandler(this.btnLoadTab_Click);
 			// 
 			// timerMap
 			// 
