@@ -135,20 +135,6 @@ public class AidsSettingsAndSoundsTests : MainWindow
         Assert.True(File.Exists("campaigns/Keep/sounds/bell.wav"));
         ((ListBox)Reflect.Field(main.soundDlg, "lstSounds")).SelectedIndex = 0;
 
-        // The PlaySound stand-in writes to file descriptor 2, which is sent to a file here.
-        int saved = FormMembersTests.dup(2);
-        int file = FormMembersTests.open(folder + "/stderr.txt", 0x41 | 0x200, Convert.ToInt32("644", 8)); // O_WRONLY | O_CREAT | O_TRUNC
-        FormMembersTests.dup2(file, 2);
-        FormMembersTests.close(file);
-        try
-        {
-            ((Button)Reflect.Field(main.soundDlg, "btnPreview")).PerformClick();
-        }
-        finally
-        {
-            FormMembersTests.dup2(saved, 2);
-            FormMembersTests.close(saved);
-        }
-        Assert.Contains("PlaySound: flags=0x5 bytes=100", File.ReadAllText(folder + "/stderr.txt"));
+        Assert.Contains("PlaySound: flags=0x5 bytes=100", StandardError.Capture(() => ((Button)Reflect.Field(main.soundDlg, "btnPreview")).PerformClick()));
     }
 }

@@ -136,18 +136,6 @@ public class FormMembersTests : WorkingFolder
         }
     }
 
-    [DllImport("libc")]
-    internal static extern int dup(int p_fd);
-
-    [DllImport("libc")]
-    internal static extern int dup2(int p_fd, int p_fd2);
-
-    [DllImport("libc")]
-    internal static extern int close(int p_fd);
-
-    [DllImport("libc", CharSet = CharSet.Ansi)]
-    internal static extern int open(string p_path, int p_flags, int p_mode);
-
     [Fact]
     public void PreviewPlaysFileLocally()
     {
@@ -155,22 +143,8 @@ public class FormMembersTests : WorkingFolder
         using (frmSounds form = Sounds("bell.wav"))
         {
             ((ListBox)Reflect.Field(form, "lstSounds")).SelectedIndex = 0;
-            // The PlaySound stand-in writes to file descriptor 2, which is sent to a file here.
-            int saved = dup(2);
-            int file = open(folder + "/stderr.txt", 0x41 | 0x200, Convert.ToInt32("644", 8)); // O_WRONLY | O_CREAT | O_TRUNC
-            dup2(file, 2);
-            close(file);
-            try
-            {
-                ((Button)Reflect.Field(form, "btnPreview")).PerformClick();
-            }
-            finally
-            {
-                dup2(saved, 2);
-                close(saved);
-            }
             // SND_MEMORY | SND_ASYNC, the whole file.
-            Assert.Contains("PlaySound: flags=0x5 bytes=100", File.ReadAllText(folder + "/stderr.txt"));
+            Assert.Contains("PlaySound: flags=0x5 bytes=100", StandardError.Capture(() => ((Button)Reflect.Field(form, "btnPreview")).PerformClick()));
         }
     }
 

@@ -1,10 +1,12 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
 using GardeRa;
+using Xunit;
 
 /// <summary>
 /// A fresh working folder, with the given subfolders, for the life of a test; the old one is
@@ -108,6 +110,46 @@ public class MainWindow : WorkingFolder
     }
 }
 
+/// <summary>
+/// What the PlaySound stand-in writes to file descriptor 2 during an action: the descriptor is
+/// sent to a file meanwhile.
+/// </summary>
+public static class StandardError
+{
+    [System.Runtime.InteropServices.DllImport("libc")]
+    static extern int dup(int p_fd);
+
+    [System.Runtime.InteropServices.DllImport("libc")]
+    static extern int dup2(int p_fd, int p_fd2);
+
+    [System.Runtime.InteropServices.DllImport("libc")]
+    static extern int close(int p_fd);
+
+    [System.Runtime.InteropServices.DllImport("libc")]
+    static extern int open(string p_path, int p_flags, int p_mode);
+
+    public static string Capture(Action p_action)
+    {
+        string path = Path.GetTempFileName();
+        int saved = dup(2);
+        int file = open(path, 0x41 | 0x200, Convert.ToInt32("644", 8)); // O_WRONLY | O_CREAT | O_TRUNC
+        dup2(file, 2);
+        close(file);
+        try
+        {
+            p_action();
+        }
+        finally
+        {
+            dup2(saved, 2);
+            close(saved);
+        }
+        string text = File.ReadAllText(path);
+        File.Delete(path);
+        return text;
+    }
+}
+
 public static class Reflect
 {
     public static object Field(object p_object, string p_name)
@@ -166,3 +208,96 @@ class LoopbackClient : IDisposable
     }
 }
 
+
+/// <summary>
+/// The game master's program hosting on a free loopback port and a player's program joined to
+/// it, both in this process. The network a menu click or a Send uses is the current program's:
+/// On(program) makes one current, and Pump runs both programs' timers until a condition holds.
+/// </summary>
+public class TwoPrograms : WorkingFolder
+{
+    protected readonly frmMain host;
+    protected readonly frmMain player;
+
+    public TwoPrograms() : base("campaigns", "portraits", "textures")
+    {
+        TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+        free.Start();
+        int port = ((IPEndPoint)free.LocalEndpoint).Port;
+        free.Stop();
+        host = Start();
+        host.hostPort = port;
+        Item(host, "mnuHost").PerformClick();
+        player = Join("Anna", port);
+    }
+
+    protected frmMain Start()
+    {
+        frmMain program = new frmMain();
+        program.Show();
+        return program;
+    }
+
+    /// <summary>
+    /// A new program that connects as p_name, once both ends know of it.
+    /// </summary>
+    protected frmMain Join(string p_name, int p_port)
+    {
+        frmMain program = Start();
+        Dialogs.Run(() => Item(program, "mnuConnect").PerformClick(), form =>
+        {
+            if (!(form is frmInputBox))
+                return false;
+            string label = ((frmInputBox)form).label.Text;
+            ((frmInputBox)form).txtInput.Text = label.StartsWith("Host") ? "127.0.0.1" : label.StartsWith("Port") ? p_port.ToString() : p_name;
+            form.DialogResult = DialogResult.OK;
+            return true;
+        });
+        Pump(() => program.playerList.FindPlayer(1) != null && host.playerList.FindPlayer((int)program.userID) != null);
+        return program;
+    }
+
+    protected void On(frmMain p_program)
+    {
+        p_program.MakeCurrent();
+    }
+
+    protected void Pump(Func<bool> p_done)
+    {
+        DateTime deadline = DateTime.Now.AddSeconds(10);
+        while (!p_done())
+        {
+            Assert.True(DateTime.Now < deadline, "timed out");
+            Application.DoEvents();
+            System.Threading.Thread.Sleep(5);
+        }
+    }
+
+    /// <summary>
+    /// Runs both programs' timers for the time.
+    /// </summary>
+    protected void Wait(int p_milliseconds)
+    {
+        DateTime end = DateTime.Now.AddMilliseconds(p_milliseconds);
+        Pump(() => DateTime.Now >= end);
+    }
+
+    protected static ToolStripMenuItem Item(frmMain p_program, string p_name)
+    {
+        return (ToolStripMenuItem)Reflect.Field(p_program, p_name);
+    }
+
+    public override void Dispose()
+    {
+        foreach (Form form in new System.Collections.Generic.List<Form>(Application.OpenForms.Cast<Form>()))
+        {
+            if (form is frmMain)
+            {
+                ((frmMain)form).MakeCurrent();
+                ((frmMain)form).allowCloseCancel = true;
+                form.Close();
+            }
+        }
+        base.Dispose();
+    }
+}

@@ -129,7 +129,12 @@ namespace GardeRa
 		eChat,
 		eTyping,
 		eCurrentCombatant,
-		eIconInfo
+		eIconInfo,
+		eJoin,						// a player's name, to the host
+		eWelcome,					// the player's user id and the campaign's name, from the host
+		ePlayers,					// everyone's "id,name,colour,gm;" from the host
+		eKeepAlive,
+		eFile						// a piece of a file
 	}
 
 	public class defConst

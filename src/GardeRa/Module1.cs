@@ -13,10 +13,11 @@ namespace GardeRa
 	{
 		public const int maxClients = 64;
 		public static readonly ArrayList sockets = new ArrayList();
+		// The current program's network and user id (the game master's, or the one the host gave).
 		public static Network* network = NewNetwork();
-		public static uint userID;						// this program's user id: the game master's, or the one the host gave
+		public static uint userID;
 
-		static Network* NewNetwork()
+		public static Network* NewNetwork()
 		{
 			Network* newNetwork = (Network*)@new((uint)sizeof(Network));
 			newNetwork->clientSocketMGR.numOfClients = 0;

@@ -170,6 +170,20 @@ namespace GardeRa
 			public int timerSeconds;						// 0: no countdown
 		}
 
+		// A piece of a file: fileSize bytes in all, dataLength of them from offset.
+		public struct strMsgFile
+		{
+			public int length;								// 368 + dataLength
+			public defMsgActions msgType;
+			public int fileType;
+			public int fileSize;
+			public int offset;
+			public int dataLength;
+			public fixed sbyte fileName[260];
+			public fixed sbyte fileDate[84];
+			public fixed byte data[8192];
+		}
+
 		// Text packets: a list of ids or names separated by ';'.
 		public struct strMsgText
 		{

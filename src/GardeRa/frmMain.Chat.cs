@@ -14,23 +14,24 @@ namespace GardeRa
 		}
 
 		/// <summary>
-		/// The box of the chat tab showing; each tab's Tag is its channel.
-		/// </summary>
-		private RichTextBox CurrentChatBox()
-		{
-			return ((CChatChannel)tabChats.SelectedTab.Tag).chatOut;
-		}
-
-		/// <summary>
-		/// Posts each line of p_text to the current chat box under the player's name; empty lines
-		/// post nothing.
+		/// Posts each line of p_text to the current chat channel under the player's name; empty
+		/// lines post nothing.
 		/// </summary>
 		private void PostToChat(string p_text)
 		{
 			foreach (string line in p_text.Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries))
 			{
-				Tools.AddToChatControl(CurrentChatBox(), playerName + ": " + line);
+				PostChatLine(playerName + ": " + line);
 			}
+		}
+
+		/// <summary>
+		/// A line in the current chat channel's box, sent to the other programs of the channel.
+		/// </summary>
+		public void PostChatLine(string p_line)
+		{
+			Tools.AddToChatControl(CurrentChannel.chatOut, p_line);
+			SendChatLine(CurrentChannel, p_line);
 		}
 
 		/// <summary>

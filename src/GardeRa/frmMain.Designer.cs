@@ -873,16 +873,19 @@ namespace GardeRa
 			// 
 			this.mnuHost.Name = "mnuHost";
 			this.mnuHost.Text = "&Host Game";
+			this.mnuHost.Click += new System.EventHandler(this.mnuHost_Click);
 			// 
 			// mnuConnect
 			// 
 			this.mnuConnect.Name = "mnuConnect";
 			this.mnuConnect.Text = "&Connect to Game";
+			this.mnuConnect.Click += new System.EventHandler(this.mnuConnect_Click);
 			// 
 			// mnuDisconnect
 			// 
 			this.mnuDisconnect.Name = "mnuDisconnect";
 			this.mnuDisconnect.Text = "&Disconnect";
+			this.mnuDisconnect.Click += new System.EventHandler(this.mnuDisconnect_Click);
 			// 
 			// mnuExit
 			// 
@@ -1372,6 +1375,7 @@ namespace GardeRa
 			// 
 			this.mnuSendTell.Name = "mnuSendTell";
 			this.mnuSendTell.Text = "Send Tell";
+			this.mnuSendTell.Click += new System.EventHandler(this.mnuSendTell_Click);
 			// 
 			// mnuIconEffects
 			// 
@@ -2200,6 +2204,7 @@ namespace GardeRa
 			// 
 			this.mnuLeaveChannel.Name = "mnuLeaveChannel";
 			this.mnuLeaveChannel.Text = "Leave Channel";
+			this.mnuLeaveChannel.Click += new System.EventHandler(this.mnuLeaveChannel_Click);
 			// 
 			// mnuInviteSeparator
 			// 
@@ -2209,6 +2214,7 @@ namespace GardeRa
 			// 
 			this.mnuInviteToChannel.Name = "mnuInviteToChannel";
 			this.mnuInviteToChannel.Text = "Invite To Channel";
+			this.mnuInviteToChannel.Click += new System.EventHandler(this.mnuInviteToChannel_Click);
 			// 
 			// mnuMacroVariables
 			// 
@@ -3456,6 +3462,7 @@ namespace GardeRa
 			this.treePlayers.Name = "treePlayers";
 			this.treePlayers.Size = new System.Drawing.Size(430, 150);
 			this.treePlayers.TabIndex = 93;
+			this.treePlayers.NodeMouseClick += new System.Windows.Forms.TreeNodeMouseClickEventHandler(this.treePlayers_NodeMouseClick);
 			// 
 			// tabChats
 			// 
@@ -3499,6 +3506,7 @@ namespace GardeRa
 			this.txtChatEntry.Size = new System.Drawing.Size(430, 24);
 			this.txtChatEntry.TabIndex = 97;
 			this.txtChatEntry.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtChatEntry_KeyDown);
+			this.txtChatEntry.TextChanged += new System.EventHandler(this.txtChatEntry_TextChanged);
 			// 
 			// tabMacro
 			// 
@@ -3582,6 +3590,7 @@ namespace GardeRa
 			// timerNetwork
 			// 
 			this.timerNetwork.Interval = 100;
+			this.timerNetwork.Tick += new System.EventHandler(this.timerNetwork_Tick);
 			// 
 			// imageListPlayers
 			// 

@@ -263,7 +263,7 @@ namespace GardeRa
 		/// The clicked icon speaks under its name; a click beside the icons offers the last name
 		/// used. The line goes to the chat tab showing and is sent as chat on its channel.
 		/// </summary>
-		private unsafe void mnuIconSay_Click(object sender, System.EventArgs e)
+		private void mnuIconSay_Click(object sender, System.EventArgs e)
 		{
 			CMapIcon icon = mapInfo.FindIcon(contextIconID);
 			frmIconSay dlg = new frmIconSay();
@@ -273,19 +273,8 @@ namespace GardeRa
 			dlg.tabStripRef = tabChats;
 			if (dlg.ShowDialog() == DialogResult.OK)
 			{
-				CChatChannel channel = (CChatChannel)tabChats.SelectedTab.Tag;
-				Structs.strMsgChat msg = new Structs.strMsgChat();
-				string text = dlg.txtName.Text + ": " + dlg.txtQuote.Text;
-
 				lastIconSayName = dlg.txtName.Text;
-				Tools.AddToChatControl(channel.chatOut, text);
-				msg.msgType = defMsgActions.eChat;
-				msg.channelID = channel.id;
-				msg.userID = (int)Module1.userID;
-				msg.toUserID = 0;
-				Tools.StoreEncodedStringInByteArray(msg.text, text, &msg.textLength);
-				msg.length = 24 + msg.textLength;
-				Module1.Send(null, &msg, msg.length);
+				PostChatLine(dlg.txtName.Text + ": " + dlg.txtQuote.Text);
 			}
 		}
 		#endregion

@@ -174,7 +174,7 @@ namespace GardeRa
 
 			if (macro.showTitle)
 			{
-				Tools.AddToChatControl(CurrentChatBox(), "[b]" + playerName + ": " + macro.name);
+				PostChatLine("[b]" + playerName + ": " + macro.name);
 			}
 			PostToChat(macro.operations);
 		}

@@ -26,11 +26,12 @@ namespace GardeRa
 			gridSettings.thickness = 0;
 			gridSettings.color = picGridSettings.BackColor;
 			gridSettings.show = true;
+			MakeCurrent();
 			settingsDlg = new frmSettings();
-			settingsDlg.networkRef = Module1.network;
+			settingsDlg.networkRef = network;
 			settingsDlg.SaveDefaultValues();
 			soundDlg = new frmSounds();
-			soundDlg.networkRef = Module1.network;
+			soundDlg.networkRef = network;
 			soundDlg.chkSoundsRef = chkSounds;
 			soundDlg.fileRegistryRef = fileRegistry;
 			soundDlg.campaignName = "";
@@ -50,6 +51,10 @@ namespace GardeRa
 			visualAidFormMgr.pnlRef = pnlVisualAids;
 			visualAidFormMgr.treeVisualAidsRef = treeVisualAids;
 			visualAidFormMgr.buttonHandlerRef = new EventHandler(VisualAidButton_Click);
+			soundDlg.SendFileToClient = new frmSounds.SendFileFnc(SendFileToClient);
+			playerList = new CPlayerList();
+			playerList.Initialize(treePlayers, soundDlg.treePlayers);
+			mnuDisconnect.Enabled = false;
 		}
 
 		/// <summary>
