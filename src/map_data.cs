@@ -482,6 +482,47 @@ public partial class CMapShape
 		packet.length=404+8*System.Math.Max(packet.numPoints,0);
 		Module1.Send(p_client,&packet,packet.length);
     }
+
+	/// <summary>
+	/// Takes the shape from a packet Send filled; its texture is registered in p_fileRegistry.
+	/// </summary>
+	unsafe public void PopulateShape(Structs.strMsgShape* p_packet, CFileRegistry p_fileRegistry, string p_campaignName)
+    {
+		id=p_packet->id;
+		type=p_packet->type;
+		border=p_packet->border;
+		borderColor=System.Drawing.Color.FromArgb(p_packet->borderColor);
+		borderWidth=p_packet->borderWidth;
+		fill=p_packet->fill;
+		fillColor=System.Drawing.Color.FromArgb(p_packet->fillColor);
+		useImage=p_packet->useImage;
+		aboveGrid=p_packet->aboveGrid;
+		loop=p_packet->loop;
+		locked=p_packet->locked;
+		angle10=p_packet->angle10;
+		hScale=p_packet->hScale;
+		vScale=p_packet->vScale;
+		baseWidth=p_packet->baseWidth;
+		baseHeight=p_packet->baseHeight;
+		centerX=p_packet->centerX;
+		centerY=p_packet->centerY;
+		transparency=p_packet->transparency;
+		fileItemRef=null;
+		if(GardeRa.Module1.strlen(p_packet->fileName)>0)
+		{
+			fileItemRef=p_fileRegistry.InsertFileItem(new string(p_packet->fileName),p_packet->fileSize,new string(p_packet->fileDate),defFileType.Image,p_campaignName);
+		}
+		brush=null;
+		if(p_packet->numPoints>=0)
+		{
+			points.Clear();
+			for(int i=0;i<p_packet->numPoints;i++)
+			{
+				points.Add(new Point(p_packet->points[i*2],p_packet->points[i*2+1]));
+			}
+		}
+		CalculatePath();
+    }
 };
 
 public class CMapInfoBox

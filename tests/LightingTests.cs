@@ -182,6 +182,7 @@ public class MapMouseTests : MainWindow
     {
         CMapIcon icon = new CMapIcon();
         icon.id = p_id;
+        icon.name = "Icon" + p_id;
         icon.x = p_x;
         icon.y = p_y;
         main.mapInfo.icons.Add(icon);

@@ -134,7 +134,11 @@ namespace GardeRa
 		eWelcome,					// the player's user id and the campaign's name, from the host
 		ePlayers,					// everyone's "id,name,colour,gm;" from the host
 		eKeepAlive,
-		eFile						// a piece of a file
+		eFile,						// a piece of a file
+		eFileRequest,				// a player asks for a file it lacks
+		eMap,
+		eRemove,					// an object of the map is gone
+		eVisualAid
 	}
 
 	public class defConst

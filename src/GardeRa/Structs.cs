@@ -102,6 +102,34 @@ namespace GardeRa
 			public fixed sbyte fileName[260];
 			public fixed sbyte originalFileName[64];			// the file's date
 			public fixed sbyte rtfText[8192];
+			public int madePublic;
+		}
+
+		// The map: its name, page, grid and ambient light, and its graphic's file ("" for a blank map).
+		public struct strMsgMap
+		{
+			public int length;
+			public defMsgActions msgType;
+			public int mapWidth;
+			public int mapHeight;
+			public float mapSize10f;
+			public int mapGridX10;
+			public int mapGridY10;
+			public defGridType gridType;
+			public defAmbientLightType ambientLightType;
+			public int fileSize;
+			public fixed sbyte mapName[64];
+			public fixed sbyte fileName[260];
+			public fixed sbyte fileDate[84];
+		}
+
+		// The object of the message type objectType with this id is gone from the map.
+		public struct strMsgRemove
+		{
+			public int length;
+			public defMsgActions msgType;
+			public defMsgActions objectType;
+			public int id;
 		}
 
 		[StructLayout(LayoutKind.Explicit)]

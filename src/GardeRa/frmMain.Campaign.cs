@@ -181,7 +181,7 @@ namespace GardeRa
 		/// Loads the map into a new mapInfo: its graphic from the campaign's maps folder, or a plain
 		/// page for a blank map, with a default square grid.
 		/// </summary>
-		public void LoadMap(string p_mapName)
+		public unsafe void LoadMap(string p_mapName)
 		{
 			string mapFile = ReadMapFile(p_mapName);
 			string path = "campaigns/" + currentCampaign.name + "/maps/" + mapFile;
@@ -202,6 +202,8 @@ namespace GardeRa
 				mapInfo.fileName = mapFile;
 				mapInfo.fileSize = (int)new FileInfo(path).Length;
 				mapInfo.fileDate = Convert.ToString(File.GetLastWriteTime(path));
+				// Registered, for players to ask for.
+				mapInfo.fileItemRef = fileRegistry.InsertFileItem(mapFile, mapInfo.fileSize, mapInfo.fileDate, defFileType.Image, currentCampaign.name);
 			}
 			else
 			{
@@ -228,6 +230,7 @@ namespace GardeRa
 			hScrollPicture.Value = 0;
 			vScrollPicture.Value = 0;
 			EnableMapMenus();
+			SendMap(null, true);
 			TriggerMapRedraw(true);
 		}
 

@@ -976,6 +976,7 @@ namespace GardeRa
 			// 
 			this.mnuGiveCharacter.Name = "mnuGiveCharacter";
 			this.mnuGiveCharacter.Text = "Give Character";
+			this.mnuGiveCharacter.Click += new System.EventHandler(this.mnuGiveCharacter_Click);
 			// 
 			// playersToolStripMenuItem
 			// 
@@ -991,6 +992,7 @@ namespace GardeRa
 			// 
 			this.mnuCharacterBelongsTo.Name = "mnuCharacterBelongsTo";
 			this.mnuCharacterBelongsTo.Text = "Character Belongs To";
+			this.mnuCharacterBelongsTo.Click += new System.EventHandler(this.mnuCharacterBelongsTo_Click);
 			// 
 			// toolStripMenuItem2
 			// 
@@ -1942,11 +1944,13 @@ namespace GardeRa
 			// 
 			this.mnuSendVisualAid.Name = "mnuSendVisualAid";
 			this.mnuSendVisualAid.Text = "Send Visual Aid";
+			this.mnuSendVisualAid.Click += new System.EventHandler(this.mnuSendVisualAid_Click);
 			// 
 			// mnuPublicVisualAid
 			// 
 			this.mnuPublicVisualAid.Name = "mnuPublicVisualAid";
 			this.mnuPublicVisualAid.Text = "Public Visual Aid";
+			this.mnuPublicVisualAid.Click += new System.EventHandler(this.mnuPublicVisualAid_Click);
 			// 
 			// mnuRemoveVisualAid
 			// 
@@ -3456,6 +3460,7 @@ namespace GardeRa
 			// treePlayers
 			// 
 			this.treePlayers.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+			this.treePlayers.CheckBoxes = true;
 			this.treePlayers.ImageList = this.imageListPlayers;
 			this.treePlayers.ContextMenuStrip = this.contextPlayers;
 			this.treePlayers.Location = new System.Drawing.Point(1420, 48);

@@ -382,9 +382,13 @@ namespace GardeRa
 							p_g.FillEllipse(brush, square);
 						}
 					}
-					using (Pen ring = new Pen(Color.FromArgb(alpha, icon.GetHPStatusColor()), 3))
+					// Players don't see a monster's damage when the game master hides it.
+					if (!IsPlayer || icon.pc || !settingsDlg.chkHideMonsterDamage.Checked)
 					{
-						p_g.DrawEllipse(ring, square);
+						using (Pen ring = new Pen(Color.FromArgb(alpha, icon.GetHPStatusColor()), 3))
+						{
+							p_g.DrawEllipse(ring, square);
+						}
 					}
 					DrawIconFrame(p_g, square, icon.selected, Color.DodgerBlue, 2);
 					DrawIconFrame(p_g, square, icon.highlighted || (picking && contextMarkedIDs.IndexOf(";" + icon.id + ";") >= 0), Color.Yellow, 5);

@@ -40,10 +40,11 @@ namespace GardeRa
 			chkLighting.Checked = false;
 		}
 
-		private void lstAmbientLight_SelectedIndexChanged(object sender, System.EventArgs e)
+		private unsafe void lstAmbientLight_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			mapInfo.ambientLightType = CMapLight.ConvertStringToAmbient(lstAmbientLight.Text);
 			RecalculateAllLights();
+			SendMap(null, false);
 			TriggerMapRedraw(true);
 		}
 		#endregion
@@ -108,6 +109,7 @@ namespace GardeRa
 		private void mnuRemoveLight_Click(object sender, System.EventArgs e)
 		{
 			mapInfo.lights.Remove(mapInfo.FindLight(contextLightID));
+			SendRemove(defMsgActions.eAddLight, contextLightID);
 			TriggerMapRedraw(true);
 		}
 
@@ -266,6 +268,7 @@ namespace GardeRa
 			CMapWall wall = ContextWall();
 			mapInfo.walls.Remove(wall);
 			mapInfo.indicators.Remove(wall.indicator);
+			SendRemove(defMsgActions.eWall, wall.id);
 			RecalculateLightsNearWall(wall);
 			TriggerMapRedraw(true);
 		}

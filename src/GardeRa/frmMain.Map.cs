@@ -131,7 +131,10 @@ namespace GardeRa
 			DrawShapes(p_g, true);
 			DrawIcons(p_g);
 			DrawDarkness(p_g, page);
-			DrawWallsAndLights(p_g);
+			if (!IsPlayer)
+			{
+				DrawWallsAndLights(p_g);
+			}
 			DrawSelectRect(p_g);
 			if (mapMode == defMapMode.ResizeMap && mapDown)
 			{
@@ -249,7 +252,7 @@ namespace GardeRa
 		/// <summary>
 		/// The grid's size and position, changed live on the map.
 		/// </summary>
-		private void mnuAdjustGrid_Click(object sender, System.EventArgs e)
+		private unsafe void mnuAdjustGrid_Click(object sender, System.EventArgs e)
 		{
 			frmAdjustGrid dlg = new frmAdjustGrid();
 			oldMapSize10f = mapInfo.mapSize10f;
@@ -263,12 +266,14 @@ namespace GardeRa
 			dlg.oldMapGridX = oldMapGridX;
 			dlg.oldMapGridY = oldMapGridY;
 			dlg.ShowDialog();
+			SendMap(null, false);
 			TriggerMapRedraw(true);
 		}
 
-		private void SetGridType(defGridType p_gridType)
+		private unsafe void SetGridType(defGridType p_gridType)
 		{
 			mapInfo.gridType = p_gridType;
+			SendMap(null, false);
 			mnuGridTypeSquare.Checked = p_gridType == defGridType.Square;
 			mnuGridTypeHexHoriz.Checked = p_gridType == defGridType.HexHoriz;
 			mnuGridTypeHexVert.Checked = p_gridType == defGridType.HexVert;

@@ -164,7 +164,8 @@ namespace GardeRa
 				icon = FindIconAt(mouseMapX, mouseMapY);
 				if (icon != null)
 				{
-					tip = icon.name + Environment.NewLine + icon.GetToolTip(true);
+					// Players see a monster's hit points only when the game master shows them.
+					tip = icon.name + Environment.NewLine + icon.GetToolTip(!IsPlayer || icon.pc || settingsDlg.chkShowMonsterStats.Checked);
 				}
 			}
 			if (light != currentLight || vertex != currentWallVertex || icon != lastHighlightedIcon)
@@ -363,6 +364,17 @@ namespace GardeRa
 				}
 			}
 			CMapIcon icon = FindIconAt(mouseMapX, mouseMapY);
+			if (IsPlayer)
+			{
+				// A player moves only the icons given to it, unless PC icons are locked.
+				SelectIcons(null, false);
+				if (icon != null && icon.userID == userID && !settingsDlg.chkLockPCIcons.Checked)
+				{
+					SelectIcons(icon, true);
+					mapMouseMode = defMapMouseMode.mouseDragIcons;
+				}
+				return;
+			}
 			if (icon == null)
 			{
 				if ((ModifierKeys & Keys.Shift) == 0)
@@ -438,6 +450,15 @@ namespace GardeRa
 					}
 					selectRect = null;
 					ShowSelectedCount();
+					break;
+				case defMapMouseMode.mouseDragIcons:
+					foreach (CMapIcon icon in mapInfo.icons)
+					{
+						if (icon.selected)
+						{
+							IconDropped(icon);
+						}
+					}
 					break;
 				case defMapMouseMode.mouseDragLight:
 					currentLight.Send(null, false);

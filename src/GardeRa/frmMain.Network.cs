@@ -319,6 +319,43 @@ namespace GardeRa
 				case defMsgActions.eFile:
 					ReceiveFilePiece(p_from, (Structs.strMsgFile*)p_packet);
 					break;
+				case defMsgActions.eFileRequest:
+					SendRequestedFile(p_from, (Structs.strMsgSound*)p_packet);
+					break;
+				case defMsgActions.eMap:
+					ReceiveMap((Structs.strMsgMap*)p_packet);
+					break;
+				case defMsgActions.eWall:
+					ReceiveWall((Structs.strMsgWall*)p_packet);
+					break;
+				case defMsgActions.eAddLight:
+				case defMsgActions.eMoveLight:
+					ReceiveLight((Structs.strMsgLight*)p_packet);
+					break;
+				case defMsgActions.eShape:
+					ReceiveShape((Structs.strMsgShape*)p_packet);
+					break;
+				case defMsgActions.eIconInfo:
+					if (Hosting)
+					{
+						PlayerMovedIcon(p_from, (Structs.strMsgIconInfo*)p_packet);
+					}
+					else
+					{
+						ReceiveIcon((Structs.strMsgIconInfo*)p_packet);
+					}
+					break;
+				case defMsgActions.eCombatantList:
+					mapInfo.ProcessCombatantList(Tools.GetEncodedStringFromByteArray(text->text, &text->textLength));
+					mapInfo.combat.inCombat = mapInfo.combat.combatants.Count > 0;
+					TriggerMapRedraw(true);
+					break;
+				case defMsgActions.eRemove:
+					ReceiveRemove((Structs.strMsgRemove*)p_packet);
+					break;
+				case defMsgActions.eVisualAid:
+					ReceiveVisualAid((Structs.strMsgVisualAid*)p_packet);
+					break;
 			}
 		}
 
@@ -340,6 +377,10 @@ namespace GardeRa
 			Module1.SendText(p_from, defMsgActions.eWelcome, (int)p_from->fastFlags, currentCampaign != null ? currentCampaign.name : "");
 			settingsDlg.SendSettingsToClients(p_from);
 			SendPlayers();
+			if (mapInfo != null)
+			{
+				SendMap(p_from, true);
+			}
 			AddToMainChat("* [b]" + p_name + " joined");
 		}
 
@@ -570,14 +611,19 @@ namespace GardeRa
 		/// </summary>
 		private unsafe bool SendFileToClient(string p_filePath, CClientInfo* p_client, int p_fileType)
 		{
-			CFileTransfer transfer = new CFileTransfer();
-			transfer.userID = p_client->fastFlags;
-			transfer.fileName = Path.GetFileName(p_filePath);
-			transfer.fileDate = Convert.ToString(File.GetLastWriteTime(p_filePath));
-			transfer.fileType = p_fileType;
-			transfer.bytes = File.ReadAllBytes(p_filePath);
-			fileTransfers.Add(transfer);
+			QueueFile(p_client->fastFlags, Path.GetFileName(p_filePath), Convert.ToString(File.GetLastWriteTime(p_filePath)), p_fileType, File.ReadAllBytes(p_filePath));
 			return true;
+		}
+
+		private void QueueFile(uint p_userID, string p_fileName, string p_fileDate, int p_fileType, byte[] p_bytes)
+		{
+			CFileTransfer transfer = new CFileTransfer();
+			transfer.userID = p_userID;
+			transfer.fileName = p_fileName;
+			transfer.fileDate = p_fileDate;
+			transfer.fileType = p_fileType;
+			transfer.bytes = p_bytes;
+			fileTransfers.Add(transfer);
 		}
 
 		/// <summary>
@@ -651,6 +697,7 @@ namespace GardeRa
 			{
 				item.WriteToArchive(currentCampaign.name, new MemoryStream(incomingFile.bytes));
 			}
+			FileArrived(item);
 			if (incomingFile.fileType == (int)defFileType.eSound)
 			{
 				ReplySoundQuery(p_from, null);
