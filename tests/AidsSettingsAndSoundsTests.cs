@@ -39,17 +39,6 @@ public class AidsSettingsAndSoundsTests : MainWindow
         XCloseDisplay(display);
     }
 
-    // Runs the window's messages until the condition holds, for two seconds at most.
-    static void Until(Func<bool> p_done)
-    {
-        DateTime end = DateTime.Now.AddSeconds(2);
-        while (!p_done() && DateTime.Now < end)
-        {
-            Application.DoEvents();
-            System.Threading.Thread.Sleep(10);
-        }
-    }
-
     [Fact]
     public void AVisualAidOpensWithItsPictureAndMinimizesToAButton()
     {
@@ -77,7 +66,7 @@ public class AidsSettingsAndSoundsTests : MainWindow
         Assert.Equal(Color.Red.ToArgb(), picture.GetPixel(15, 10).ToArgb());
 
         Minimize(shown);
-        Until(() => main.visualAidFormMgr.visualAidButtons.Count > 0);
+        Messages.Until(() => main.visualAidFormMgr.visualAidButtons.Count > 0);
         Button button = (Button)Assert.Single(main.visualAidFormMgr.visualAidButtons);
         Assert.Equal("Dragon", button.Text);
         Assert.Same(Get<PictureBox>("picMap"), button.Parent);

@@ -33,17 +33,6 @@ public class ChatAndMacroTests : MainWindow
         XCloseDisplay(display);
     }
 
-    // Runs the window's messages until the condition holds, for two seconds at most.
-    static void Until(Func<bool> p_done)
-    {
-        DateTime end = DateTime.Now.AddSeconds(2);
-        while (!p_done() && DateTime.Now < end)
-        {
-            Application.DoEvents();
-            System.Threading.Thread.Sleep(10);
-        }
-    }
-
     RichTextBox ChatBox
     {
         get { return Get<RichTextBox>("richChatOut"); }
@@ -59,14 +48,14 @@ public class ChatAndMacroTests : MainWindow
     {
         main.Activate();
         main.chatText.Focus();
-        Until(() => main.chatText.Focused);
+        Messages.Until(() => main.chatText.Focused);
         main.chatText.Text = "[b]hello there";
         Press(Return);
-        Until(() => main.chatText.Text == "");
+        Messages.Until(() => main.chatText.Text == "");
         // An empty line posts nothing.
         Press(Return);
         Press(ControlL, Up);
-        Until(() => main.chatText.Text != "");
+        Messages.Until(() => main.chatText.Text != "");
         Assert.Equal("[b]hello there", main.chatText.Text);
         Assert.Equal("GM: [b]hello there\n", ChatBox.Text);
         ChatBox.Select(0, 2);

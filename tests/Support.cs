@@ -150,6 +150,24 @@ public static class StandardError
     }
 }
 
+public static class Messages
+{
+    /// <summary>
+    /// Runs the windows' messages (their timers too) until the condition holds, for ten seconds
+    /// at most; says whether it holds.
+    /// </summary>
+    public static bool Until(Func<bool> p_done)
+    {
+        DateTime deadline = DateTime.Now.AddSeconds(10);
+        while (!p_done() && DateTime.Now < deadline)
+        {
+            Application.DoEvents();
+            System.Threading.Thread.Sleep(5);
+        }
+        return p_done();
+    }
+}
+
 public static class Reflect
 {
     public static object Field(object p_object, string p_name)
@@ -264,13 +282,7 @@ public class TwoPrograms : WorkingFolder
 
     protected void Pump(Func<bool> p_done)
     {
-        DateTime deadline = DateTime.Now.AddSeconds(10);
-        while (!p_done())
-        {
-            Assert.True(DateTime.Now < deadline, "timed out");
-            Application.DoEvents();
-            System.Threading.Thread.Sleep(5);
-        }
+        Assert.True(Messages.Until(p_done), "timed out");
     }
 
     /// <summary>
