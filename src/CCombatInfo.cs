@@ -18,6 +18,8 @@ public unsafe partial class CCombatInfo
 	{
 		this.combatants = new System.Collections.ArrayList();
 		this.spellEffects = new System.Collections.ArrayList();
+		// No one is up before combat starts, as in StartCombat.
+		this.currentCombatantIndex = -1;
 	}
 
 	public CMapIcon GetCurrentCombatantIcon()

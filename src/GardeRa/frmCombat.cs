@@ -264,13 +264,22 @@ namespace GardeRa
 
         private void mnuAddSpell_Click(object sender, EventArgs e)
         {
-            int initValue;
-            frmSpellEffect effect = null;
-            float single;
             // The selected row index doubles as the combatants index, which only holds while the
             // list is filled in that same order. The context menu's Opening handler guarantees a
             // selection exists here.
-            CMapIcon mapIconRef = ((CCombatant)this.combatInfoRef.combatants[this.lstvCombatants.SelectedItems[0].Index]).mapIconRef;
+            this.AddRoundTimer(((CCombatant)this.combatInfoRef.combatants[this.lstvCombatants.SelectedItems[0].Index]).mapIconRef);
+        }
+
+        /// <summary>
+        /// Adds a round timer at the icon's initiative through frmSpellEffect; the main window's
+        /// map menus add one for the clicked icon this way too.
+        /// </summary>
+        public void AddRoundTimer(CMapIcon p_icon)
+        {
+            int initValue;
+            frmSpellEffect effect = null;
+            float single;
+            CMapIcon mapIconRef = p_icon;
             if (mapIconRef != null)
             {
                 effect = new frmSpellEffect();
@@ -303,6 +312,8 @@ namespace GardeRa
                     }
                     this.combatInfoRef.AddSpellEffect(effect.txtName.Text, initValue, roundsLeft);
                     this.PopulateSpellEffectsList();
+                    this.combatInfoRef.SendCombatantList();
+                    this.picMapRef.Invalidate();
                 }
             }
         }
@@ -328,11 +339,21 @@ namespace GardeRa
                 // drops the selection.
                 int index = this.lstvCombatants.SelectedItems[0].Index;
                 this.PopulateCombatantsList();
+                this.combatInfoRef.SendCombatantList();
+                this.picMapRef.Invalidate();
                 if (index > -1)
                 {
                     this.lstvCombatants.EnsureVisible(index);
                 }
             }
+        }
+
+        /// <summary>
+        /// The notes are the loaded map's, kept as they are typed.
+        /// </summary>
+        private void txtCampaignNotes_TextChanged(object sender, EventArgs e)
+        {
+            this.mapInfoRef.campaignNotes = this.txtCampaignNotes.Text;
         }
 
         private void lstSpellEffects_MouseDown(object sender, MouseEventArgs e)
@@ -350,6 +371,8 @@ namespace GardeRa
             {
                 this.combatInfoRef.spellEffects.Remove(spellEffect);
                 this.PopulateSpellEffectsList();
+                this.combatInfoRef.SendCombatantList();
+                this.picMapRef.Invalidate();
                 // After removal the old index may point past the end; clamp it to the last row,
                 // and skip scrolling when the list is now empty (index -1).
                 if (index >= this.lstvSpellEffects.Items.Count)
@@ -409,6 +432,8 @@ namespace GardeRa
                     effect.initValue = (int)((single + 0.5));
                 }
                 this.PopulateSpellEffectsList();
+                this.combatInfoRef.SendCombatantList();
+                this.picMapRef.Invalidate();
                 if (index > -1)
                 {
                     this.lstvSpellEffects.EnsureVisible(index);
@@ -615,6 +640,7 @@ namespace GardeRa
         this.txtCampaignNotes.ScrollBars = ScrollBars.Vertical;
         this.txtCampaignNotes.Size = new Size(0x11b, 0x60);
         this.txtCampaignNotes.TabIndex = 10;
+        this.txtCampaignNotes.TextChanged += new System.EventHandler(this.txtCampaignNotes_TextChanged);
         this.lstvCombatants.Columns.AddRange(new ColumnHeader[] { this.columnHeader1, this.columnHeader2, this.columnHeader3, this.columnHeader4, this.columnHeader5 });
         this.lstvCombatants.ContextMenuStrip = this.contextCombatants;
         this.lstvCombatants.FullRowSelect = true;

@@ -228,6 +228,7 @@ namespace GardeRa
 			hScrollPicture.Value = 0;
 			vScrollPicture.Value = 0;
 			EnableMapMenus();
+			ShowMapCombat();
 			TriggerMapRedraw(true);
 		}
 

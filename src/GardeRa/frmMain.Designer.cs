@@ -753,6 +753,7 @@ namespace GardeRa
 				this.mnuEndDelay2,
 				this.mnuAddSpell2});
 			this.contextCombatMode.Name = "contextCombatMode";
+			this.contextCombatMode.Opening += new System.ComponentModel.CancelEventHandler(this.contextCombatMode_Opening);
 			// 
 			// contextVisualAid
 			// 
@@ -923,16 +924,19 @@ namespace GardeRa
 			// 
 			this.mnuRollInitiative.Name = "mnuRollInitiative";
 			this.mnuRollInitiative.Text = "Roll Initiative";
+			this.mnuRollInitiative.Click += new System.EventHandler(this.mnuRollInitiative_Click);
 			// 
 			// mnuHealIcon
 			// 
 			this.mnuHealIcon.Name = "mnuHealIcon";
 			this.mnuHealIcon.Text = "Heal Icon";
+			this.mnuHealIcon.Click += new System.EventHandler(this.mnuHealIcon_Click);
 			// 
 			// mnuDamageIcon
 			// 
 			this.mnuDamageIcon.Name = "mnuDamageIcon";
 			this.mnuDamageIcon.Text = "Damage Icon";
+			this.mnuDamageIcon.Click += new System.EventHandler(this.mnuDamageIcon_Click);
 			// 
 			// mnuPlotPath
 			// 
@@ -944,6 +948,7 @@ namespace GardeRa
 			this.mnuAdvanceTurn.Name = "mnuAdvanceTurn";
 			this.mnuAdvanceTurn.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Bold);
 			this.mnuAdvanceTurn.Text = "Advance Turn";
+			this.mnuAdvanceTurn.Click += new System.EventHandler(this.mnuAdvanceTurn_Click);
 			// 
 			// mnuCombatStatus
 			// 
@@ -1295,16 +1300,19 @@ namespace GardeRa
 			// 
 			this.mnuTriggeredAction.Name = "mnuTriggeredAction";
 			this.mnuTriggeredAction.Text = "Triggered Action";
+			this.mnuTriggeredAction.Click += new System.EventHandler(this.mnuTriggeredAction_Click);
 			// 
 			// mnuEndDelay
 			// 
 			this.mnuEndDelay.Name = "mnuEndDelay";
 			this.mnuEndDelay.Text = "End Delay";
+			this.mnuEndDelay.Click += new System.EventHandler(this.mnuEndDelay_Click);
 			// 
 			// mnuAddSpell
 			// 
 			this.mnuAddSpell.Name = "mnuAddSpell";
 			this.mnuAddSpell.Text = "Add Spell";
+			this.mnuAddSpell.Click += new System.EventHandler(this.mnuAddSpell_Click);
 			// 
 			// mnuFindCurrentComb
 			// 
@@ -1907,21 +1915,25 @@ namespace GardeRa
 			// 
 			this.mnuCombatModeNormal.Name = "mnuCombatModeNormal";
 			this.mnuCombatModeNormal.Text = "Normal";
+			this.mnuCombatModeNormal.Click += new System.EventHandler(this.mnuCombatModeNormal_Click);
 			// 
 			// mnuCombatModeDelaying
 			// 
 			this.mnuCombatModeDelaying.Name = "mnuCombatModeDelaying";
 			this.mnuCombatModeDelaying.Text = "Delaying";
+			this.mnuCombatModeDelaying.Click += new System.EventHandler(this.mnuCombatModeDelaying_Click);
 			// 
 			// mnuCombatModeReadied
 			// 
 			this.mnuCombatModeReadied.Name = "mnuCombatModeReadied";
 			this.mnuCombatModeReadied.Text = "Readied";
+			this.mnuCombatModeReadied.Click += new System.EventHandler(this.mnuCombatModeReadied_Click);
 			// 
 			// mnuCombatModeOut
 			// 
 			this.mnuCombatModeOut.Name = "mnuCombatModeOut";
 			this.mnuCombatModeOut.Text = "Out";
+			this.mnuCombatModeOut.Click += new System.EventHandler(this.mnuCombatModeOut_Click);
 			// 
 			// mnuClearAllConditions
 			// 
@@ -1990,16 +2002,19 @@ namespace GardeRa
 			// 
 			this.mnuTriggeredAction2.Name = "mnuTriggeredAction2";
 			this.mnuTriggeredAction2.Text = "Triggered Action";
+			this.mnuTriggeredAction2.Click += new System.EventHandler(this.mnuTriggeredAction2_Click);
 			// 
 			// mnuEndDelay2
 			// 
 			this.mnuEndDelay2.Name = "mnuEndDelay2";
 			this.mnuEndDelay2.Text = "End Delay";
+			this.mnuEndDelay2.Click += new System.EventHandler(this.mnuEndDelay2_Click);
 			// 
 			// mnuAddSpell2
 			// 
 			this.mnuAddSpell2.Name = "mnuAddSpell2";
 			this.mnuAddSpell2.Text = "Add Spell";
+			this.mnuAddSpell2.Click += new System.EventHandler(this.mnuAddSpell2_Click);
 			// 
 			// mnuRulerPath
 			// 
@@ -2467,6 +2482,7 @@ namespace GardeRa
 			this.btnCombat.Size = new System.Drawing.Size(95, 28);
 			this.btnCombat.TabIndex = 15;
 			this.btnCombat.Text = "Start Combat";
+			this.btnCombat.Click += new System.EventHandler(this.btnCombat_Click);
 			// 
 			// btnCombatFrm
 			// 
@@ -2477,6 +2493,7 @@ namespace GardeRa
 			this.btnCombatFrm.Size = new System.Drawing.Size(95, 28);
 			this.btnCombatFrm.TabIndex = 16;
 			this.btnCombatFrm.Text = "Combat...";
+			this.btnCombatFrm.Click += new System.EventHandler(this.btnCombatFrm_Click);
 			// 
 			// btnColor
 			// 
@@ -3456,6 +3473,7 @@ namespace GardeRa
 			// treePlayers
 			// 
 			this.treePlayers.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+			this.treePlayers.CheckBoxes = true;
 			this.treePlayers.ImageList = this.imageListPlayers;
 			this.treePlayers.ContextMenuStrip = this.contextPlayers;
 			this.treePlayers.Location = new System.Drawing.Point(1420, 48);

@@ -21,6 +21,7 @@ namespace GardeRa
 				drawMapAtTimerLoop.value = false;
 				picMap.Invalidate();
 			}
+			TickCombatTimer();
 		}
 
 		/// <summary>

@@ -55,6 +55,9 @@ namespace GardeRa
 			playerList = new CPlayerList();
 			playerList.Initialize(treePlayers, soundDlg.treePlayers);
 			mnuDisconnect.Enabled = false;
+			combatDlg = new frmCombat();
+			combatDlg.picMapRef = picMap;
+			combatDlg.richOutRef = richChatOut;
 		}
 
 		/// <summary>

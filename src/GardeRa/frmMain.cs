@@ -634,6 +634,7 @@ namespace GardeRa
             }
             else
             {
+                combatDlg.allowClose = true;
                 SaveINIFile();
             }
         }
