@@ -230,6 +230,7 @@ namespace GardeRa
 			hScrollPicture.Value = 0;
 			vScrollPicture.Value = 0;
 			EnableMapMenus();
+			ShowMapCombat();
 			SendMap(null, true);
 			TriggerMapRedraw(true);
 		}
