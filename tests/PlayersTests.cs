@@ -37,7 +37,7 @@ public class PlayersTests : TwoPrograms
     }
 
     [Fact]
-    public void AJoiningPlayerGetsTheMapAndWhatIsOnIt()
+    public unsafe void AJoiningPlayerGetsTheMapAndWhatIsOnIt()
     {
         CMapWall wall = new CMapWall();
         wall.id = 5;
@@ -70,6 +70,17 @@ public class PlayersTests : TwoPrograms
         Assert.Equal(1000, bob.mapInfo.FindIcon(1).x);
         Assert.Equal(2, ((CCombatant)bob.mapInfo.combat.combatants[0]).mapIconRef.id);
         Assert.Equal(1, ((CCombatant)bob.mapInfo.combat.combatants[1]).mapIconRef.id);
+
+        // The current combatant comes with the combat timer's countdown.
+        On(host);
+        host.settingsDlg.txtCombatTimerSeconds.Text = "30";
+        host.settingsDlg.SendSettingsToClients(null);
+        host.mapInfo.AdvanceTurn(new RichTextBox(), "");
+        host.mapInfo.AdvanceTurn(new RichTextBox(), "");
+        host.SendCurrentCombatantIconID(true, true);
+        Pump(() => bob.mapInfo.combat.currentCombatantIconID == 2);
+        Assert.Equal(0, bob.mapInfo.combat.currentCombatantIndex);
+        Assert.True(((Panel)Reflect.Field(bob, "pnlCombatTimer")).Visible);
     }
 
     [Fact]

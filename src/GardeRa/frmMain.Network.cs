@@ -350,6 +350,9 @@ namespace GardeRa
 					mapInfo.combat.inCombat = mapInfo.combat.combatants.Count > 0;
 					TriggerMapRedraw(true);
 					break;
+				case defMsgActions.eCurrentCombatant:
+					ReceiveCurrentCombatant((Structs.strMsgCurrentCombatant*)p_packet);
+					break;
 				case defMsgActions.eRemove:
 					ReceiveRemove((Structs.strMsgRemove*)p_packet);
 					break;

@@ -359,6 +359,25 @@ namespace GardeRa
 			TriggerMapRedraw(true);
 		}
 
+		/// <summary>
+		/// The combatant that is up, marked on the map, with the combat timer's countdown.
+		/// </summary>
+		private unsafe void ReceiveCurrentCombatant(Structs.strMsgCurrentCombatant* p_packet)
+		{
+			mapInfo.combat.currentCombatantIconID = p_packet->iconID;
+			mapInfo.combat.currentCombatantIndex = -1;
+			for (int index = 0; index < mapInfo.combat.combatants.Count; index++)
+			{
+				if (((CCombatant)mapInfo.combat.combatants[index]).mapIconRef.id == p_packet->iconID)
+				{
+					mapInfo.combat.currentCombatantIndex = index;
+				}
+			}
+			mapInfo.combat.round = (uint)p_packet->round;
+			StartCombatTimer(p_packet->timerSeconds > 0);
+			TriggerMapRedraw(true);
+		}
+
 		private unsafe void ReceiveRemove(Structs.strMsgRemove* p_packet)
 		{
 			switch (p_packet->objectType)
