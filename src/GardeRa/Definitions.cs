@@ -53,6 +53,7 @@ namespace GardeRa
 		ChooseCurseCarrier,
 		ChooseQuarry,
 		AssociateMacroTab,
+		PlotPath,					// left clicks add cells to mapInfo.path
 		Idle = modeNormal
 	}
 
@@ -134,7 +135,8 @@ namespace GardeRa
 		eWelcome,					// the player's user id and the campaign's name, from the host
 		ePlayers,					// everyone's "id,name,colour,gm;" from the host
 		eKeepAlive,
-		eFile						// a piece of a file
+		eFile,						// a piece of a file
+		ePathInfo					// a movement path or ruler (strMsgPathInfo)
 	}
 
 	public class defConst

@@ -47,6 +47,8 @@ namespace GardeRa
 				// Required for Windows Form Designer support
 				//
 				InitializeComponent();
+				// Mono gives a text box its own edit menu, which takes the place of contextContent.
+				txtPlayerContent.ContextMenu = null;
 				
 				
 				selecting = false;

@@ -20,6 +20,10 @@ namespace GardeRa
 			{
 				this.playerList.Dispose ( );
 			}
+			if ( this.infoBoxDlg != null )
+			{
+				this.infoBoxDlg.Dispose ( );
+			}
 			if ( this.components != null )
 			{
 				this.components.Dispose ( );

@@ -216,6 +216,7 @@ namespace GardeRa
 			mapInfo.mapGridY10 = 0;
 			mapInfo.gridType = defGridType.Square;
 			mapInfo.ambientLightType = defAmbientLightType.eNone;
+			FillInfoBoxWindow();
 			currentMapID = CMapInfo.nextMapID++;
 			currentCampaign.currentMap = p_mapName;
 			currentCampaign.currentMapFile = mapFile;

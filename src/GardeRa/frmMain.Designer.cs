@@ -938,6 +938,7 @@ namespace GardeRa
 			// 
 			this.mnuPlotPath.Name = "mnuPlotPath";
 			this.mnuPlotPath.Text = "Plot Path";
+			this.mnuPlotPath.Click += new System.EventHandler(this.mnuPlotPath_Click);
 			// 
 			// mnuAdvanceTurn
 			// 
@@ -1041,16 +1042,19 @@ namespace GardeRa
 			// 
 			this.mnuPlaceInfo.Name = "mnuPlaceInfo";
 			this.mnuPlaceInfo.Text = "Place Info Box";
+			this.mnuPlaceInfo.Click += new System.EventHandler(this.mnuPlaceInfo_Click);
 			// 
 			// mnuModifyInfo
 			// 
 			this.mnuModifyInfo.Name = "mnuModifyInfo";
 			this.mnuModifyInfo.Text = "Modify Info Box";
+			this.mnuModifyInfo.Click += new System.EventHandler(this.mnuModifyInfo_Click);
 			// 
 			// mnuRemoveInfobox
 			// 
 			this.mnuRemoveInfobox.Name = "mnuRemoveInfobox";
 			this.mnuRemoveInfobox.Text = "Remove Info Box";
+			this.mnuRemoveInfobox.Click += new System.EventHandler(this.mnuRemoveInfobox_Click);
 			// 
 			// mnuNew
 			// 
@@ -1210,21 +1214,25 @@ namespace GardeRa
 			// 
 			this.mnuPathBackOne.Name = "mnuPathBackOne";
 			this.mnuPathBackOne.Text = "Path Back One";
+			this.mnuPathBackOne.Click += new System.EventHandler(this.mnuPathBackOne_Click);
 			// 
 			// mnuPathStartOver
 			// 
 			this.mnuPathStartOver.Name = "mnuPathStartOver";
 			this.mnuPathStartOver.Text = "Path Start Over";
+			this.mnuPathStartOver.Click += new System.EventHandler(this.mnuPathStartOver_Click);
 			// 
 			// mnuPathCancel
 			// 
 			this.mnuPathCancel.Name = "mnuPathCancel";
 			this.mnuPathCancel.Text = "Path Cancel";
+			this.mnuPathCancel.Click += new System.EventHandler(this.mnuPathCancel_Click);
 			// 
 			// mnuPathFinish
 			// 
 			this.mnuPathFinish.Name = "mnuPathFinish";
 			this.mnuPathFinish.Text = "Path Finish";
+			this.mnuPathFinish.Click += new System.EventHandler(this.mnuPathFinish_Click);
 			// 
 			// mnuRevealSwitch
 			// 
@@ -1245,11 +1253,13 @@ namespace GardeRa
 			// 
 			this.mnuClearPath.Name = "mnuClearPath";
 			this.mnuClearPath.Text = "Clear Path";
+			this.mnuClearPath.Click += new System.EventHandler(this.mnuClearPath_Click);
 			// 
 			// mnuPathFinishMoveIcon
 			// 
 			this.mnuPathFinishMoveIcon.Name = "mnuPathFinishMoveIcon";
 			this.mnuPathFinishMoveIcon.Text = "Path Finish Move Icon";
+			this.mnuPathFinishMoveIcon.Click += new System.EventHandler(this.mnuPathFinishMoveIcon_Click);
 			// 
 			// mnuMacroTypeSeparator
 			// 
@@ -1285,11 +1295,13 @@ namespace GardeRa
 			// 
 			this.mnuPlaceEffect.Name = "mnuPlaceEffect";
 			this.mnuPlaceEffect.Text = "Place Effect";
+			this.mnuPlaceEffect.Click += new System.EventHandler(this.mnuPlaceEffect_Click);
 			// 
 			// mnuModifyEffect
 			// 
 			this.mnuModifyEffect.Name = "mnuModifyEffect";
 			this.mnuModifyEffect.Text = "Modify Effect";
+			this.mnuModifyEffect.Click += new System.EventHandler(this.mnuModifyEffect_Click);
 			// 
 			// mnuTriggeredAction
 			// 
@@ -2005,6 +2017,7 @@ namespace GardeRa
 			// 
 			this.mnuRulerPath.Name = "mnuRulerPath";
 			this.mnuRulerPath.Text = "Ruler Path";
+			this.mnuRulerPath.Click += new System.EventHandler(this.mnuRulerPath_Click);
 			// 
 			// toolStripMenuItem5
 			// 
@@ -3456,6 +3469,7 @@ namespace GardeRa
 			// treePlayers
 			// 
 			this.treePlayers.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+			this.treePlayers.CheckBoxes = true;
 			this.treePlayers.ImageList = this.imageListPlayers;
 			this.treePlayers.ContextMenuStrip = this.contextPlayers;
 			this.treePlayers.Location = new System.Drawing.Point(1420, 48);

@@ -129,9 +129,12 @@ namespace GardeRa
 				DrawGrid(p_g, page);
 			}
 			DrawShapes(p_g, true);
+			DrawEffects(p_g);
 			DrawIcons(p_g);
 			DrawDarkness(p_g, page);
 			DrawWallsAndLights(p_g);
+			DrawInfoBoxes(p_g);
+			DrawPath(p_g);
 			DrawSelectRect(p_g);
 			if (mapMode == defMapMode.ResizeMap && mapDown)
 			{

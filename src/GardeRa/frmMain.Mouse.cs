@@ -221,6 +221,8 @@ namespace GardeRa
 			contextWallID = vertex != null ? ((CMapWall)vertex.parentWall).id : 0;
 			contextWallVertexIndex = vertex != null ? ((CMapWall)vertex.parentWall).vertices.IndexOf(vertex) : -1;
 			contextShapeID = FindShapeAt(p_x, p_y)?.id ?? -1;		// shape ids start at 0
+			contextInfoBoxID = FindInfoBoxAt(p_x, p_y)?.id ?? 0;
+			contextEffectID = FindEffectAt(p_x, p_y)?.id ?? 0;
 		}
 
 		private void picMap_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
@@ -268,6 +270,9 @@ namespace GardeRa
 				case defMapMode.ChooseQuarry:
 				case defMapMode.AssociateMacroTab:
 					EndPick();
+					return;
+				case defMapMode.PlotPath:
+					contextPath.Show(picMap, p_location);
 					return;
 			}
 			HitTest(mouseMapX, mouseMapY);
@@ -325,6 +330,11 @@ namespace GardeRa
 				AddShapePoint(mouseMapX, mouseMapY);
 				return;
 			}
+			if (mapMode == defMapMode.PlotPath)
+			{
+				AddPathPoint(mouseMapX, mouseMapY, (ModifierKeys & Keys.Control) != 0);
+				return;
+			}
 			if (mapMode == defMapMode.MapBuilder)
 			{
 				MapBuilderLeftDown();
@@ -361,6 +371,12 @@ namespace GardeRa
 					mapMouseMode = defMapMouseMode.mouseDragWallVertex;
 					return;
 				}
+			}
+			CMapInfoBox infoBox = FindInfoBoxAt(mouseMapX, mouseMapY);
+			if (infoBox != null)
+			{
+				ShowInfoBox(infoBox);
+				return;
 			}
 			CMapIcon icon = FindIconAt(mouseMapX, mouseMapY);
 			if (icon == null)

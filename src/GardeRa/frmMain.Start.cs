@@ -54,6 +54,7 @@ namespace GardeRa
 			soundDlg.SendFileToClient = new frmSounds.SendFileFnc(SendFileToClient);
 			playerList = new CPlayerList();
 			playerList.Initialize(treePlayers, soundDlg.treePlayers);
+			CreateInfoBoxWindow();
 			mnuDisconnect.Enabled = false;
 		}
 
