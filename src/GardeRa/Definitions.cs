@@ -53,6 +53,7 @@ namespace GardeRa
 		ChooseCurseCarrier,
 		ChooseQuarry,
 		AssociateMacroTab,
+		PlotPath,					// left clicks add cells to mapInfo.path
 		Idle = modeNormal
 	}
 
@@ -138,7 +139,8 @@ namespace GardeRa
 		eFileRequest,				// a player asks for a file it lacks
 		eMap,
 		eRemove,					// an object of the map is gone
-		eVisualAid
+		eVisualAid,
+		ePathInfo					// a movement path or ruler (strMsgPathInfo)
 	}
 
 	public class defConst

@@ -942,6 +942,7 @@ namespace GardeRa
 			// 
 			this.mnuPlotPath.Name = "mnuPlotPath";
 			this.mnuPlotPath.Text = "Plot Path";
+			this.mnuPlotPath.Click += new System.EventHandler(this.mnuPlotPath_Click);
 			// 
 			// mnuAdvanceTurn
 			// 
@@ -1048,16 +1049,19 @@ namespace GardeRa
 			// 
 			this.mnuPlaceInfo.Name = "mnuPlaceInfo";
 			this.mnuPlaceInfo.Text = "Place Info Box";
+			this.mnuPlaceInfo.Click += new System.EventHandler(this.mnuPlaceInfo_Click);
 			// 
 			// mnuModifyInfo
 			// 
 			this.mnuModifyInfo.Name = "mnuModifyInfo";
 			this.mnuModifyInfo.Text = "Modify Info Box";
+			this.mnuModifyInfo.Click += new System.EventHandler(this.mnuModifyInfo_Click);
 			// 
 			// mnuRemoveInfobox
 			// 
 			this.mnuRemoveInfobox.Name = "mnuRemoveInfobox";
 			this.mnuRemoveInfobox.Text = "Remove Info Box";
+			this.mnuRemoveInfobox.Click += new System.EventHandler(this.mnuRemoveInfobox_Click);
 			// 
 			// mnuNew
 			// 
@@ -1217,21 +1221,25 @@ namespace GardeRa
 			// 
 			this.mnuPathBackOne.Name = "mnuPathBackOne";
 			this.mnuPathBackOne.Text = "Path Back One";
+			this.mnuPathBackOne.Click += new System.EventHandler(this.mnuPathBackOne_Click);
 			// 
 			// mnuPathStartOver
 			// 
 			this.mnuPathStartOver.Name = "mnuPathStartOver";
 			this.mnuPathStartOver.Text = "Path Start Over";
+			this.mnuPathStartOver.Click += new System.EventHandler(this.mnuPathStartOver_Click);
 			// 
 			// mnuPathCancel
 			// 
 			this.mnuPathCancel.Name = "mnuPathCancel";
 			this.mnuPathCancel.Text = "Path Cancel";
+			this.mnuPathCancel.Click += new System.EventHandler(this.mnuPathCancel_Click);
 			// 
 			// mnuPathFinish
 			// 
 			this.mnuPathFinish.Name = "mnuPathFinish";
 			this.mnuPathFinish.Text = "Path Finish";
+			this.mnuPathFinish.Click += new System.EventHandler(this.mnuPathFinish_Click);
 			// 
 			// mnuRevealSwitch
 			// 
@@ -1252,11 +1260,13 @@ namespace GardeRa
 			// 
 			this.mnuClearPath.Name = "mnuClearPath";
 			this.mnuClearPath.Text = "Clear Path";
+			this.mnuClearPath.Click += new System.EventHandler(this.mnuClearPath_Click);
 			// 
 			// mnuPathFinishMoveIcon
 			// 
 			this.mnuPathFinishMoveIcon.Name = "mnuPathFinishMoveIcon";
 			this.mnuPathFinishMoveIcon.Text = "Path Finish Move Icon";
+			this.mnuPathFinishMoveIcon.Click += new System.EventHandler(this.mnuPathFinishMoveIcon_Click);
 			// 
 			// mnuMacroTypeSeparator
 			// 
@@ -1292,11 +1302,13 @@ namespace GardeRa
 			// 
 			this.mnuPlaceEffect.Name = "mnuPlaceEffect";
 			this.mnuPlaceEffect.Text = "Place Effect";
+			this.mnuPlaceEffect.Click += new System.EventHandler(this.mnuPlaceEffect_Click);
 			// 
 			// mnuModifyEffect
 			// 
 			this.mnuModifyEffect.Name = "mnuModifyEffect";
 			this.mnuModifyEffect.Text = "Modify Effect";
+			this.mnuModifyEffect.Click += new System.EventHandler(this.mnuModifyEffect_Click);
 			// 
 			// mnuTriggeredAction
 			// 
@@ -2024,6 +2036,7 @@ namespace GardeRa
 			// 
 			this.mnuRulerPath.Name = "mnuRulerPath";
 			this.mnuRulerPath.Text = "Ruler Path";
+			this.mnuRulerPath.Click += new System.EventHandler(this.mnuRulerPath_Click);
 			// 
 			// toolStripMenuItem5
 			// 
