@@ -50,7 +50,7 @@ public class InfoBoxEffectPathTests : MainWindow
 
     int[] Counts()
     {
-        return (int[])Reflect.Call(main, "PathCounts");
+        return (int[])Reflect.Call(main, "PathCounts", main.mapInfo.path);
     }
 
     [Fact]
@@ -217,6 +217,8 @@ public class InfoBoxEffectPathTests : MainWindow
 
             Assert.Equal((4500, 3000), (goblin.x, goblin.y));
             Assert.Equal(defMapMode.modeNormal, main.mapMode);
+            // The moved icon is sent, then the path.
+            Assert.Equal((int)defMsgActions.eIconInfo, BitConverter.ToInt32(client.Receive(), 4));
             byte[] packet = client.Receive();
             Assert.Equal((52, (int)defMsgActions.ePathInfo, 2, Color.Black.ToArgb()), (packet.Length, BitConverter.ToInt32(packet, 4), BitConverter.ToInt32(packet, 12), BitConverter.ToInt32(packet, 20)));
             Assert.Equal((3250, 2250, 4750, 3250), (BitConverter.ToInt32(packet, 28), BitConverter.ToInt32(packet, 32), BitConverter.ToInt32(packet, 40), BitConverter.ToInt32(packet, 44)));

@@ -157,4 +157,36 @@ public class PlayersTests : TwoPrograms
         Assert.Equal(picture, bytes.ToArray());
         Assert.Equal(Color.Red.ToArgb(), ((Bitmap)received.fileItemRef.image).GetPixel(5, 5).ToArgb());
     }
+
+    [Fact]
+    public unsafe void InfoBoxesEffectsAndPathsReachThePlayer()
+    {
+        Pump(() => player.mapInfo != null);
+        On(host);
+        host.contextMapX = 2000;
+        host.contextMapY = 1000;
+        Dialogs.Run(() => Item(host, "mnuPlaceInfo").PerformClick(), Dialogs.Input("Old Door"));
+        Dialogs.Run(() => Item(host, "mnuPlaceEffect").PerformClick(), form =>
+        {
+            ((Button)form.Controls["btnOk"]).PerformClick();
+            return true;
+        });
+        host.contextIconID = 1;
+        Item(host, "mnuPlotPath").PerformClick();
+        PictureBox picMap = (PictureBox)Reflect.Field(host, "picMap");
+        Reflect.Call(host, "picMap_MouseDown", picMap, new MouseEventArgs(MouseButtons.Left, 1, 300, 100, 0));
+        Reflect.Call(host, "picMap_MouseUp", picMap, new MouseEventArgs(MouseButtons.Left, 1, 300, 100, 0));
+        Item(host, "mnuPathFinish").PerformClick();
+
+        Pump(() => player.mapInfo.infoboxes.Count == 1 && player.mapInfo.effects.Count == 1 && player.mapInfo.rulers.Count == 1);
+        Assert.Equal("Old Door", ((CMapInfoBox)player.mapInfo.infoboxes[0]).name);
+        Assert.Equal(2000, ((CMapEffect)player.mapInfo.effects[0]).x);
+        Assert.Equal(2, ((CMapPath)player.mapInfo.rulers[0]).points.Count);
+        Assert.True(player.playerList.FindPlayer(1).pathing);
+
+        Item(host, "mnuPlotPath").PerformClick();
+        Item(host, "mnuPathCancel").PerformClick();
+        Pump(() => !player.playerList.FindPlayer(1).pathing);
+        Assert.Empty(((CMapPath)player.mapInfo.rulers[0]).points);
+    }
 }

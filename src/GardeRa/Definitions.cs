@@ -140,7 +140,9 @@ namespace GardeRa
 		eMap,
 		eRemove,					// an object of the map is gone
 		eVisualAid,
-		ePathInfo					// a movement path or ruler (strMsgPathInfo)
+		ePathInfo,					// a movement path or ruler (strMsgPathInfo)
+		eInfoBox,
+		eEffect
 	}
 
 	public class defConst

@@ -123,6 +123,32 @@ namespace GardeRa
 			public fixed sbyte fileDate[84];
 		}
 
+		// An info box's name at its place, as players see it.
+		public struct strMsgInfoBox
+		{
+			public int length;
+			public defMsgActions msgType;
+			public int id;
+			public int x;
+			public int y;
+			public fixed sbyte name[64];
+		}
+
+		public struct strMsgEffect
+		{
+			public int length;
+			public defMsgActions msgType;
+			public int id;
+			public int x;
+			public int y;
+			public int angle;
+			public int color;
+			public int size;
+			public int style;
+			public int transparency;
+			public int innerRadius;
+		}
+
 		// The object of the message type objectType with this id is gone from the map.
 		public struct strMsgRemove
 		{

@@ -43,7 +43,7 @@ namespace GardeRa
 		/// <summary>
 		/// A new effect at the clicked point; the dialog opens on a medium red 20-foot circle.
 		/// </summary>
-		private void mnuPlaceEffect_Click(object sender, System.EventArgs e)
+		private unsafe void mnuPlaceEffect_Click(object sender, System.EventArgs e)
 		{
 			frmEffect dlg = new frmEffect();
 			CMapEffect effect = new CMapEffect();
@@ -61,11 +61,12 @@ namespace GardeRa
 				effect.x = contextMapX;
 				effect.y = contextMapY;
 				mapInfo.effects.Add(effect);
+				SendEffect(null, effect);
 				TriggerMapRedraw(true);
 			}
 		}
 
-		private void mnuModifyEffect_Click(object sender, System.EventArgs e)
+		private unsafe void mnuModifyEffect_Click(object sender, System.EventArgs e)
 		{
 			CMapEffect effect = mapInfo.FindEffect(contextEffectID);
 
@@ -79,6 +80,7 @@ namespace GardeRa
 			if (dlg.ShowDialog() == DialogResult.OK)
 			{
 				ReadEffectDialog(dlg, effect);
+				SendEffect(null, effect);
 				TriggerMapRedraw(true);
 			}
 		}

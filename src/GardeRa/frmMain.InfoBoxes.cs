@@ -98,6 +98,7 @@ namespace GardeRa
 			mapInfo.infoboxes.Add(infoBox);
 			infoBoxDlg.AddInfoBox(infoBox);
 			infoBoxDlg.Show();
+			SendInfoBox(null, infoBox);
 			TriggerMapRedraw(true);
 		}
 
@@ -119,6 +120,7 @@ namespace GardeRa
 			{
 				mapInfo.infoboxes.Remove(infoBox);
 				infoBoxDlg.RemoveInfoBox(infoBox);
+				SendRemove(defMsgActions.eInfoBox, infoBox.id);
 				TriggerMapRedraw(true);
 			}
 		}

@@ -353,6 +353,15 @@ namespace GardeRa
 				case defMsgActions.eCurrentCombatant:
 					ReceiveCurrentCombatant((Structs.strMsgCurrentCombatant*)p_packet);
 					break;
+				case defMsgActions.eInfoBox:
+					ReceiveInfoBox((Structs.strMsgInfoBox*)p_packet);
+					break;
+				case defMsgActions.eEffect:
+					ReceiveEffect((Structs.strMsgEffect*)p_packet);
+					break;
+				case defMsgActions.ePathInfo:
+					ReceivePath(p_from, (Structs.strMsgPathInfo*)p_packet);
+					break;
 				case defMsgActions.eRemove:
 					ReceiveRemove((Structs.strMsgRemove*)p_packet);
 					break;

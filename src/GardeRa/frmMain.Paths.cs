@@ -61,17 +61,17 @@ namespace GardeRa
 		/// between its cells by the settings' rule, or the hexes, twice into a difficult cell, in
 		/// feet or in squares with "path unit one".
 		/// </summary>
-		private unsafe int[] PathCounts()
+		private unsafe int[] PathCounts(CMapPath p_path)
 		{
 			if (!settingsDlg.chkCountSquares.Checked || (settingsDlg.chkCountCombatOnly.Checked && !mapInfo.combat.inCombat))
 			{
 				return null;
 			}
-			int[] counts = new int[mapInfo.path.points.Count];
+			int[] counts = new int[p_path.points.Count];
 			for (int i = 1; i < counts.Length; i++)
 			{
-				CPathPoint from = (CPathPoint)mapInfo.path.points[i - 1];
-				CPathPoint to = (CPathPoint)mapInfo.path.points[i];
+				CPathPoint from = (CPathPoint)p_path.points[i - 1];
+				CPathPoint to = (CPathPoint)p_path.points[i];
 				int step;
 				if (mapInfo.gridType == defGridType.Square)
 				{
@@ -88,21 +88,33 @@ namespace GardeRa
 		}
 
 		/// <summary>
-		/// The path as a line through its cells in the player's colour, a frame on the difficult
-		/// ones and the running count by each cell after the first.
+		/// This user's path and the others' (mapInfo.rulers).
 		/// </summary>
 		private void DrawPath(Graphics p_g)
 		{
-			int[] counts = PathCounts();
+			DrawPath(p_g, mapInfo.path);
+			foreach (CMapPath path in mapInfo.rulers)
+			{
+				DrawPath(p_g, path);
+			}
+		}
+
+		/// <summary>
+		/// A path as a line through its cells in the player's colour, a frame on the difficult
+		/// ones and the running count by each cell after the first.
+		/// </summary>
+		private void DrawPath(Graphics p_g, CMapPath p_path)
+		{
+			int[] counts = PathCounts(p_path);
 			PointF last = PointF.Empty;
 
-			using (Pen pen = new Pen(mapInfo.path.color, 3))
-			using (Brush brush = new SolidBrush(mapInfo.path.color))
+			using (Pen pen = new Pen(p_path.color, 3))
+			using (Brush brush = new SolidBrush(p_path.color))
 			using (Font font = new Font(FontFamily.GenericSansSerif, 9, FontStyle.Bold))
 			{
-				for (int i = 0; i < mapInfo.path.points.Count; i++)
+				for (int i = 0; i < p_path.points.Count; i++)
 				{
-					CPathPoint point = (CPathPoint)mapInfo.path.points[i];
+					CPathPoint point = (CPathPoint)p_path.points[i];
 					PointF at = new PointF(MapToPicX(point.x), MapToPicY(point.y));
 					if (i > 0)
 					{
@@ -230,7 +242,7 @@ namespace GardeRa
 				CPathPoint last = (CPathPoint)mapInfo.path.points[mapInfo.path.points.Count - 1];
 				icon.x = last.x - (int)(CellSize / 2);
 				icon.y = last.y - (int)(CellSize / 2);
-				MoveAttachedLights(icon);
+				IconDropped(icon);
 			}
 			PathChanged(false);
 		}

@@ -66,7 +66,52 @@ namespace GardeRa
 					icon.Send(p_client);
 				}
 			}
+			foreach (CMapInfoBox infoBox in mapInfo.infoboxes)
+			{
+				SendInfoBox(p_client, infoBox);
+			}
+			foreach (CMapEffect effect in mapInfo.effects)
+			{
+				SendEffect(p_client, effect);
+			}
 			mapInfo.combat.SendCombatantList(p_client);
+		}
+
+		private unsafe void SendInfoBox(CClientInfo* p_client, CMapInfoBox p_infoBox)
+		{
+			Structs.strMsgInfoBox packet = new Structs.strMsgInfoBox();
+			packet.length = sizeof(Structs.strMsgInfoBox);
+			packet.msgType = defMsgActions.eInfoBox;
+			packet.id = p_infoBox.id;
+			packet.x = p_infoBox.x;
+			packet.y = p_infoBox.y;
+			Tools.CopyStringToCharArray(packet.name, p_infoBox.name);
+			Module1.Send(p_client, &packet, packet.length);
+		}
+
+		/// <summary>
+		/// Players see the visible effects; a hidden one is sent as gone.
+		/// </summary>
+		private unsafe void SendEffect(CClientInfo* p_client, CMapEffect p_effect)
+		{
+			Structs.strMsgEffect packet = new Structs.strMsgEffect();
+			if (!p_effect.visible)
+			{
+				SendRemove(defMsgActions.eEffect, p_effect.id);
+				return;
+			}
+			packet.length = sizeof(Structs.strMsgEffect);
+			packet.msgType = defMsgActions.eEffect;
+			packet.id = p_effect.id;
+			packet.x = p_effect.x;
+			packet.y = p_effect.y;
+			packet.angle = p_effect.angle;
+			packet.color = p_effect.color.ToArgb();
+			packet.size = p_effect.size;
+			packet.style = p_effect.style;
+			packet.transparency = p_effect.transparency;
+			packet.innerRadius = p_effect.innerRadius;
+			Module1.Send(p_client, &packet, packet.length);
 		}
 
 		/// <summary>
@@ -378,6 +423,88 @@ namespace GardeRa
 			TriggerMapRedraw(true);
 		}
 
+		private unsafe void ReceiveInfoBox(Structs.strMsgInfoBox* p_packet)
+		{
+			CMapInfoBox infoBox = mapInfo.FindInfoBox(p_packet->id);
+			if (infoBox == null)
+			{
+				infoBox = new CMapInfoBox();
+				mapInfo.infoboxes.Add(infoBox);
+			}
+			infoBox.id = p_packet->id;
+			infoBox.x = p_packet->x;
+			infoBox.y = p_packet->y;
+			infoBox.name = new string(p_packet->name);
+			TriggerMapRedraw(true);
+		}
+
+		private unsafe void ReceiveEffect(Structs.strMsgEffect* p_packet)
+		{
+			CMapEffect effect = mapInfo.FindEffect(p_packet->id);
+			if (effect == null)
+			{
+				effect = new CMapEffect();
+				mapInfo.effects.Add(effect);
+			}
+			effect.id = p_packet->id;
+			effect.x = p_packet->x;
+			effect.y = p_packet->y;
+			effect.angle = p_packet->angle;
+			effect.color = System.Drawing.Color.FromArgb(p_packet->color);
+			effect.size = p_packet->size;
+			effect.style = p_packet->style;
+			effect.transparency = p_packet->transparency;
+			effect.innerRadius = p_packet->innerRadius;
+			effect.visible = true;
+			TriggerMapRedraw(true);
+		}
+
+		/// <summary>
+		/// Another user's path, shown beside this user's own (mapInfo.rulers holds one a user);
+		/// the user is marked as pathing while it has cells. The host passes it on.
+		/// </summary>
+		private unsafe void ReceivePath(CClientInfo* p_from, Structs.strMsgPathInfo* p_packet)
+		{
+			CMapPath path = null;
+			if (Hosting)
+			{
+				Relay(p_from, p_packet, p_packet->size, 0);
+			}
+			foreach (CMapPath ruler in mapInfo.rulers)
+			{
+				if (ruler.userID == p_packet->userID)
+				{
+					path = ruler;
+				}
+			}
+			if (path == null)
+			{
+				path = new CMapPath();
+				path.userID = p_packet->userID;
+				mapInfo.rulers.Add(path);
+			}
+			path.points.Clear();
+			for (int i = 0; i < p_packet->columns; i++)
+			{
+				CPathPoint point = new CPathPoint();
+				point.x = p_packet->data[i * 3];
+				point.y = p_packet->data[i * 3 + 1];
+				point.difficult = p_packet->data[i * 3 + 2];
+				path.points.Add(point);
+			}
+			path.visible = p_packet->visible;
+			path.color = System.Drawing.Color.FromArgb(p_packet->color);
+			if (path.points.Count > 0 && path.visible)
+			{
+				playerList.SetPathing(p_packet->userID);
+			}
+			else
+			{
+				playerList.ClearPathing(p_packet->userID);
+			}
+			TriggerMapRedraw(true);
+		}
+
 		private unsafe void ReceiveRemove(Structs.strMsgRemove* p_packet)
 		{
 			switch (p_packet->objectType)
@@ -394,6 +521,12 @@ namespace GardeRa
 					break;
 				case defMsgActions.eIconInfo:
 					mapInfo.icons.Remove(mapInfo.FindIcon(p_packet->id));
+					break;
+				case defMsgActions.eInfoBox:
+					mapInfo.infoboxes.Remove(mapInfo.FindInfoBox(p_packet->id));
+					break;
+				case defMsgActions.eEffect:
+					mapInfo.effects.Remove(mapInfo.FindEffect(p_packet->id));
 					break;
 			}
 			TriggerMapRedraw(true);
