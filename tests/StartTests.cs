@@ -22,8 +22,9 @@ public class StartTests : WorkingFolder
         MenuStrip menu = (MenuStrip)Reflect.Field(main, "menuStripMain");
         Assert.Equal(new[] { "&File", "&Session", "&Players", "&Map" }, new[] { menu.Items[0].Text, menu.Items[1].Text, menu.Items[2].Text, menu.Items[3].Text });
         Assert.True(((ToolStripMenuItem)menu.Items[0]).DropDownItems.Contains(Item(main, "mnuExit")));
-        // The map menu waits for a map.
+        // The map menu and the Lighting box wait for a map.
         Assert.False(menu.Items[3].Enabled);
+        Assert.False(((CheckBox)Reflect.Field(main, "chkLighting")).Enabled);
         ContextMenuStrip lighting = (ContextMenuStrip)Reflect.Field(main, "contextLighting");
         Assert.True(lighting.Items.Contains(Item(main, "mnuPlotWall")));
         Assert.True(lighting.Items.Contains(Item(main, "mnuExitLighting")));

@@ -2402,6 +2402,7 @@ namespace GardeRa
 			this.chkLighting.AutoSize = true;
 			this.chkLighting.Location = new System.Drawing.Point(300, 1028);
 			this.chkLighting.Name = "chkLighting";
+			this.chkLighting.Enabled = false;
 			this.chkLighting.Size = new System.Drawing.Size(90, 21);
 			this.chkLighting.TabIndex = 6;
 			this.chkLighting.Text = "Lighting";
