@@ -55,6 +55,20 @@ public class LightingTests : MainWindow
     }
 
     [Fact]
+    public void AKeyWhilePlottingLeavesThePlotOnItsWall()
+    {
+        Reflect.Call(main, "picMap_MouseEnter", main, System.EventArgs.Empty);
+        Item("mnuPlotWall").PerformClick();
+        LeftClick(100, 100);
+        Mouse("Move", MouseButtons.None, 150, 150);
+        Key(Keys.ShiftKey);
+        LeftClick(200, 100);
+        Key(Keys.Enter);
+        Assert.Equal(2, ((CMapWall)main.mapInfo.walls[0]).vertices.Count);
+        Assert.Equal(defMapMode.modeNormal, main.mapMode);
+    }
+
+    [Fact]
     public void ARightClickOnAWallVertexOpensTheWallItems()
     {
         PlotWall(new Point(100, 100), new Point(200, 100), new Point(200, 200));

@@ -516,7 +516,7 @@ namespace GardeRa
 			{
 				SelectIconTab();
 			}
-			else if (mouseInPic && chkLighting.Checked)
+			else if (mouseInPic && chkLighting.Checked && mapMode != defMapMode.PlotWall)
 			{
 				LightingKey(e);
 			}
