@@ -162,6 +162,18 @@ public class LightingTests : MainWindow
     }
 
     [Fact]
+    public void RotateLightTurnsTheLightTowardsTheClick()
+    {
+        CMapLight light = PlaceLight(300, 300);
+        Mouse("Down", MouseButtons.Right, 300, 300);
+        Get<ContextMenuStrip>("contextLighting").Close();
+        Item("mnuRotateLight").PerformClick();
+        Mouse("Move", MouseButtons.None, 300, 450);
+        LeftClick(300, 500);
+        Assert.Equal(900, light.angle10);
+    }
+
+    [Fact]
     public void SplittingOpensALoopAndCutsAnOpenWallInTwo()
     {
         CMapWall wall = PlotWall(new Point(100, 100), new Point(200, 100), new Point(200, 200));

@@ -128,6 +128,9 @@ namespace GardeRa
 				case defMapMouseMode.mouseResizeShape:
 					DragShape();
 					return;
+				case defMapMouseMode.mouseRotateLight:
+					// currentLight is the light being rotated until the click.
+					return;
 			}
 			if (mapMode == defMapMode.ResizeMap && mapDown)
 			{
