@@ -157,6 +157,24 @@ public class MapBuilderTests : MainWindow
     }
 
     [Fact]
+    public void TheTestEllipseIsFilledFromTheMapGraphic()
+    {
+        using (Bitmap green = new Bitmap(400, 300))
+        {
+            using (Graphics g = Graphics.FromImage(green))
+                g.Clear(Color.Green);
+            green.Save("campaigns/Test/maps/green.png", ImageFormat.Png);
+        }
+        System.IO.File.WriteAllLines("campaigns/Test/mapindex.txt", new[] { "mapName=Blank", "mapName=Green", "mapFile=green.png" });
+        main.LoadMap("Green");
+        Item("mnuMapBuilder").PerformClick();
+
+        ContextItem(200, 150, "mnuTestPlaceEllipse", Dialogs.CloseMessageBox);
+        Render();
+        Assert.NotNull(Last().brush);
+    }
+
+    [Fact]
     public void ModifyShapeAppliesTheDialogsWidthTransparencyAndTexture()
     {
         using (Bitmap red = new Bitmap(8, 8))

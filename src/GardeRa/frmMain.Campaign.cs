@@ -202,8 +202,12 @@ namespace GardeRa
 				mapInfo.fileName = mapFile;
 				mapInfo.fileSize = (int)new FileInfo(path).Length;
 				mapInfo.fileDate = Convert.ToString(File.GetLastWriteTime(path));
-				// Registered, for players to ask for.
+				// Registered and archived, for players to ask for and shapes to be filled from.
 				mapInfo.fileItemRef = fileRegistry.InsertFileItem(mapFile, mapInfo.fileSize, mapInfo.fileDate, defFileType.Image, currentCampaign.name);
+				if (mapInfo.fileItemRef.archiveIndex < 0)
+				{
+					mapInfo.fileItemRef.WriteToArchive(currentCampaign.name, path);
+				}
 			}
 			else
 			{
