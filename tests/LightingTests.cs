@@ -21,14 +21,16 @@ public class LightingTests : MainWindow
         return (CMapWall)main.mapInfo.walls[main.mapInfo.walls.Count - 1];
     }
 
-    // A full light of 20 feet placed at the picture point through frmLight.
-    CMapLight PlaceLight(int p_x, int p_y)
+    // A full light of 20 feet, lighting the arc (0: all round), placed at the picture point
+    // through frmLight.
+    CMapLight PlaceLight(int p_x, int p_y, string p_arc = "0")
     {
         Mouse("Down", MouseButtons.Right, p_x, p_y);
         Get<ContextMenuStrip>("contextLighting").Close();
         Click("addLightToolStripMenuItem", form =>
         {
             ((frmLight)form).txtRadius.Text = "20";
+            ((frmLight)form).txtArc.Text = p_arc;
             ((Button)form.AcceptButton).PerformClick();
             return true;
         });
@@ -171,6 +173,26 @@ public class LightingTests : MainWindow
         Mouse("Move", MouseButtons.None, 300, 450);
         LeftClick(300, 500);
         Assert.Equal(900, light.angle10);
+    }
+
+    [Fact]
+    public void ALightWithAnArcLightsOnlyItsSectorTowardsItsDirection()
+    {
+        // A 90 degree light turned down: lit below it, dark beside and above it.
+        PlaceLight(500, 500, "90");
+        Mouse("Down", MouseButtons.Right, 500, 500);
+        Get<ContextMenuStrip>("contextLighting").Close();
+        Item("mnuRotateLight").PerformClick();
+        LeftClick(500, 800);
+        Get<ListBox>("lstAmbientLight").SelectedIndex = (int)defAmbientLightType.eDarkness;
+        using (Bitmap bitmap = new Bitmap(1000, 1000))
+        {
+            using (Graphics g = Graphics.FromImage(bitmap))
+                main.DrawMap(g);
+            Assert.Equal(255, bitmap.GetPixel(520, 620).R);
+            Assert.InRange(bitmap.GetPixel(620, 520).R, 0, 40);
+            Assert.InRange(bitmap.GetPixel(520, 380).R, 0, 40);
+        }
     }
 
     [Fact]

@@ -507,18 +507,23 @@ namespace GardeRa
 		}
 
 		/// <summary>
-		/// A light's reach as a region: the circle of p_feet around it, less its shadow shapes
-		/// mapped onto the picture by CMapInfo.SubtractPaths.
+		/// A light's reach as a region: the circle of p_feet around it, or with an arc (other than
+		/// 0 or 360 degrees) the sector of that arc centred on its direction angle10, less its
+		/// shadow shapes mapped onto the picture by CMapInfo.SubtractPaths.
 		/// </summary>
 		private Region LitRegion(CMapLight p_light, float p_feet, params System.Collections.ArrayList[] p_shadows)
 		{
 			// A foot is mapSize10f map units, and the picture shows a map unit as zoom / 10 pixels.
 			// The circle is a polygon cut to the picture, as SubtractPaths cuts the shadows.
 			float radius = p_feet * mapInfo.mapSize10f / 10 * mapZoom;
+			bool sector = p_light.arc % 360 != 0;
 			PointF[] circle = new PointF[72];
 			for (int i = 0; i < circle.Length; i++)
 			{
-				circle[i] = new PointF(MapToPicX(p_light.x) + radius * (float)Math.Cos(i * Math.PI / 36), MapToPicY(p_light.y) + radius * (float)Math.Sin(i * Math.PI / 36));
+				// A sector's edge runs over its arc in 70 steps; its last point is the light.
+				double angle = sector ? (p_light.angle10 / 10.0 + p_light.arc * (i / 70.0 - 0.5)) * Math.PI / 180 : i * Math.PI / 36;
+				float distance = sector && i == 71 ? 0 : radius;
+				circle[i] = new PointF(MapToPicX(p_light.x) + distance * (float)Math.Cos(angle), MapToPicY(p_light.y) + distance * (float)Math.Sin(angle));
 			}
 			circle = CMapInfo.ClipPolygon(circle, picMap.ClientRectangle);
 			GraphicsPath path = new GraphicsPath();
