@@ -92,6 +92,23 @@ public class MapBuilderTests : MainWindow
     }
 
     [Fact]
+    public void AContinuedFreehandPlotAddsItsPointsWhereClicked()
+    {
+        Tool("chkFreehand");
+        Mouse("Down", MouseButtons.Left, 100, 100);
+        Mouse("Move", MouseButtons.Left, 200, 100);
+        Mouse("Move", MouseButtons.Left, 200, 200);
+        Mouse("Up", MouseButtons.Left, 200, 200);
+        CMapShape shape = Last();
+
+        ContextItem(180, 130, "mnuContinuePlot", Dialogs.CloseMessageBox);
+        LeftClick(150, 250);
+        LeftClick(100, 200);
+        Key(Keys.Enter);
+        Assert.Equal(new[] { new Point(1500, 2500), new Point(1000, 2000) }, shape.pathPoints.Skip(3));
+    }
+
+    [Fact]
     public void FourPlottedPointsAndEnterMakeAClosedPolygon()
     {
         Tool("chkPlot");

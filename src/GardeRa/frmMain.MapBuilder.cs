@@ -240,13 +240,23 @@ namespace GardeRa
 		}
 
 		/// <summary>
-		/// In PlotPolygon mode each click adds a point in map coordinates, up to 500.
+		/// In PlotPolygon mode each click adds a point in map coordinates, up to 500; to a freehand
+		/// shape, as its offset from the centre in tenths, unscaled and unturned as CalculatePath
+		/// scales and turns it.
 		/// </summary>
 		private void AddShapePoint(int p_x, int p_y)
 		{
+			Point point = new Point(p_x, p_y);
+			if (currentShape.type == defShapeType.stFreehand)
+			{
+				double angle = currentShape.angle10 / 10.0 * Math.PI / 180;
+				int dx = p_x - currentShape.centerX;
+				int dy = p_y - currentShape.centerY;
+				point = new Point((int)Math.Round((dx * Math.Cos(angle) + dy * Math.Sin(angle)) / 10 / currentShape.hScale), (int)Math.Round((dy * Math.Cos(angle) - dx * Math.Sin(angle)) / 10 / currentShape.vScale));
+			}
 			if (currentShape.points.Count < 500)
 			{
-				currentShape.points.Add(new Point(p_x, p_y));
+				currentShape.points.Add(point);
 			}
 			currentShape.CalculatePath();
 			lblShapePointsLeft.Text = "Points left: " + Convert.ToString(500 - currentShape.points.Count);
