@@ -347,6 +347,10 @@ namespace GardeRa
 				}
 			}
 			mapInfo.walls.Add(second);
+			if (second.indicator.visible)
+			{
+				mapInfo.indicators.Add(second.indicator);
+			}
 			WallChanged(wall, true);
 			WallChanged(second, true);
 		}
