@@ -159,6 +159,15 @@ public class InfoBoxEffectPathTests : MainWindow
     }
 
     [Fact]
+    public void TheDefaultRuleCountsEverySecondDiagonalOfThePathDouble()
+    {
+        // Single diagonal steps from cell (0, 0), the fifth into a difficult cell.
+        Ruler(new Point(20, 20), new Point(70, 70), new Point(120, 120), new Point(170, 170), new Point(220, 220));
+        Reflect.Call(main, "AddPathPoint", 2750, 2750, true);
+        Assert.Equal(new[] { 0, 5, 15, 20, 30, 40 }, Counts());
+    }
+
+    [Fact]
     public unsafe void AHexPathCountsHexesTwiceIntoADifficultCell()
     {
         Item("mnuGridTypeHexVert").PerformClick();

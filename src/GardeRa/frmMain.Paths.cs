@@ -57,9 +57,10 @@ namespace GardeRa
 
 		/// <summary>
 		/// The count of the path up to each of its cells, or null when squares are not counted
-		/// (Count Squares off, or Combat Only out of combat). Each step counts the squares
-		/// between its cells by the settings' rule, or the hexes, twice into a difficult cell, in
-		/// feet or in squares with "path unit one".
+		/// (Count Squares off, or Combat Only out of combat). Each step counts what it adds to
+		/// the path's straight and diagonal squares by the settings' rule (so the default rule's
+		/// extra square on every second diagonal runs over the whole path), or the hexes, twice
+		/// into a difficult cell, in feet or in squares with "path unit one".
 		/// </summary>
 		private unsafe int[] PathCounts(CMapPath p_path)
 		{
@@ -68,6 +69,8 @@ namespace GardeRa
 				return null;
 			}
 			int[] counts = new int[p_path.points.Count];
+			int straight = 0;
+			int diagonal = 0;
 			for (int i = 1; i < counts.Length; i++)
 			{
 				CPathPoint from = (CPathPoint)p_path.points[i - 1];
@@ -75,8 +78,12 @@ namespace GardeRa
 				int step;
 				if (mapInfo.gridType == defGridType.Square)
 				{
-					step = Tools.CountSquares((int)Math.Round((to.x - from.x) / CellSize), (int)Math.Round((to.y - from.y) / CellSize),
-						settingsDlg.chkCountChebyshev.Checked, settingsDlg.chkCountSaga.Checked);
+					int dx = Math.Abs((int)Math.Round((to.x - from.x) / CellSize));
+					int dy = Math.Abs((int)Math.Round((to.y - from.y) / CellSize));
+					step = -Tools.CountSquares(straight + diagonal, diagonal, settingsDlg.chkCountChebyshev.Checked, settingsDlg.chkCountSaga.Checked);
+					straight += Math.Abs(dx - dy);
+					diagonal += Math.Min(dx, dy);
+					step += Tools.CountSquares(straight + diagonal, diagonal, settingsDlg.chkCountChebyshev.Checked, settingsDlg.chkCountSaga.Checked);
 				}
 				else
 				{
