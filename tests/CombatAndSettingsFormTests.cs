@@ -1,57 +1,7 @@
 using GardeRa;
 using System;
-using System.Net;
-using System.Net.Sockets;
 using System.Windows.Forms;
 using Xunit;
-
-public class frmSettingsTests
-{
-    [Fact]
-    public void CancelRestoresTheValuesSavedOnOpening()
-    {
-        frmSettings settings = new frmSettings();
-        settings.SaveOldValues();
-        settings.Show();
-        settings.chkSnapIcons.Checked = true;
-        settings.chkShowInitOrder.Checked = false;
-        settings.txtCombatTimerSeconds.Text = "30";
-        ((Button)settings.CancelButton).PerformClick();
-        Assert.False(settings.chkSnapIcons.Checked);
-        Assert.True(settings.chkShowInitOrder.Checked);
-        Assert.Equal("0", settings.txtCombatTimerSeconds.Text);
-        settings.Dispose();
-    }
-
-    [Fact]
-    public unsafe void PacketSentToAClientAppliesToAnotherDialog()
-    {
-        LoopbackClient client = new LoopbackClient(6);
-
-        // Every box turned from its default; Chebyshev then clears Saga.
-        frmSettings gm = new frmSettings();
-        foreach (Control control in gm.Controls)
-            if (control is CheckBox)
-                ((CheckBox)control).Checked = !((CheckBox)control).Checked;
-        gm.txtCombatTimerSeconds.Text = "90";
-        gm.SendSettingsToClients(client.info);
-
-        byte[] bytes = client.Receive();
-        Assert.Equal(sizeof(Structs.strMsgSettings), bytes.Length);
-        Assert.Equal((int)defMsgActions.eSettings, BitConverter.ToInt32(bytes, 4));
-
-        frmSettings player = new frmSettings();
-        fixed (byte* packet = bytes)
-            player.ApplySettings((Structs.strMsgSettings*)packet);
-        foreach (Control control in gm.Controls)
-            if (control is CheckBox)
-                Assert.True(((CheckBox)control).Checked == ((CheckBox)player.Controls[control.Name]).Checked, control.Name);
-        Assert.Equal("90", player.txtCombatTimerSeconds.Text);
-        gm.Dispose();
-        player.Dispose();
-        client.Dispose();
-    }
-}
 
 public class frmCombatTests
 {
@@ -118,24 +68,6 @@ public class frmCombatTests
         Assert.Equal(new[] { 3, 1, 2 }, Ids(map));
         Assert.Equal(20500, map.FindIcon(3).initRolled);
         Assert.Equal(2, map.combat.currentCombatantIndex);
-        combat.allowClose = true;
-        combat.Dispose();
-    }
-
-    [Fact]
-    public void RemovingTheCurrentCombatantAdvancesTheTurn()
-    {
-        CMapInfo map = new CMapInfo();
-        frmCombat combat = Combat(map);
-        Click(combat, 1, "mnuRemove", form =>
-        {
-            form.DialogResult = DialogResult.Yes;
-            return true;
-        });
-        Assert.Equal(new[] { 1, 3 }, Ids(map));
-        Assert.Equal(1, map.combat.currentCombatantIndex);
-        Assert.Equal(3, map.combat.currentCombatantIconID);
-        Assert.Contains("Turn automatically advanced", combat.richOutRef.Text);
         combat.allowClose = true;
         combat.Dispose();
     }

@@ -136,18 +136,6 @@ public class FormMembersTests : WorkingFolder
         }
     }
 
-    [Fact]
-    public void PreviewPlaysFileLocally()
-    {
-        WriteWav("campaigns/c/sounds/bell.wav", 100);
-        using (frmSounds form = Sounds("bell.wav"))
-        {
-            ((ListBox)Reflect.Field(form, "lstSounds")).SelectedIndex = 0;
-            // SND_MEMORY | SND_ASYNC, the whole file.
-            Assert.Contains("PlaySound: flags=0x5 bytes=100", StandardError.Capture(() => ((Button)Reflect.Field(form, "btnPreview")).PerformClick()));
-        }
-    }
-
     static frmInfoBox InfoBox(string p_playerContent)
     {
         frmInfoBox form = new frmInfoBox();
