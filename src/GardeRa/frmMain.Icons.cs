@@ -243,11 +243,26 @@ namespace GardeRa
 					List<string> effects = new List<string>(icon.effects.Split(new char[] { ':' }, StringSplitOptions.RemoveEmptyEntries));
 					foreach (string effect in dlg.lstRemoveEffects.Items)
 					{
-						effects.RemoveAll(name => string.Equals(name, effect, StringComparison.OrdinalIgnoreCase));
+						for (int i = effects.Count - 1; i >= 0; i--)
+						{
+							if (string.Equals(effects[i], effect, StringComparison.OrdinalIgnoreCase))
+							{
+								effects.RemoveAt(i);
+							}
+						}
 					}
 					foreach (string effect in dlg.lstAddEffects.Items)
 					{
-						if (!effects.Exists(name => string.Equals(name, effect, StringComparison.OrdinalIgnoreCase)))
+						bool found = false;
+						foreach (string name in effects)
+						{
+							if (string.Equals(name, effect, StringComparison.OrdinalIgnoreCase))
+							{
+								found = true;
+								break;
+							}
+						}
+						if (!found)
 						{
 							effects.Add(effect);
 						}

@@ -308,7 +308,11 @@ namespace GardeRa
 				{
 					continue;
 				}
-				PointF[] outline = Array.ConvertAll(shape.pathPoints, point => new PointF(MapToPicX(point.X), MapToPicY(point.Y)));
+				PointF[] outline = new PointF[shape.pathPoints.Length];
+				for (int i = 0; i < outline.Length; i++)
+				{
+					outline[i] = new PointF(MapToPicX(shape.pathPoints[i].X), MapToPicY(shape.pathPoints[i].Y));
+				}
 				bool closed = shape.type != defShapeType.stPolyline || shape.loop;
 				void DrawOutline(Pen p_pen)
 				{

@@ -212,6 +212,9 @@ namespace GardeRa
 			CMapIcon icon = FindIconAt(p_x, p_y);
 			CMapLight light = FindLightAt(p_x, p_y);
 			CMapWallVertex vertex = light == null ? FindWallVertexAt(p_x, p_y) : null;
+			CMapShape shape = FindShapeAt(p_x, p_y);
+			CMapInfoBox infoBox = FindInfoBoxAt(p_x, p_y);
+			CMapEffect effect = FindEffectAt(p_x, p_y);
 
 			contextMapX = p_x;
 			contextMapY = p_y;
@@ -221,9 +224,9 @@ namespace GardeRa
 			contextLightID = light != null ? light.id : 0;
 			contextWallID = vertex != null ? ((CMapWall)vertex.parentWall).id : 0;
 			contextWallVertexIndex = vertex != null ? ((CMapWall)vertex.parentWall).vertices.IndexOf(vertex) : -1;
-			contextShapeID = FindShapeAt(p_x, p_y)?.id ?? -1;		// shape ids start at 0
-			contextInfoBoxID = FindInfoBoxAt(p_x, p_y)?.id ?? 0;
-			contextEffectID = FindEffectAt(p_x, p_y)?.id ?? 0;
+			contextShapeID = shape != null ? shape.id : -1;		// shape ids start at 0
+			contextInfoBoxID = infoBox != null ? infoBox.id : 0;
+			contextEffectID = effect != null ? effect.id : 0;
 		}
 
 		private void picMap_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
