@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using GardeRa;
@@ -45,5 +46,39 @@ public class StartTests : WorkingFolder
         Assert.Equal("127.0.0.1", main.hostAddress);
         Assert.Equal(12f, ((RichTextBox)Reflect.Field(main, "richChatOut")).Font.Size);
         Item(main, "mnuExit").PerformClick();
+    }
+
+    // Each dialog is closed as shown; the map manager opens its New Map first.
+    [Fact]
+    public void DialogsAreDisposedWhenDoneAndTheKeptFormsOnExit()
+    {
+        Directory.CreateDirectory("campaigns/Test/maps");
+        File.WriteAllLines("campaigns/Test/mapindex.txt", new[] { "mapName=Blank" });
+        frmMain main = new frmMain();
+        main.Show();
+        main.LoadCampaign("Test");
+        main.LoadMap("Blank");
+        List<Form> shown = new List<Form>();
+        System.Func<Form, bool> close = form =>
+        {
+            shown.Add(form);
+            if (form is frmMapManager)
+                ((Button)Reflect.Field(form, "btnNewMap")).PerformClick();
+            form.Close();
+            return true;
+        };
+        foreach (string item in new[] { "mnuMapManager", "mnuNewMap", "mnuAdjustGrid", "mnuPlaceIcon", "mnuIconSay", "mnuPlaceEffect", "addLightToolStripMenuItem" })
+            Dialogs.Run(() => Item(main, item).PerformClick(), close);
+        Dialogs.Run(() => Reflect.Call(main, "picGridSettings_Click", main, System.EventArgs.Empty), close);
+        Item(main, "mnuSound").PerformClick();
+        Dialogs.Run(() => ((Button)Reflect.Field(main.soundDlg, "btnAddSound")).PerformClick(), close);
+        Assert.Equal(10, shown.Count);
+        foreach (Form form in shown)
+            Assert.True(form.IsDisposed, form.GetType().Name);
+
+        Form[] kept = { main.settingsDlg, main.soundDlg, main.combatDlg, main.editMacroDlg, main.infoBoxDlg };
+        Item(main, "mnuExit").PerformClick();
+        foreach (Form form in kept)
+            Assert.True(form.IsDisposed, form.GetType().Name);
     }
 }

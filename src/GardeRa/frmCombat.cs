@@ -315,6 +315,7 @@ namespace GardeRa
                     this.combatInfoRef.SendCombatantList();
                     this.picMapRef.Invalidate();
                 }
+                effect.Dispose();
             }
         }
 
@@ -439,6 +440,7 @@ namespace GardeRa
                     this.lstvSpellEffects.EnsureVisible(index);
                 }
             }
+            effect2.Dispose();
         }
 
         /// <summary>

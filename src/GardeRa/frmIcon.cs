@@ -803,6 +803,7 @@ namespace GardeRa
             f.appDirectory = System.IO.Directory.GetCurrentDirectory();
             f.PopulatePortraitList();
             f.ShowDialog();
+            f.Dispose();
             // The list is rebuilt after the child dialog closes so that newly added portraits
             // appear. Rebuilding clears the current list selection.
             this.PopulatePortraitNames();
@@ -1086,6 +1087,7 @@ namespace GardeRa
             f.appDirectory = System.IO.Directory.GetCurrentDirectory();
             f.PopulatePortraitList();
             f.ShowDialog();
+            f.Dispose();
             this.PopulatePortraitNames();
             this.btnOK.Focus();
         }

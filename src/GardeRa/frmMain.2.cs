@@ -5,8 +5,8 @@ namespace GardeRa
 	public partial class frmMain : System.Windows.Forms.Form
 	{
 		/// <summary>
-		/// Runs the window's teardown: empties the sheet list, then releases the player list and
-		/// components.
+		/// Runs the window's teardown: empties the sheet list, then releases the player list, the
+		/// kept forms and components.
 		/// </summary>
 		private void boi()
 		{
@@ -23,6 +23,14 @@ namespace GardeRa
 			if ( this.infoBoxDlg != null )
 			{
 				this.infoBoxDlg.Dispose ( );
+			}
+			// The forms the window keeps, made together in frmMain_Load.
+			if ( this.settingsDlg != null )
+			{
+				this.settingsDlg.Dispose ( );
+				this.soundDlg.Dispose ( );
+				this.editMacroDlg.Dispose ( );
+				this.combatDlg.Dispose ( );
 			}
 			if ( this.components != null )
 			{

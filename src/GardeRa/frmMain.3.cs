@@ -599,6 +599,7 @@ namespace GardeRa
 				{
 					borderColor.BackColor = dlg.picResult.BackColor;
 				}
+				dlg.Dispose();
 				ShowColorHistory();
 			}
 		}
@@ -645,6 +646,7 @@ namespace GardeRa
 						MessageBox.Show("There was a problem retrieving the texture.  File does not exist where expected.");
 					}
 				}
+				dlg.Dispose();
 				ShowColorHistory();
 			}
 		}
@@ -858,6 +860,7 @@ namespace GardeRa
 				shape.Send(null, false, false);
 				TriggerMapRedraw(true);
 			}
+			dlg.Dispose();
 			ShowColorHistory();
 		}
 

@@ -313,6 +313,7 @@ namespace GardeRa
 			{
 				mnuLoadMap_Click(sender, e);
 			}
+			newMapFrm.Dispose();
 		}
 
 		private void mnuNewMap2_Click(object sender, System.EventArgs e)
@@ -346,6 +347,7 @@ namespace GardeRa
 			{
 				currentCampaign.currentMap = manager.currentMapName;
 			}
+			manager.Dispose();
 		}
 	}
 }

@@ -64,6 +64,7 @@ namespace GardeRa
 				SendEffect(null, effect);
 				TriggerMapRedraw(true);
 			}
+			dlg.Dispose();
 		}
 
 		private unsafe void mnuModifyEffect_Click(object sender, System.EventArgs e)
@@ -83,6 +84,7 @@ namespace GardeRa
 				SendEffect(null, effect);
 				TriggerMapRedraw(true);
 			}
+			dlg.Dispose();
 		}
 
 		/// <summary>

@@ -149,6 +149,7 @@ namespace GardeRa
 				ReadIconDialog(dlg, dlg.currentSelectedPortraitPath, icon, field => true);
 				LayerAndSend(icon);
 			}
+			dlg.Dispose();
 		}
 
 		/// <summary>
@@ -170,6 +171,7 @@ namespace GardeRa
 					ReadIconDialog(dlg, dlg.currentSelectedPortraitPath, icon, field => true);
 					LayerAndSend(icon);
 				}
+				dlg.Dispose();
 			}
 			else if (icons.Count > 1)
 			{
@@ -190,6 +192,7 @@ namespace GardeRa
 						LayerAndSend(icon);
 					}
 				}
+				dlg.Dispose();
 			}
 		}
 
@@ -272,6 +275,7 @@ namespace GardeRa
 				}
 				TriggerMapRedraw(true);
 			}
+			dlg.Dispose();
 		}
 
 		/// <summary>
@@ -291,6 +295,7 @@ namespace GardeRa
 				lastIconSayName = dlg.txtName.Text;
 				PostChatLine(dlg.txtName.Text + ": " + dlg.txtQuote.Text);
 			}
+			dlg.Dispose();
 		}
 		#endregion
 

@@ -62,12 +62,14 @@ namespace GardeRa
 			dlg.chkOn.Checked = p_light.on;
 			if (dlg.ShowDialog() != DialogResult.OK)
 			{
+				dlg.Dispose();
 				return false;
 			}
 			p_light.type = CMapLight.ConvertLongToType(dlg.lstLightType.SelectedIndex);
 			p_light.radius = Convert.ToInt32(dlg.txtRadius.Text);
 			p_light.arc = Convert.ToInt32(dlg.txtArc.Text);
 			p_light.on = dlg.chkOn.Checked;
+			dlg.Dispose();
 			return true;
 		}
 

@@ -249,6 +249,7 @@ namespace GardeRa
 		{
 			frmGridSettings dlg = new frmGridSettings(drawMapAtTimerLoop, gridSettings);
 			dlg.ShowDialog();
+			dlg.Dispose();
 			picGridSettings.BackColor = gridSettings.color;
 			TriggerMapRedraw(true);
 		}
@@ -270,6 +271,7 @@ namespace GardeRa
 			dlg.oldMapGridX = oldMapGridX;
 			dlg.oldMapGridY = oldMapGridY;
 			dlg.ShowDialog();
+			dlg.Dispose();
 			SendMap(null, false);
 			TriggerMapRedraw(true);
 		}

@@ -559,6 +559,7 @@ namespace GardeRa
             newMapFrm.currentCampaignName = currentCampaignName;
             newMapFrm.appDirectory = Directory.GetCurrentDirectory();
             newMapFrm.ShowDialog();
+            newMapFrm.Dispose();
             PopulateMapList();
         }
         /// <summary>

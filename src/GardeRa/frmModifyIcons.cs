@@ -439,6 +439,7 @@ namespace GardeRa
 			// open window to select portrait fil
 			window.PopulatePortraitList();
 			window.ShowDialog();
+			window.Dispose();
 			
 			// have to reload the portrait names
 			PopulatePortraitNames();
@@ -690,6 +691,7 @@ namespace GardeRa
 			// open window to select portrait fil
 			window.PopulatePortraitList();
 			window.ShowDialog();
+			window.Dispose();
 			
 			// have to reload the portrait names
 			PopulatePortraitNames();

@@ -474,6 +474,7 @@ namespace GardeRa
             frm.PopulatePortraitList();
             frm.appDirectory = System.IO.Directory.GetCurrentDirectory();
             frm.ShowDialog();
+            frm.Dispose();
 
             // The list is rebuilt after the editor closes so newly added textures appear; this
             // also clears the current list selection.
@@ -497,6 +498,7 @@ namespace GardeRa
             frm.PopulatePortraitList();
             frm.appDirectory = System.IO.Directory.GetCurrentDirectory();
             frm.ShowDialog();
+            frm.Dispose();
 
             this.PopulateTextureList();
         }

@@ -542,6 +542,7 @@ namespace GardeRa
 					Color colorFrom = form.picResult.BackColor;
 					borderColor.BackColor = colorFrom;
 				}
+				form.Dispose();
 			}
 		}
 
@@ -598,6 +599,7 @@ namespace GardeRa
 						MessageBox.Show("There was a problem retrieving the texture.  File does not exist where expected.");
 					}
 				}
+				form.Dispose();
 			}
 		}
 

@@ -791,6 +791,7 @@ namespace GardeRa
             soundForm.SetPath(@"campaigns/" + campaignName + @"/sounds");
             soundForm.appDirectory = Directory.GetCurrentDirectory();
             soundForm.ShowDialog();
+            soundForm.Dispose();
 
             // The dialog may change the list, so the size label is cleared when nothing is left
             // selected.
