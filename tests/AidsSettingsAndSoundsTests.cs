@@ -101,6 +101,15 @@ public class AidsSettingsAndSoundsTests : MainWindow
             return true;
         });
         Assert.True(main.settingsDlg.chkSnapIcons.Checked);
+
+        // Closed by its close box too.
+        Click("mnuSettings", form =>
+        {
+            ((frmSettings)form).chkSnapIcons.Checked = false;
+            form.Close();
+            return true;
+        });
+        Assert.True(main.settingsDlg.chkSnapIcons.Checked);
         CMapLight.lighting4e = false;
     }
 

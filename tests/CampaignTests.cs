@@ -167,4 +167,39 @@ public class CampaignTests : MainWindow
         Assert.Equal("Crypt", main.currentCampaign.currentMap);
         Assert.Equal(2000, main.mapInfo.mapWidth);
     }
+
+    [Fact]
+    public void NewMapOffersTheMapJustAddedToLoad()
+    {
+        NewCampaignWithMaps("Keep");
+        Click("mnuLoadMap", Dialogs.Input("Hall"));
+        string offered = null;
+        Click("mnuNewMap", form =>
+        {
+            if (form is frmNewMap)
+            {
+                form.Controls["txtName"].Text = "Crypt";
+                ((CheckBox)form.Controls["chkBlankMap"]).Checked = true;
+                ((Button)form.Controls["btnAddMap"]).PerformClick();
+                return true;
+            }
+            if (form is frmInputBox)
+                offered = ((frmInputBox)form).txtInput.Text;
+            return Dialogs.Input(offered)(form);
+        });
+        Assert.Equal("Crypt", offered);
+        Assert.Equal("Crypt", main.currentCampaign.currentMap);
+    }
+
+    [Fact]
+    public void AScrollBarsPageIsThePicturesSize()
+    {
+        NewCampaignWithMaps("Keep");
+        Click("mnuLoadMap", Dialogs.Input("Void"));
+        PictureBox picMap = Get<PictureBox>("picMap");
+        HScrollBar bar = Get<HScrollBar>("hScrollPicture");
+        Assert.Equal(picMap.Width, bar.LargeChange);
+        // The last page shows the page's right edge.
+        Assert.Equal(2000 - picMap.Width, bar.Maximum - bar.LargeChange + 1);
+    }
 }

@@ -156,6 +156,39 @@ public class PlayersTests : TwoPrograms
         received.fileItemRef.LoadItemMemoryStream(bytes);
         Assert.Equal(picture, bytes.ToArray());
         Assert.Equal(Color.Red.ToArgb(), ((Bitmap)received.fileItemRef.image).GetPixel(5, 5).ToArgb());
+
+    }
+
+    [Fact]
+    public void ANewGraphicForTheMapTakesItsSizeAndReachesThePlayers()
+    {
+        frmMain bob = Join("Bob", host.hostPort);
+        Pump(() => bob.mapInfo != null && bob.mapInfo.mapImage != null);
+        using (Bitmap bitmap = new Bitmap(400, 300))
+            bitmap.Save("cellar.png");
+        string path = Path.Combine(folder, "cellar.png");
+        On(host);
+        Dialogs.Run(() => Item(host, "mnuMapManager").PerformClick(), form =>
+        {
+            if (form is frmMapManager)
+            {
+                ((ListBox)Reflect.Field(form, "lstMaps")).SelectedIndex = 0;
+                ((Button)Reflect.Field(form, "btnReplaceMap")).PerformClick();
+                form.Close();
+                return true;
+            }
+            if (form.GetType().Name == "MessageBoxForm")
+            {
+                form.DialogResult = DialogResult.Yes;
+                return true;
+            }
+            return Dialogs.File(path)(form);
+        });
+        Assert.Equal(new[] { 400, 300 }, new[] { host.mapInfo.mapWidth, host.mapInfo.mapHeight });
+        Assert.Equal("cellar.png", host.mapInfo.fileItemRef.filename);
+        Pump(() => bob.mapInfo.mapImage != null && bob.mapInfo.mapImage.Width == 400);
+        Assert.Equal(new[] { 400, 300 }, new[] { bob.mapInfo.mapWidth, bob.mapInfo.mapHeight });
+        Assert.Equal(2, bob.mapInfo.icons.Count);
     }
 
     [Fact]

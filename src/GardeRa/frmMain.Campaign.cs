@@ -270,10 +270,15 @@ namespace GardeRa
 			TriggerMapRedraw(true);
 		}
 
+		private void mnuLoadMap_Click(object sender, System.EventArgs e)
+		{
+			AskMapToLoad(currentCampaign.currentMap);
+		}
+
 		/// <summary>
-		/// Asks which map of the campaign's mapindex.txt to load.
+		/// Asks which map of the campaign's mapindex.txt to load, offering p_default.
 		/// </summary>
-		private unsafe void mnuLoadMap_Click(object sender, System.EventArgs e)
+		private unsafe void AskMapToLoad(string p_default)
 		{
 			bool cancelled;
 			string names = "";
@@ -288,7 +293,7 @@ namespace GardeRa
 					}
 				}
 			}
-			string name = InputBox.GetInput("Map to load (" + names + "):", "Load Map", currentCampaign.currentMap, 32, &cancelled).Trim();
+			string name = InputBox.GetInput("Map to load (" + names + "):", "Load Map", p_default, 32, &cancelled).Trim();
 			if (cancelled)
 			{
 				return;
@@ -311,7 +316,7 @@ namespace GardeRa
 			newMapFrm.appDirectory = Directory.GetCurrentDirectory();
 			if (newMapFrm.ShowDialog() == DialogResult.OK)
 			{
-				mnuLoadMap_Click(sender, e);
+				AskMapToLoad(newMapFrm.Controls["txtName"].Text);
 			}
 			newMapFrm.Dispose();
 		}
@@ -324,7 +329,7 @@ namespace GardeRa
 		/// <summary>
 		/// Opens the map manager and follows what it did to the current map.
 		/// </summary>
-		private void mnuMapManager_Click(object sender, System.EventArgs e)
+		private unsafe void mnuMapManager_Click(object sender, System.EventArgs e)
 		{
 			frmMapManager manager = new frmMapManager(currentCampaign.name, currentCampaign.currentMap, currentCampaign.currentMapFile);
 			manager.PopulateMapList();
@@ -341,6 +346,11 @@ namespace GardeRa
 				mapInfo.fileName = manager.currentMapFile;
 				mapInfo.fileSize = (int)new FileInfo(path).Length;
 				mapInfo.fileDate = Convert.ToString(File.GetLastWriteTime(path));
+				mapInfo.mapWidth = mapInfo.mapImage.Width;
+				mapInfo.mapHeight = mapInfo.mapImage.Height;
+				mapInfo.fileItemRef = fileRegistry.InsertFileItem(manager.currentMapFile, mapInfo.fileSize, mapInfo.fileDate, defFileType.Image, currentCampaign.name);
+				SetScrollBars();
+				SendMap(null, true);
 				TriggerMapRedraw(true);
 			}
 			if (manager.currentMapRenamed)

@@ -205,14 +205,19 @@ namespace GardeRa
 		}
 
 		/// <summary>
-		/// The scroll bars reach as far as the zoomed page is larger than the picture.
+		/// The scroll bars reach as far as the zoomed page is larger than the picture; a page of
+		/// them is the picture's size.
 		/// </summary>
 		private void SetScrollBars()
 		{
 			int width = mapInfo == null ? 0 : (int)(mapInfo.mapWidth * mapZoom);
 			int height = mapInfo == null ? 0 : (int)(mapInfo.mapHeight * mapZoom);
-			hScrollPicture.Maximum = Math.Max(0, width - picMap.Width) + hScrollPicture.LargeChange - 1;
-			vScrollPicture.Maximum = Math.Max(0, height - picMap.Height) + vScrollPicture.LargeChange - 1;
+			int pageWidth = Math.Max(1, picMap.Width);
+			int pageHeight = Math.Max(1, picMap.Height);
+			hScrollPicture.Maximum = Math.Max(0, width - picMap.Width) + pageWidth - 1;
+			vScrollPicture.Maximum = Math.Max(0, height - picMap.Height) + pageHeight - 1;
+			hScrollPicture.LargeChange = pageWidth;
+			vScrollPicture.LargeChange = pageHeight;
 		}
 
 		private void picMap_Resize(object sender, System.EventArgs e)

@@ -297,13 +297,13 @@ namespace GardeRa
 		}
 
 		/// <summary>
-		/// The game master's map: a new one, or new page, grid and light for the one shown. Its
-		/// graphic comes from the archive, asked for when missing.
+		/// The game master's map: a new one (or one with a new graphic), or new page, grid and light
+		/// for the one shown. Its graphic comes from the archive, asked for when missing.
 		/// </summary>
 		private unsafe void ReceiveMap(Structs.strMsgMap* p_map)
 		{
 			string name = new string(p_map->mapName);
-			if (mapInfo == null || currentCampaign.currentMap != name)
+			if (mapInfo == null || currentCampaign.currentMap != name || (mapInfo.fileItemRef != null && mapInfo.fileItemRef != fileRegistry.FindFileItem(new string(p_map->fileName), p_map->fileSize, new string(p_map->fileDate))))
 			{
 				mapInfo = new CMapInfo();
 				currentCampaign.currentMap = name;

@@ -7,7 +7,8 @@ namespace GardeRa
 	{
 		/// <summary>
 		/// Opens the settings. Apply has sent them to the players; on OK the 4e lighting rule
-		/// follows its box, as on loading a campaign. Cancel has put the old values back.
+		/// follows its box, as on loading a campaign. Closed otherwise (Cancel or the close box),
+		/// the old values come back.
 		/// </summary>
 		private void mnuSettings_Click(object sender, System.EventArgs e)
 		{
@@ -15,6 +16,10 @@ namespace GardeRa
 			if (settingsDlg.ShowDialog() == DialogResult.OK)
 			{
 				CMapLight.lighting4e = settingsDlg.chkLighting4e.Checked;
+			}
+			else
+			{
+				settingsDlg.RestoreOldValues();
 			}
 		}
 
