@@ -32,6 +32,13 @@ public class NetworkTests : TwoPrograms
         Pump(() => host.playerList.FindPlayer(2) == null);
         Assert.Equal(new[] { "[GM]GM" }, Names(hostTree));
         Assert.Empty(playerTree.Nodes);
+
+        // The next player takes the slot Anna's left in the host's client table.
+        Join("Bob", host.hostPort);
+        unsafe
+        {
+            Assert.Equal(1u, host.network->clientSocketMGR.numOfClients);
+        }
     }
 
     [Fact]
@@ -49,6 +56,12 @@ public class NetworkTests : TwoPrograms
         Pump(() => player.settingsDlg.chkSnapIcons.Checked);
         Assert.Equal("45", player.settingsDlg.txtCombatTimerSeconds.Text);
         Assert.False(player.settingsDlg.chkSnapIcons.Enabled);
+
+        // Disconnected, the player's settings are its own again.
+        On(player);
+        Item(player, "mnuDisconnect").PerformClick();
+        Assert.True(player.settingsDlg.chkSnapIcons.Enabled);
+        Assert.True(player.settingsDlg.btnApply.Enabled);
     }
 
     [Fact]
@@ -125,6 +138,13 @@ public class NetworkTests : TwoPrograms
         anna.typingStartTime -= TimeSpan.FromSeconds(7).Ticks;
         Pump(() => !anna.typing);
         Assert.Equal(0, anna.node.ImageIndex);
+
+        // A chat line from her ends it at once.
+        host.playerList.SetTyping(2, true);
+        Say(player, "Hello");
+        Pump(() => MainBox(host).Text.Contains("Anna: Hello"));
+        Assert.False(anna.typing);
+        Assert.Equal(0, anna.node.ImageIndex);
     }
 
     [Fact]
@@ -145,5 +165,49 @@ public class NetworkTests : TwoPrograms
         Assert.Single(((TabControl)Reflect.Field(bob, "tabChats")).TabPages);
         Assert.DoesNotContain("psst", MainBox(bob).Text);
         Assert.DoesNotContain("psst", MainBox(host).Text);
+    }
+
+    [Fact]
+    public void AFailedConnectKeepsTheINIsPortForHosting()
+    {
+        frmMain cy = Start();
+        int port = FreePort();
+        cy.hostPort = port;
+        Dialogs.Run(() => Item(cy, "mnuConnect").PerformClick(), form =>
+        {
+            if (!(form is frmInputBox))
+                return Dialogs.CloseMessageBox(form);
+            string label = ((frmInputBox)form).label.Text;
+            ((frmInputBox)form).txtInput.Text = label.StartsWith("Host") ? "127.0.0.1" : label.StartsWith("Port") ? FreePort().ToString() : "Cy";
+            form.DialogResult = DialogResult.OK;
+            return true;
+        });
+        Assert.Equal(port, cy.hostPort);
+        Assert.Equal("GM", cy.playerName);
+        On(cy);
+        Item(cy, "mnuHost").PerformClick();
+        Assert.Equal(port, ((System.Net.IPEndPoint)cy.listener.LocalEndpoint).Port);
+    }
+
+    static int FreePort()
+    {
+        System.Net.Sockets.TcpListener free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        free.Start();
+        int port = ((System.Net.IPEndPoint)free.LocalEndpoint).Port;
+        free.Stop();
+        return port;
+    }
+
+    [Fact]
+    public void InvitingToTheMainChannelGreysNoOne()
+    {
+        On(host);
+        TreeView tree = (TreeView)Reflect.Field(host, "treePlayers");
+        foreach (TreeNode node in tree.Nodes)
+            if (node.Text == "Anna")
+                tree.SelectedNode = node;
+        Item(host, "mnuInviteToChannel").PerformClick();
+        foreach (TreeNode node in tree.Nodes)
+            Assert.NotEqual(Color.LightGray, node.ForeColor);
     }
 }

@@ -59,6 +59,7 @@ public class PlayersTests : TwoPrograms
         frmMain bob = Join("Bob", host.hostPort);
         Pump(() => bob.mapInfo != null && bob.mapInfo.mapImage != null && bob.mapInfo.combat.combatants.Count == 2);
         Assert.Equal(new Size(800, 600), bob.mapInfo.mapImage.Size);
+        Assert.Equal("GardeRa - Keep", bob.Text);
         CMapWall bobWall = bob.mapInfo.FindWall(5);
         Assert.Equal(3, bobWall.vertices.Count);
         Assert.Equal(new Point(900, 700), ((CMapWallVertex)bobWall.vertices[2]).point);
@@ -157,6 +158,13 @@ public class PlayersTests : TwoPrograms
         Assert.Equal(picture, bytes.ToArray());
         Assert.Equal(Color.Red.ToArgb(), ((Bitmap)received.fileItemRef.image).GetPixel(5, 5).ToArgb());
 
+        // Closed, it opens again from the player's Visual Aids panel.
+        ((Form)player.visualAidFormMgr.visualAidForms[0]).Close();
+        Assert.True(((Panel)Reflect.Field(player, "pnlVisualAids")).Visible);
+        TreeView playerAids = (TreeView)Reflect.Field(player, "treeVisualAids");
+        playerAids.SelectedNode = playerAids.Nodes[0];
+        ((Button)Reflect.Field(player, "btnOpenVisual")).PerformClick();
+        Assert.Equal("Visual Aid: Dragon", ((Form)player.visualAidFormMgr.visualAidForms[player.visualAidFormMgr.visualAidForms.Count - 1]).Text);
     }
 
     [Fact]

@@ -57,11 +57,21 @@ namespace GardeRa
 		}
 
 		/// <summary>
-		/// Adds a connected socket to the client table as a valid client with the given user id.
+		/// Adds a connected socket to the client table as a valid client with the given user id,
+		/// in the slot of a client that left, if any.
 		/// </summary>
 		public static CClientInfo* AddClient(Socket p_socket, uint p_userID)
 		{
-			CClientInfo* client = GetClient(network, network->clientSocketMGR.numOfClients++);
+			uint index = 0;
+			while (index < network->clientSocketMGR.numOfClients && GetClient(network, index)->valid != 0)
+			{
+				index++;
+			}
+			if (index == network->clientSocketMGR.numOfClients)
+			{
+				network->clientSocketMGR.numOfClients++;
+			}
+			CClientInfo* client = GetClient(network, index);
 			client->fastFlags = p_userID;
 			client->socket = sockets.Add(p_socket);
 			client->valid = 1;

@@ -71,8 +71,8 @@ namespace GardeRa
 		}
 
 		/// <summary>
-		/// Asks the host's address, the port and the player's name (kept in the INI), connects
-		/// and sends the name.
+		/// Asks the host's address, the port and the player's name (kept in the INI once
+		/// connected), connects and sends the name.
 		/// </summary>
 		private unsafe void mnuConnect_Click(object sender, System.EventArgs e)
 		{
@@ -98,19 +98,19 @@ namespace GardeRa
 			{
 				return;
 			}
-			hostAddress = address;
-			hostPort = port;
-			playerName = name;
 			Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
 			try
 			{
-				socket.Connect(hostAddress, hostPort);
+				socket.Connect(address, port);
 			}
 			catch (SocketException ex)
 			{
-				MessageBox.Show("Unable to connect to " + hostAddress + ":" + hostPort + ": " + ex.Message);
+				MessageBox.Show("Unable to connect to " + address + ":" + port + ": " + ex.Message);
 				return;
 			}
+			hostAddress = address;
+			hostPort = port;
+			playerName = name;
 			MakeCurrent();
 			Module1.AddClient(socket, 1);
 			Module1.SendText(null, defMsgActions.eJoin, 0, playerName);
@@ -127,7 +127,7 @@ namespace GardeRa
 		}
 
 		/// <summary>
-		/// Closes every connection, and stops listening.
+		/// Closes every connection, and stops listening; the settings are this program's again.
 		/// </summary>
 		private unsafe void mnuDisconnect_Click(object sender, System.EventArgs e)
 		{
@@ -147,6 +147,7 @@ namespace GardeRa
 			}
 			timerNetwork.Enabled = false;
 			playerList.EmptyList();
+			settingsDlg.EnableControls();
 			mnuHost.Enabled = true;
 			mnuConnect.Enabled = true;
 			mnuDisconnect.Enabled = false;
@@ -258,6 +259,7 @@ namespace GardeRa
 					playerList.SetDisconning((int)player.userID);
 					AddToMainChat("* [b]" + player.name + " left");
 					playerList.RemovePlayer(player.userID);
+					((CChatChannel)chatChannels[0]).playerList.Remove(player.name);
 					SendPlayers();
 				}
 			}
@@ -377,6 +379,11 @@ namespace GardeRa
 			sbyte* color = stackalloc sbyte[8];
 			Tools.CopyStringToCharArray(color, playerColors[p_userID % playerColors.Length]);
 			playerList.AddPlayer(p_name, p_userID, color, p_gm, Hosting, false);
+			// The main channel holds every player in the game.
+			if (!((CChatChannel)chatChannels[0]).playerList.Contains(p_name))
+			{
+				((CChatChannel)chatChannels[0]).playerList.Add(p_name);
+			}
 		}
 
 		/// <summary>
@@ -420,7 +427,8 @@ namespace GardeRa
 		}
 
 		/// <summary>
-		/// A player keeps what the host sends in the host's campaign folder and archive.
+		/// A player keeps what the host sends in the host's campaign folder and archive; the title
+		/// and the Visual Aids panel show the campaign, as OpenCampaign's do.
 		/// </summary>
 		private void JoinCampaign(string p_name)
 		{
@@ -428,6 +436,8 @@ namespace GardeRa
 			currentCampaign = new CCampaign();
 			currentCampaign.name = p_name;
 			soundDlg.campaignName = p_name;
+			Text = "GardeRa - " + p_name;
+			pnlVisualAids.Visible = true;
 			fileRegistry.LoadItemsFromIndex(p_name, chatFlash, richChatOut);
 		}
 		#endregion
@@ -508,7 +518,8 @@ namespace GardeRa
 
 		/// <summary>
 		/// A chat line from another program, shown through chatFlash: in its channel, or in the
-		/// private channel with its sender when it was told to this user.
+		/// private channel with its sender when it was told to this user. Its sender has stopped
+		/// typing.
 		/// </summary>
 		private unsafe void ReceiveChat(CClientInfo* p_from, Structs.strMsgChat* p_msg)
 		{
@@ -517,6 +528,7 @@ namespace GardeRa
 			{
 				Relay(p_from, p_msg, p_msg->length, p_msg->toUserID);
 			}
+			playerList.ClearTyping(p_msg->userID);
 			if (p_msg->toUserID == 0)
 			{
 				chatFlash.AddChatFlash((FindChannel(p_msg->channelID) ?? FindChannel(0)).chatOut, line);
