@@ -28,7 +28,8 @@ static long RiffSize(const unsigned char *header)
 
 /*
  * "Plays" a WAV, in memory (SND_MEMORY) or named by a file: writes one line to standard error
- * with the flags and the WAV's byte count, and returns success. A null sound stops playing.
+ * with the flags and the WAV's byte count, and returns success; a file it cannot open returns
+ * failure (0), as the device call does. A null sound stops playing.
  */
 int PlaySound(const void *sound, void *module, int flags)
 {
@@ -46,6 +47,8 @@ int PlaySound(const void *sound, void *module, int flags)
 			bytes = RiffSize(header);
 		fclose(file);
 	}
+	else
+		return 0;
 	fprintf(stderr, "PlaySound: flags=0x%x bytes=%ld\n", flags, bytes);
 	fflush(stderr);
 	return 1;
