@@ -149,6 +149,7 @@ namespace GardeRa
 				ReadIconDialog(dlg, dlg.currentSelectedPortraitPath, icon, field => true);
 				LayerAndSend(icon);
 			}
+			dlg.Dispose();
 		}
 
 		/// <summary>
@@ -170,6 +171,7 @@ namespace GardeRa
 					ReadIconDialog(dlg, dlg.currentSelectedPortraitPath, icon, field => true);
 					LayerAndSend(icon);
 				}
+				dlg.Dispose();
 			}
 			else if (icons.Count > 1)
 			{
@@ -190,6 +192,7 @@ namespace GardeRa
 						LayerAndSend(icon);
 					}
 				}
+				dlg.Dispose();
 			}
 		}
 
@@ -243,11 +246,26 @@ namespace GardeRa
 					List<string> effects = new List<string>(icon.effects.Split(new char[] { ':' }, StringSplitOptions.RemoveEmptyEntries));
 					foreach (string effect in dlg.lstRemoveEffects.Items)
 					{
-						effects.RemoveAll(name => string.Equals(name, effect, StringComparison.OrdinalIgnoreCase));
+						for (int i = effects.Count - 1; i >= 0; i--)
+						{
+							if (string.Equals(effects[i], effect, StringComparison.OrdinalIgnoreCase))
+							{
+								effects.RemoveAt(i);
+							}
+						}
 					}
 					foreach (string effect in dlg.lstAddEffects.Items)
 					{
-						if (!effects.Exists(name => string.Equals(name, effect, StringComparison.OrdinalIgnoreCase)))
+						bool found = false;
+						foreach (string name in effects)
+						{
+							if (string.Equals(name, effect, StringComparison.OrdinalIgnoreCase))
+							{
+								found = true;
+								break;
+							}
+						}
+						if (!found)
 						{
 							effects.Add(effect);
 						}
@@ -257,6 +275,7 @@ namespace GardeRa
 				}
 				TriggerMapRedraw(true);
 			}
+			dlg.Dispose();
 		}
 
 		/// <summary>
@@ -276,6 +295,7 @@ namespace GardeRa
 				lastIconSayName = dlg.txtName.Text;
 				PostChatLine(dlg.txtName.Text + ": " + dlg.txtQuote.Text);
 			}
+			dlg.Dispose();
 		}
 		#endregion
 
