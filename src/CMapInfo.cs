@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.IO;
 using System.Windows.Forms;
 using GardeRa;
 
@@ -118,6 +119,109 @@ public partial class CMapInfo { // Class to store map information
 		rulers.Clear();
 		darkvisionSource.on = false;
 		eraserVisible = false;
+	}
+	
+	/// <summary>
+	/// Writes the map's grid (with the colour and thickness shown), page size and ambient light,
+	/// then each list as "name=N" before its N objects, each written by its own Write.
+	/// </summary>
+	public void Write(StreamWriter p_writer, CMapGridSettings p_gridSettings) {
+		p_writer.WriteLine("mapSize10f=" + mapSize10f.ToString(System.Globalization.CultureInfo.InvariantCulture));
+		p_writer.WriteLine("mapGridX10=" + mapGridX10);
+		p_writer.WriteLine("mapGridY10=" + mapGridY10);
+		p_writer.WriteLine("gridType=" + (Int32)gridType);
+		p_writer.WriteLine("gridColor=" + p_gridSettings.color.ToArgb());
+		p_writer.WriteLine("gridThickness=" + p_gridSettings.thickness);
+		p_writer.WriteLine("mapWidth=" + mapWidth);
+		p_writer.WriteLine("mapHeight=" + mapHeight);
+		p_writer.WriteLine("ambientLight=" + CMapLight.DecodeAmbientLightType(ambientLightType));
+		p_writer.WriteLine("icons=" + icons.Count);
+		foreach (CMapIcon mapIcon in icons)
+			mapIcon.Write(p_writer);
+		p_writer.WriteLine("walls=" + walls.Count);
+		foreach (CMapWall mapWall in walls)
+			mapWall.Write(p_writer);
+		p_writer.WriteLine("lights=" + lights.Count);
+		foreach (CMapLight mapLight in lights)
+			mapLight.Write(p_writer);
+		p_writer.WriteLine("shapes=" + shapes.Count);
+		foreach (CMapShape mapShape in shapes)
+			mapShape.Write(p_writer);
+		p_writer.WriteLine("infoboxes=" + infoboxes.Count);
+		foreach (CMapInfoBox mapInfoBox in infoboxes)
+			mapInfoBox.Write(p_writer);
+		p_writer.WriteLine("effects=" + effects.Count);
+		foreach (CMapEffect mapEffect in effects)
+			mapEffect.Write(p_writer);
+	}
+	
+	/// <summary>
+	/// Reads what Write wrote into this map. The page size is read for a blank map only, as a
+	/// graphic gives its own. The campaign's next icon id is kept past the icons' ids, and a shown
+	/// wall indicator goes into indicators.
+	/// </summary>
+	public void Read(StreamReader p_reader, CMapGridSettings p_gridSettings, CCampaign p_campaign, CFileRegistry p_fileRegistry) {
+		String line, key, value;
+		while ((line = p_reader.ReadLine()) != null) {
+			key = line.Substring(0, line.IndexOf('='));
+			value = line.Substring(key.Length + 1);
+			switch (key) {
+				case "mapSize10f": mapSize10f = Tools.ToSingle(value); break;
+				case "mapGridX10": mapGridX10 = Convert.ToInt32(value); break;
+				case "mapGridY10": mapGridY10 = Convert.ToInt32(value); break;
+				case "gridType": gridType = (defGridType)Convert.ToInt32(value); break;
+				case "gridColor": p_gridSettings.color = Color.FromArgb(Convert.ToInt32(value)); break;
+				case "gridThickness": p_gridSettings.thickness = Convert.ToInt32(value); break;
+				case "mapWidth": if (fileName == "") mapWidth = Convert.ToInt32(value); break;
+				case "mapHeight": if (fileName == "") mapHeight = Convert.ToInt32(value); break;
+				case "ambientLight": ambientLightType = CMapLight.ConvertStringToAmbient(value); break;
+				case "icons":
+					for (Int32 i = Convert.ToInt32(value); i > 0; i--) {
+						CMapIcon mapIcon = new CMapIcon();
+						mapIcon.Read(p_reader, p_fileRegistry, p_campaign.name);
+						icons.Add(mapIcon);
+						p_campaign.nextIconID = Math.Max(p_campaign.nextIconID, mapIcon.id + 1);
+					}
+					break;
+				case "walls":
+					for (Int32 i = Convert.ToInt32(value); i > 0; i--) {
+						CMapWall mapWall = new CMapWall();
+						mapWall.Read(p_reader);
+						walls.Add(mapWall);
+						if (mapWall.indicator.visible)
+							indicators.Add(mapWall.indicator);
+					}
+					break;
+				case "lights":
+					for (Int32 i = Convert.ToInt32(value); i > 0; i--) {
+						CMapLight mapLight = new CMapLight();
+						mapLight.Read(p_reader);
+						lights.Add(mapLight);
+					}
+					break;
+				case "shapes":
+					for (Int32 i = Convert.ToInt32(value); i > 0; i--) {
+						CMapShape mapShape = new CMapShape();
+						mapShape.Read(p_reader, p_fileRegistry, p_campaign.name);
+						shapes.Add(mapShape);
+					}
+					break;
+				case "infoboxes":
+					for (Int32 i = Convert.ToInt32(value); i > 0; i--) {
+						CMapInfoBox mapInfoBox = new CMapInfoBox();
+						mapInfoBox.Read(p_reader);
+						infoboxes.Add(mapInfoBox);
+					}
+					break;
+				case "effects":
+					for (Int32 i = Convert.ToInt32(value); i > 0; i--) {
+						CMapEffect mapEffect = new CMapEffect();
+						mapEffect.Read(p_reader);
+						effects.Add(mapEffect);
+					}
+					break;
+			}
+		}
 	}
 	
 	/// <summary>

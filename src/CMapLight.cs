@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Collections;
+using System.IO;
 using System.Runtime.InteropServices;
 
 public partial class CMapLight : IDisposable
@@ -263,6 +264,50 @@ public partial class CMapLight : IDisposable
 		angle10 = p_light.angle10;
 	} // End CopyLight
 
+
+	/// <summary>
+	/// Writes the light's values, its type as DecodeType names it, then "lightEnd=" last.
+	/// </summary>
+	public void Write(StreamWriter p_writer)
+	{
+		p_writer.WriteLine("lightID=" + id);
+		p_writer.WriteLine("x=" + x);
+		p_writer.WriteLine("y=" + y);
+		p_writer.WriteLine("type=" + DecodeType());
+		p_writer.WriteLine("radius=" + radius);
+		p_writer.WriteLine("on=" + on);
+		p_writer.WriteLine("arc=" + arc);
+		p_writer.WriteLine("angle10=" + angle10);
+		p_writer.WriteLine("attachedIconID=" + attachedIconID);
+		p_writer.WriteLine("lightEnd=");
+	}
+
+	/// <summary>
+	/// Reads what Write wrote, up to "lightEnd="; nextLightID is kept at or past the id.
+	/// </summary>
+	public void Read(StreamReader p_reader)
+	{
+		string line, key, value;
+
+		while ((line = p_reader.ReadLine()) != null && line != "lightEnd=")
+		{
+			key = line.Substring(0, line.IndexOf('='));
+			value = line.Substring(key.Length + 1);
+			switch (key)
+			{
+				case "lightID": id = Convert.ToInt32(value); break;
+				case "x": x = Convert.ToInt32(value); break;
+				case "y": y = Convert.ToInt32(value); break;
+				case "type": type = ConvertStringToType(value); break;
+				case "radius": radius = Convert.ToInt32(value); break;
+				case "on": on = value == "True"; break;
+				case "arc": arc = Convert.ToInt32(value); break;
+				case "angle10": angle10 = Convert.ToInt32(value); break;
+				case "attachedIconID": attachedIconID = Convert.ToInt32(value); break;
+			}
+		}
+		nextLightID = Math.Max(nextLightID, id);
+	}
 
 	public string ToolTipDescription()
 	{

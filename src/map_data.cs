@@ -4,6 +4,7 @@ using System.Collections;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
+using System.IO;
 using Microsoft.Win32;
 using Microsoft.VisualC;
 using System.Windows.Forms;
@@ -484,6 +485,99 @@ public partial class CMapShape
     }
 
 	/// <summary>
+	/// Writes what the map builder and frmShape set, its texture by the registry's filename, size
+	/// and date, and its points, then "shapeEnd=" last.
+	/// </summary>
+	public void Write(StreamWriter p_writer)
+    {
+		p_writer.WriteLine("shapeID="+id);
+		p_writer.WriteLine("type="+(int)type);
+		p_writer.WriteLine("centerX="+centerX);
+		p_writer.WriteLine("centerY="+centerY);
+		p_writer.WriteLine("baseWidth="+baseWidth);
+		p_writer.WriteLine("baseHeight="+baseHeight);
+		p_writer.WriteLine("angle10="+angle10);
+		p_writer.WriteLine("hScale="+hScale.ToString(System.Globalization.CultureInfo.InvariantCulture));
+		p_writer.WriteLine("vScale="+vScale.ToString(System.Globalization.CultureInfo.InvariantCulture));
+		p_writer.WriteLine("loop="+loop);
+		p_writer.WriteLine("border="+border);
+		p_writer.WriteLine("borderColor="+borderColor.ToArgb());
+		p_writer.WriteLine("borderWidth="+borderWidth);
+		p_writer.WriteLine("fill="+fill);
+		p_writer.WriteLine("fillColor="+fillColor.ToArgb());
+		p_writer.WriteLine("useImage="+useImage);
+		if(fileItemRef!=null)
+		{
+			p_writer.WriteLine("texture="+fileItemRef.filename);
+			p_writer.WriteLine("textureSize="+fileItemRef.size);
+			p_writer.WriteLine("textureDate="+fileItemRef.date);
+		}
+		p_writer.WriteLine("transparency="+transparency);
+		p_writer.WriteLine("aboveGrid="+aboveGrid);
+		p_writer.WriteLine("points="+points.Count);
+		foreach(Point point in points)
+		{
+			p_writer.WriteLine("point="+point.X+","+point.Y);
+		}
+		p_writer.WriteLine("shapeEnd=");
+    }
+
+	/// <summary>
+	/// Reads what Write wrote, up to "shapeEnd=", and builds the outline; nextShapeID is kept past
+	/// the id.
+	/// </summary>
+	public void Read(StreamReader p_reader, CFileRegistry p_fileRegistry, string p_campaignName)
+    {
+		string line,key,value;
+		string texture="";
+		int textureSize=0;
+		string textureDate="";
+
+		while((line=p_reader.ReadLine())!=null && line!="shapeEnd=")
+		{
+			key=line.Substring(0,line.IndexOf('='));
+			value=line.Substring(key.Length+1);
+			switch(key)
+			{
+				case "shapeID": id=Convert.ToInt32(value); break;
+				case "type": type=(defShapeType)Convert.ToInt32(value); break;
+				case "centerX": centerX=Convert.ToInt32(value); break;
+				case "centerY": centerY=Convert.ToInt32(value); break;
+				case "baseWidth": baseWidth=Convert.ToInt32(value); break;
+				case "baseHeight": baseHeight=Convert.ToInt32(value); break;
+				case "angle10": angle10=Convert.ToInt32(value); break;
+				case "hScale": hScale=GardeRa.Tools.ToSingle(value); break;
+				case "vScale": vScale=GardeRa.Tools.ToSingle(value); break;
+				case "loop": loop=value=="True"; break;
+				case "border": border=value=="True"; break;
+				case "borderColor": borderColor=Color.FromArgb(Convert.ToInt32(value)); break;
+				case "borderWidth": borderWidth=Convert.ToInt32(value); break;
+				case "fill": fill=value=="True"; break;
+				case "fillColor": fillColor=Color.FromArgb(Convert.ToInt32(value)); break;
+				case "useImage": useImage=value=="True"; break;
+				case "texture": texture=value; break;
+				case "textureSize": textureSize=Convert.ToInt32(value); break;
+				case "textureDate": textureDate=value; break;
+				case "transparency": transparency=Convert.ToInt32(value); break;
+				case "aboveGrid": aboveGrid=value=="True"; break;
+				case "points":
+					for(int i=Convert.ToInt32(value);i>0;i--)
+					{
+						string[] xy=p_reader.ReadLine().Substring("point=".Length).Split(',');
+						points.Add(new Point(Convert.ToInt32(xy[0]),Convert.ToInt32(xy[1])));
+					}
+					break;
+			}
+		}
+		if(texture!="")
+		{
+			fileItemRef=p_fileRegistry.InsertFileItem(texture,textureSize,textureDate,defFileType.Image,p_campaignName);
+		}
+		nextShapeID=Math.Max(nextShapeID,id+1);
+		CalculatePath();
+    }
+
+	/// <summary>
 	/// Takes the shape from a packet Send filled; its texture is registered in p_fileRegistry.
 	/// </summary>
 	unsafe public void PopulateShape(Structs.strMsgShape* p_packet, CFileRegistry p_fileRegistry, string p_campaignName)
@@ -557,6 +651,65 @@ public class CMapInfoBox
     {
 		x+=p_X10;
 		y+=p_Y10;
+    }
+
+	/// <summary>
+	/// Writes the name, place and both texts, each text as "key=N" before its N lines, then
+	/// "infoBoxEnd=" last.
+	/// </summary>
+	public void Write(StreamWriter p_writer)
+    {
+		p_writer.WriteLine("infoBoxID="+id);
+		p_writer.WriteLine("name="+name);
+		p_writer.WriteLine("x="+x);
+		p_writer.WriteLine("y="+y);
+		WriteText(p_writer,"playerContent",playerContent);
+		WriteText(p_writer,"GMContent",GMContent);
+		p_writer.WriteLine("infoBoxEnd=");
+    }
+
+	static void WriteText(StreamWriter p_writer, string p_key, string p_text)
+    {
+		string[] lines=p_text.Split(new string[] {"\r\n","\n"},StringSplitOptions.None);
+		p_writer.WriteLine(p_key+"="+lines.Length);
+		foreach(string line in lines)
+		{
+			p_writer.WriteLine("line="+line);
+		}
+    }
+
+	/// <summary>
+	/// Reads what Write wrote, up to "infoBoxEnd="; nextInfoBoxID is kept at or past the id.
+	/// </summary>
+	public void Read(StreamReader p_reader)
+    {
+		string line,key,value;
+
+		while((line=p_reader.ReadLine())!=null && line!="infoBoxEnd=")
+		{
+			key=line.Substring(0,line.IndexOf('='));
+			value=line.Substring(key.Length+1);
+			switch(key)
+			{
+				case "infoBoxID": id=Convert.ToInt32(value); break;
+				case "name": name=value; break;
+				case "x": x=Convert.ToInt32(value); break;
+				case "y": y=Convert.ToInt32(value); break;
+				case "playerContent": playerContent=ReadText(p_reader,Convert.ToInt32(value)); break;
+				case "GMContent": GMContent=ReadText(p_reader,Convert.ToInt32(value)); break;
+			}
+		}
+		nextInfoBoxID=Math.Max(nextInfoBoxID,id);
+    }
+
+	static string ReadText(StreamReader p_reader, int p_qty)
+    {
+		string[] lines=new string[p_qty];
+		for(int i=0;i<p_qty;i++)
+		{
+			lines[i]=p_reader.ReadLine().Substring("line=".Length);
+		}
+		return(string.Join(Environment.NewLine,lines));
     }
 
     public override string ToString()
@@ -739,6 +892,65 @@ public class CMapWall : IDisposable
 		boundMax.Y+=p_Y10;
 		indicator.x+=p_X10;
 		indicator.y+=p_Y10;
+    }
+
+	/// <summary>
+	/// Writes the wall's kind, flags, indicator and vertices, then "wallEnd=" last.
+	/// </summary>
+	public void Write(StreamWriter p_writer)
+    {
+		p_writer.WriteLine("wallID="+id);
+		p_writer.WriteLine("type="+(int)type);
+		p_writer.WriteLine("loop="+loop);
+		p_writer.WriteLine("facingLeft="+facingLeft);
+		p_writer.WriteLine("active="+active);
+		p_writer.WriteLine("lightToDarkness="+lightToDarkness);
+		p_writer.WriteLine("indicatorID="+indicator.id);
+		p_writer.WriteLine("indicatorVisible="+indicator.visible);
+		p_writer.WriteLine("vertices="+vertices.Count);
+		foreach(CMapWallVertex vertex in vertices)
+		{
+			p_writer.WriteLine("vertex="+vertex.point.X+","+vertex.point.Y);
+		}
+		p_writer.WriteLine("wallEnd=");
+    }
+
+	/// <summary>
+	/// Reads what Write wrote, up to "wallEnd="; the indicator is named after the wall, as
+	/// mnuPlotWall names it, and the id counters are kept past the ids.
+	/// </summary>
+	public void Read(StreamReader p_reader)
+    {
+		string line,key,value;
+
+		while((line=p_reader.ReadLine())!=null && line!="wallEnd=")
+		{
+			key=line.Substring(0,line.IndexOf('='));
+			value=line.Substring(key.Length+1);
+			switch(key)
+			{
+				case "wallID": id=Convert.ToInt32(value); break;
+				case "type": type=(defWallType)Convert.ToInt32(value); break;
+				case "loop": loop=value=="True"; break;
+				case "facingLeft": facingLeft=value=="True"; break;
+				case "active": active=value=="True"; break;
+				case "lightToDarkness": lightToDarkness=value=="True"; break;
+				case "indicatorID": indicator.id=Convert.ToInt32(value); break;
+				case "indicatorVisible": indicator.visible=value=="True"; break;
+				case "vertices":
+					for(int i=Convert.ToInt32(value);i>0;i--)
+					{
+						string[] xy=p_reader.ReadLine().Substring("vertex=".Length).Split(',');
+						AddPoint(Convert.ToInt32(xy[0]),Convert.ToInt32(xy[1]));
+					}
+					break;
+			}
+		}
+		indicator.objectID=id;
+		indicator.name=Convert.ToString(id);
+		indicator.type=defIndicatorType.Wall;
+		nextWallID=Math.Max(nextWallID,id+1);
+		CMapIndicator.nextIndicatorID=Math.Max(CMapIndicator.nextIndicatorID,indicator.id+1);
     }
 
 	/// <summary>

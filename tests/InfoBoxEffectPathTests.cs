@@ -78,9 +78,11 @@ public class InfoBoxEffectPathTests : MainWindow
         Assert.Same(chest, Assert.Single(main.mapInfo.infoboxes));
         Assert.Equal(new object[] { chest }, names.Items.Cast<object>());
 
-        // A map loaded empties the window; Mono's own edit menu would hide the broadcast items.
+        // A map loaded (here the same one, read back) lists its own boxes in the window; Mono's
+        // own edit menu would hide the broadcast items.
         main.LoadMap("Blank");
-        Assert.Empty(names.Items);
+        Assert.NotSame(chest, Assert.Single(names.Items));
+        Assert.Same(main.mapInfo.infoboxes[0], names.Items[0]);
         Assert.Null(main.infoBoxDlg.Controls["txtPlayerContent"].ContextMenu);
     }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.IO;
 
 namespace GardeRa
 {
@@ -378,6 +379,103 @@ namespace GardeRa
 				p_iconInfo->Filesize = this.fileItemRef.size;
 				CopyToField(p_iconInfo->date, this.fileItemRef.date, 64);
 				p_iconInfo->FileType = (int)this.fileItemRef.fileType;
+			}
+		}
+
+		/// <summary>
+		/// Writes the values the icon dialogs set, one "key=value" line each, its portrait by the
+		/// registry's filename, size and date, then "iconEnd=" last.
+		/// </summary>
+		public void Write(StreamWriter p_writer)
+		{
+			p_writer.WriteLine("iconID=" + this.id);
+			p_writer.WriteLine("name=" + this.name);
+			p_writer.WriteLine("x=" + this.x);
+			p_writer.WriteLine("y=" + this.y);
+			if (this.fileItemRef != null)
+			{
+				p_writer.WriteLine("portrait=" + this.fileItemRef.filename);
+				p_writer.WriteLine("portraitSize=" + this.fileItemRef.size);
+				p_writer.WriteLine("portraitDate=" + this.fileItemRef.date);
+			}
+			p_writer.WriteLine("pc=" + this.pc);
+			p_writer.WriteLine("visible=" + this.visible);
+			p_writer.WriteLine("feature=" + this.feature);
+			p_writer.WriteLine("locked=" + this.locked);
+			p_writer.WriteLine("hitPoints=" + this.hitPoints);
+			p_writer.WriteLine("damage=" + this.damage);
+			p_writer.WriteLine("nonlethal=" + this.nonlethal);
+			p_writer.WriteLine("tempHP=" + this.tempHP);
+			p_writer.WriteLine("deadHP=" + this.deadHP);
+			p_writer.WriteLine("AC=" + this.AC);
+			p_writer.WriteLine("speed=" + this.speed);
+			p_writer.WriteLine("initMod=" + this.initMod);
+			p_writer.WriteLine("sizeFt=" + this.sizeFt);
+			p_writer.WriteLine("lowLightVision=" + this.lowLightVision);
+			p_writer.WriteLine("darkVisionRange=" + this.darkVisionRange);
+			p_writer.WriteLine("effects=" + this.effects);
+			p_writer.WriteLine("markedID=" + this.markedID);
+			p_writer.WriteLine("cursedID=" + this.cursedID);
+			p_writer.WriteLine("quarryID=" + this.quarryID);
+			p_writer.WriteLine("quarried=" + this.quarried);
+			p_writer.WriteLine("tabName=" + this.tabName);
+			p_writer.WriteLine("tabTypeCharacter=" + this.tabTypeCharacter);
+			p_writer.WriteLine("userID=" + this.userID);
+			p_writer.WriteLine("iconEnd=");
+		}
+
+		/// <summary>
+		/// Reads what Write wrote, up to "iconEnd="; the portrait is found in (or added to) the
+		/// registry.
+		/// </summary>
+		public void Read(StreamReader p_reader, CFileRegistry p_fileRegistry, string p_campaignName)
+		{
+			string line, key, value;
+			string portrait = "";
+			int portraitSize = 0;
+			string portraitDate = "";
+
+			while ((line = p_reader.ReadLine()) != null && line != "iconEnd=")
+			{
+				key = line.Substring(0, line.IndexOf('='));
+				value = line.Substring(key.Length + 1);
+				switch (key)
+				{
+					case "iconID": this.id = Convert.ToInt32(value); break;
+					case "name": this.name = value; break;
+					case "x": this.x = this.oldX = Convert.ToInt32(value); break;
+					case "y": this.y = this.oldY = Convert.ToInt32(value); break;
+					case "portrait": portrait = value; break;
+					case "portraitSize": portraitSize = Convert.ToInt32(value); break;
+					case "portraitDate": portraitDate = value; break;
+					case "pc": this.pc = value == "True"; break;
+					case "visible": this.visible = value == "True"; break;
+					case "feature": this.feature = value == "True"; break;
+					case "locked": this.locked = value == "True"; break;
+					case "hitPoints": this.hitPoints = Convert.ToUInt32(value); break;
+					case "damage": this.damage = Convert.ToUInt32(value); break;
+					case "nonlethal": this.nonlethal = Convert.ToUInt32(value); break;
+					case "tempHP": this.tempHP = Convert.ToUInt32(value); break;
+					case "deadHP": this.deadHP = Convert.ToInt32(value); break;
+					case "AC": this.AC = value; break;
+					case "speed": this.speed = value; break;
+					case "initMod": this.initMod = Convert.ToInt32(value); break;
+					case "sizeFt": this.sizeFt = Convert.ToUInt32(value); break;
+					case "lowLightVision": this.lowLightVision = value == "True"; break;
+					case "darkVisionRange": this.darkVisionRange = Convert.ToInt32(value); break;
+					case "effects": this.effects = value; break;
+					case "markedID": this.markedID = Convert.ToInt32(value); break;
+					case "cursedID": this.cursedID = Convert.ToInt32(value); break;
+					case "quarryID": this.quarryID = Convert.ToInt32(value); break;
+					case "quarried": this.quarried = value == "True"; break;
+					case "tabName": this.tabName = value; break;
+					case "tabTypeCharacter": this.tabTypeCharacter = value == "True"; break;
+					case "userID": this.userID = Convert.ToInt32(value); break;
+				}
+			}
+			if (portrait != "")
+			{
+				this.fileItemRef = p_fileRegistry.InsertFileItem(portrait, portraitSize, portraitDate, defFileType.Image, p_campaignName);
 			}
 		}
 

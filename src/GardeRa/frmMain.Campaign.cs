@@ -132,10 +132,12 @@ namespace GardeRa
 
 		/// <summary>
 		/// Writes campaignIndex.txt: the current map first (frmMapManager renames that line), then
-		/// the settings and the sounds, in the order LoadCampaign reads them.
+		/// the settings and the sounds, in the order LoadCampaign reads them; and the loaded map's
+		/// contents.
 		/// </summary>
 		private void mnuSaveCampaign_Click(object sender, System.EventArgs e)
 		{
+			SaveMap();
 			StreamWriter writer = new StreamWriter("campaigns/" + currentCampaign.name + "/campaignIndex.txt", false);
 			writer.WriteLine("currentMap=" + currentCampaign.currentMap);
 			settingsDlg.WriteSettings(writer);
@@ -178,14 +180,30 @@ namespace GardeRa
 		}
 
 		/// <summary>
+		/// Writes the loaded map's contents to maps/&lt;map&gt;.txt, where LoadMap finds them.
+		/// </summary>
+		private void SaveMap()
+		{
+			if (mapInfo == null)
+			{
+				return;
+			}
+			StreamWriter writer = new StreamWriter("campaigns/" + currentCampaign.name + "/maps/" + currentCampaign.currentMap + ".txt", false);
+			mapInfo.Write(writer, gridSettings);
+			writer.Close();
+		}
+
+		/// <summary>
 		/// Loads the map into a new mapInfo: its graphic from the campaign's maps folder, or a plain
-		/// page for a blank map, with a default square grid.
+		/// page for a blank map, with a default square grid; then what maps/&lt;map&gt;.txt holds,
+		/// if there is one. The map loaded before is saved first.
 		/// </summary>
 		public unsafe void LoadMap(string p_mapName)
 		{
 			string mapFile = ReadMapFile(p_mapName);
 			string path = "campaigns/" + currentCampaign.name + "/maps/" + mapFile;
 
+			SaveMap();
 			UnloadMap();
 			mapInfo = new CMapInfo();
 			if (mapFile != "")
@@ -218,13 +236,36 @@ namespace GardeRa
 			mapInfo.mapGridY10 = 0;
 			mapInfo.gridType = defGridType.Square;
 			mapInfo.ambientLightType = defAmbientLightType.eNone;
+			if (File.Exists("campaigns/" + currentCampaign.name + "/maps/" + p_mapName + ".txt"))
+			{
+				StreamReader reader = new StreamReader("campaigns/" + currentCampaign.name + "/maps/" + p_mapName + ".txt");
+				mapInfo.Read(reader, gridSettings, currentCampaign, fileRegistry);
+				reader.Close();
+				// A PC the campaign doesn't track yet (after a restart) is tracked, so that
+				// PlacePCIcons keeps it one.
+				foreach (CMapIcon icon in mapInfo.icons)
+				{
+					bool tracked = false;
+					foreach (CMapIcon pcIcon in currentCampaign.PCIcons)
+					{
+						tracked = tracked || pcIcon.id == icon.id;
+					}
+					if (icon.pc && !tracked)
+					{
+						currentCampaign.PCIcons.Add(icon);
+					}
+				}
+				currentCampaign.PlacePCIcons(mapInfo.icons);
+				RecalculateAllLights();
+			}
 			FillInfoBoxWindow();
 			currentMapID = CMapInfo.nextMapID++;
 			currentCampaign.currentMap = p_mapName;
 			currentCampaign.currentMapFile = mapFile;
-			mnuGridTypeSquare.Checked = true;
-			mnuGridTypeHexHoriz.Checked = false;
-			mnuGridTypeHexVert.Checked = false;
+			mnuGridTypeSquare.Checked = mapInfo.gridType == defGridType.Square;
+			mnuGridTypeHexHoriz.Checked = mapInfo.gridType == defGridType.HexHoriz;
+			mnuGridTypeHexVert.Checked = mapInfo.gridType == defGridType.HexVert;
+			picGridSettings.BackColor = gridSettings.color;
 			trkZoom.Value = 10;
 			mapZoom = 1.0f;
 			SetScrollBars();
