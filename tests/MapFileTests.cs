@@ -21,6 +21,8 @@ public class MapFileTests : MainWindow
         map.icons.Add(orc);
         map.icons.Add(anna);
         main.currentCampaign.PCIcons.Add(anna);
+        // Icons on other maps took the ids up to 19.
+        main.currentCampaign.nextIconID = 20;
         CMapWall wall = new CMapWall { id = 3, loop = true, facingLeft = true, type = defWallType.Shadow };
         wall.indicator.id = 4;
         wall.indicator.visible = true;
@@ -52,7 +54,7 @@ public class MapFileTests : MainWindow
         Assert.Same(icon, fresh.currentCampaign.PCIcons[0]);
         icon = loaded.FindIcon(8);
         Assert.Equal(new object[] { "Orc", false, "13", 15u, 4u, "Prone:Slowed", 7 }, new object[] { icon.name, icon.pc, icon.AC, icon.hitPoints, icon.damage, icon.effects, icon.cursedID });
-        Assert.Equal(9, fresh.currentCampaign.nextIconID);
+        Assert.Equal(20, fresh.currentCampaign.nextIconID);
 
         CMapWall loadedWall = (CMapWall)loaded.walls[0];
         Assert.Equal(new object[] { 3, true, true, defWallType.Shadow, 4, 4 }, new object[] { loadedWall.id, loadedWall.loop, loadedWall.facingLeft, loadedWall.type, loadedWall.vertices.Count, loadedWall.indicator.id });

@@ -67,8 +67,8 @@ namespace GardeRa
 		}
 
 		/// <summary>
-		/// Reads campaigns/&lt;name&gt;/campaignIndex.txt: its current map, the settings and the
-		/// sounds, then the file archive, and loads the current map.
+		/// Reads campaigns/&lt;name&gt;/campaignIndex.txt: its current map, the next icon id, the
+		/// settings and the sounds, then the file archive, and loads the current map.
 		/// </summary>
 		public void LoadCampaign(string p_name)
 		{
@@ -86,6 +86,11 @@ namespace GardeRa
 					if (line.StartsWith("currentMap=") && mapName == "")
 					{
 						mapName = line.Substring("currentMap=".Length);
+					}
+					else if (line.StartsWith("nextIconID="))
+					{
+						// Icon ids are the campaign's: a PC is matched by its id on every map.
+						currentCampaign.nextIconID = Convert.ToInt32(line.Substring("nextIconID=".Length));
 					}
 					else if (line.StartsWith("settings="))
 					{
@@ -131,8 +136,8 @@ namespace GardeRa
 		}
 
 		/// <summary>
-		/// Writes campaignIndex.txt: the current map first (frmMapManager renames that line), then
-		/// the settings and the sounds, in the order LoadCampaign reads them; and the loaded map's
+		/// Writes campaignIndex.txt: the current map first (frmMapManager renames that line), the
+		/// next icon id, then the settings and the sounds, in the order LoadCampaign reads them; and the loaded map's
 		/// contents.
 		/// </summary>
 		private void mnuSaveCampaign_Click(object sender, System.EventArgs e)
@@ -140,6 +145,7 @@ namespace GardeRa
 			SaveMap();
 			StreamWriter writer = new StreamWriter("campaigns/" + currentCampaign.name + "/campaignIndex.txt", false);
 			writer.WriteLine("currentMap=" + currentCampaign.currentMap);
+			writer.WriteLine("nextIconID=" + currentCampaign.nextIconID);
 			settingsDlg.WriteSettings(writer);
 			soundDlg.SaveSounds(writer);
 			writer.Close();
