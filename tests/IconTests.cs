@@ -139,6 +139,42 @@ public class IconTests : MainWindow
     }
 
     [Fact]
+    public unsafe void RemovingAnIconInCombatAndAPCAsksThenTakesItFromMapCombatAndCampaign()
+    {
+        CMapIcon hero = Place(300, 200, "Hero", dlg => dlg.chkPC.Checked = true);
+        CMapIcon goblin = Place(500, 200, "Goblin");
+        Get<Button>("btnCombat").PerformClick();
+        Drag(250, 150, 600, 300);
+        RightClick(310, 210);
+        Item("mnuRollInitiative").PerformClick();
+        Assert.Equal(2, main.mapInfo.combat.combatants.Count);
+
+        Func<DialogResult, Func<Form, bool>> answer = p_result => form =>
+        {
+            form.DialogResult = p_result;
+            return true;
+        };
+        RightClick(310, 210);
+        Click("mnuRemoveIcon", answer(DialogResult.No));
+        Assert.Equal("Remove the 2 selected icons?", Dialogs.Messages[Dialogs.Messages.Count - 1]);
+        Assert.Equal(2, main.mapInfo.icons.Count);
+        Assert.Contains(hero, main.currentCampaign.PCIcons.ToArray());
+
+        LeftClick(900, 900);
+        using (LoopbackClient client = new LoopbackClient(7))
+        {
+            RightClick(310, 210);
+            Click("mnuRemoveIcon", answer(DialogResult.Yes));
+
+            Assert.Same(goblin, Assert.Single(main.mapInfo.icons));
+            Assert.Same(goblin, ((CCombatant)Assert.Single(main.mapInfo.combat.combatants)).mapIconRef);
+            Assert.Empty(main.currentCampaign.PCIcons);
+            byte[] packet = client.Receive();
+            Assert.Equal(new[] { (int)defMsgActions.eRemove, (int)defMsgActions.eIconInfo, hero.id }, new[] { BitConverter.ToInt32(packet, 4), BitConverter.ToInt32(packet, 8), BitConverter.ToInt32(packet, 12) });
+        }
+    }
+
+    [Fact]
     public void AnExportedIconIsOfferedByFrmIconWithItsValues()
     {
         WritePortrait("portraits/face.png", Color.Red);
@@ -220,6 +256,11 @@ public class IconTests : MainWindow
         Item("mnuMarkQuarry").PerformClick();
         LeftClick(610, 210);
         Assert.Equal((c.id, 0, true), (a.quarryID, b.quarryID, c.quarried));
+
+        RightClick(310, 210);
+        Item("mnuClearQuarry").PerformClick();
+        Item("mnuClearCurse").PerformClick();
+        Assert.Equal((0, 0, 0, false), (a.quarryID, a.cursedID, b.cursedID, c.quarried));
     }
 
     [Fact]
@@ -272,6 +313,11 @@ public class IconTests : MainWindow
         main.mouseInPic = true;
         Mouse("Move", MouseButtons.None, 310, 210);
         Key(Keys.T);
+        Assert.Same(wizard, tabs.SelectedTab);
+
+        tabs.SelectedTab = fighter;
+        RightClick(310, 210);
+        Item("mnuSelectMacroTab").PerformClick();
         Assert.Same(wizard, tabs.SelectedTab);
     }
 

@@ -910,6 +910,7 @@ namespace GardeRa
 			// 
 			this.mnuRemoveIcon.Name = "mnuRemoveIcon";
 			this.mnuRemoveIcon.Text = "Remove Icon";
+			this.mnuRemoveIcon.Click += new System.EventHandler(this.mnuRemoveIcon_Click);
 			// 
 			// mnuPlaceSeparator
 			// 
@@ -1785,6 +1786,7 @@ namespace GardeRa
 			// 
 			this.mnuClearCurse.Name = "mnuClearCurse";
 			this.mnuClearCurse.Text = "Clear Curse";
+			this.mnuClearCurse.Click += new System.EventHandler(this.mnuClearCurse_Click);
 			// 
 			// mnuMarkQuarry
 			// 
@@ -1796,6 +1798,7 @@ namespace GardeRa
 			// 
 			this.mnuClearQuarry.Name = "mnuClearQuarry";
 			this.mnuClearQuarry.Text = "Clear Quarry";
+			this.mnuClearQuarry.Click += new System.EventHandler(this.mnuClearQuarry_Click);
 			// 
 			// mnuDoneShapes
 			// 
@@ -1813,6 +1816,7 @@ namespace GardeRa
 			// 
 			this.mnuSelectMacroTab.Name = "mnuSelectMacroTab";
 			this.mnuSelectMacroTab.Text = "Select Macro Tab";
+			this.mnuSelectMacroTab.Click += new System.EventHandler(this.mnuSelectMacroTab_Click);
 			// 
 			// mnuBlinded
 			// 

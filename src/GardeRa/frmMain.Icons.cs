@@ -194,6 +194,39 @@ namespace GardeRa
 		}
 
 		/// <summary>
+		/// After a Yes, the icons acted on leave the map, the turn order (which moves on when one
+		/// was up) and the campaign's PCs, and the players' maps.
+		/// </summary>
+		private void mnuRemoveIcon_Click(object sender, System.EventArgs e)
+		{
+			ArrayList icons = ContextIcons();
+			bool advanced = false;
+
+			if (icons.Count == 0)
+			{
+				return;
+			}
+			string question = icons.Count == 1 ? "Remove icon '" + ((CMapIcon)icons[0]).name + "'?" : "Remove the " + icons.Count + " selected icons?";
+			if (MessageBox.Show(question, "Confirm Remove Icon", MessageBoxButtons.YesNo) == DialogResult.No)
+			{
+				return;
+			}
+			foreach (CMapIcon icon in icons)
+			{
+				mapInfo.icons.Remove(icon);
+				advanced |= mapInfo.RemoveCombatant(icon, richChatOut, "");
+				currentCampaign.RemovePCIcon(icon);
+				SendRemove(defMsgActions.eIconInfo, icon.id);
+			}
+			RefreshCombat();
+			mapInfo.combat.SendCombatantList();
+			if (advanced)
+			{
+				SendCurrentCombatantIconID(false, true);
+			}
+		}
+
+		/// <summary>
 		/// Writes the icon's stats in the lines frmIcon reads back from its exported list: name,
 		/// AC, HP, init mod, PC, space, speed, locked, feature, portrait path, low-light vision,
 		/// darkvision range, dead HP.
@@ -320,12 +353,47 @@ namespace GardeRa
 		}
 
 		/// <summary>
-		/// T over an icon shows the macro tab it was associated with, among the characters' tabs
-		/// or the monsters'.
+		/// The icons acted on lose their curse (p_curse) or their quarry, whose quarried mark goes.
 		/// </summary>
-		private void SelectIconTab()
+		private unsafe void ClearMark(bool p_curse)
 		{
-			CMapIcon icon = FindIconAt(mouseMapX, mouseMapY);
+			foreach (CMapIcon icon in ContextIcons())
+			{
+				if (p_curse)
+				{
+					icon.cursedID = 0;
+				}
+				else
+				{
+					CMapIcon quarry = mapInfo.FindIcon(icon.quarryID);
+					if (quarry != null)
+					{
+						quarry.quarried = false;
+					}
+					icon.quarryID = 0;
+				}
+				icon.Send(null);
+			}
+			TriggerMapRedraw(true);
+		}
+
+		private void mnuClearCurse_Click(object sender, System.EventArgs e)
+		{
+			ClearMark(true);
+		}
+
+		private void mnuClearQuarry_Click(object sender, System.EventArgs e)
+		{
+			ClearMark(false);
+		}
+
+		/// <summary>
+		/// T over an icon, or Select Macro Tab on it, shows the macro tab it was associated with,
+		/// among the characters' tabs or the monsters'.
+		/// </summary>
+		private void SelectIconTab(int p_x, int p_y)
+		{
+			CMapIcon icon = FindIconAt(p_x, p_y);
 			TabControl tabs;
 
 			if (icon != null)
@@ -339,6 +407,11 @@ namespace GardeRa
 					}
 				}
 			}
+		}
+
+		private void mnuSelectMacroTab_Click(object sender, System.EventArgs e)
+		{
+			SelectIconTab(contextMapX, contextMapY);
 		}
 		#endregion
 

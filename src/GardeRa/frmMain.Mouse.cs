@@ -514,7 +514,7 @@ namespace GardeRa
 			}
 			else if (e.KeyCode == Keys.T && mouseInPic)
 			{
-				SelectIconTab();
+				SelectIconTab(mouseMapX, mouseMapY);
 			}
 			else if (mouseInPic && chkLighting.Checked)
 			{
