@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
@@ -188,5 +189,55 @@ public class PlayersTests : TwoPrograms
         Item(host, "mnuPathCancel").PerformClick();
         Pump(() => !player.playerList.FindPlayer(1).pathing);
         Assert.Empty(((CMapPath)player.mapInfo.rulers[0]).points);
+    }
+
+    [Fact]
+    public unsafe void AHiddenPathARemovedEffectAndADeletedShapeLeaveThePlayersMap()
+    {
+        Pump(() => player.mapInfo != null);
+        On(host);
+        host.contextMapX = 2000;
+        host.contextMapY = 1000;
+        Dialogs.Run(() => Item(host, "mnuPlaceEffect").PerformClick(), form =>
+        {
+            ((Button)form.Controls["btnOk"]).PerformClick();
+            return true;
+        });
+        CMapShape shape = new CMapShape { id = 4, type = defShapeType.stEllipse, centerX = 2000, centerY = 2000, baseWidth = 40, baseHeight = 20 };
+        shape.CalculatePath();
+        host.mapInfo.shapes.Add(shape);
+        shape.Send(null, true, true);
+        Item(host, "mnuRulerPath").PerformClick();
+        Item(host, "mnuPathFinish").PerformClick();
+        Pump(() => player.mapInfo.effects.Count == 1 && player.mapInfo.shapes.Count == 1 && player.mapInfo.rulers.Count == 1);
+        CMapPath ruler = (CMapPath)player.mapInfo.rulers[0];
+        CPathPoint cell = (CPathPoint)ruler.points[0];
+        Func<Color> pathPixel = () =>
+        {
+            using (Bitmap bitmap = new Bitmap(800, 600))
+            {
+                using (Graphics g = Graphics.FromImage(bitmap))
+                    player.DrawMap(g);
+                return bitmap.GetPixel(cell.x / 10, cell.y / 10);
+            }
+        };
+        Assert.Equal(ruler.color.ToArgb(), pathPixel().ToArgb());
+
+        Func<Form, bool> yes = form =>
+        {
+            form.DialogResult = DialogResult.Yes;
+            return true;
+        };
+        Item(host, "mnuHidePath").PerformClick();
+        host.contextEffectID = ((CMapEffect)host.mapInfo.effects[0]).id;
+        Dialogs.Run(() => Item(host, "mnuRemoveEffect").PerformClick(), yes);
+        host.contextShapeID = 4;
+        Dialogs.Run(() => Item(host, "mnuDeleteShape").PerformClick(), yes);
+
+        Pump(() => !ruler.visible && player.mapInfo.effects.Count == 0 && player.mapInfo.shapes.Count == 0);
+        Assert.Empty(host.mapInfo.effects);
+        Assert.Empty(host.mapInfo.shapes);
+        Assert.False(player.playerList.FindPlayer(1).pathing);
+        Assert.NotEqual(ruler.color.ToArgb(), pathPixel().ToArgb());
     }
 }

@@ -1013,11 +1013,13 @@ namespace GardeRa
 			// 
 			this.mnuRevealPath.Name = "mnuRevealPath";
 			this.mnuRevealPath.Text = "Reveal Path";
+			this.mnuRevealPath.Click += new System.EventHandler(this.mnuRevealPath_Click);
 			// 
 			// mnuHidePath
 			// 
 			this.mnuHidePath.Name = "mnuHidePath";
 			this.mnuHidePath.Text = "Hide Path";
+			this.mnuHidePath.Click += new System.EventHandler(this.mnuHidePath_Click);
 			// 
 			// mnuSnapToHere
 			// 
@@ -1621,6 +1623,7 @@ namespace GardeRa
 			// 
 			this.mnuDeleteShape.Name = "mnuDeleteShape";
 			this.mnuDeleteShape.Text = "Delete Shape";
+			this.mnuDeleteShape.Click += new System.EventHandler(this.mnuDeleteShape_Click);
 			// 
 			// toolStripMenuItem3
 			// 
@@ -2067,6 +2070,7 @@ namespace GardeRa
 			// 
 			this.mnuRemoveEffect.Name = "mnuRemoveEffect";
 			this.mnuRemoveEffect.Text = "Remove Effect";
+			this.mnuRemoveEffect.Click += new System.EventHandler(this.mnuRemoveEffect_Click);
 			// 
 			// sToolStripMenuItem
 			// 

@@ -85,6 +85,18 @@ namespace GardeRa
 			}
 		}
 
+		private void mnuRemoveEffect_Click(object sender, System.EventArgs e)
+		{
+			CMapEffect effect = mapInfo.FindEffect(contextEffectID);
+
+			if (effect != null && MessageBox.Show("Remove this area effect?", "Confirm Remove Effect", MessageBoxButtons.YesNo) == DialogResult.Yes)
+			{
+				mapInfo.effects.Remove(effect);
+				SendRemove(defMsgActions.eEffect, effect.id);
+				TriggerMapRedraw(true);
+			}
+		}
+
 		/// <summary>
 		/// The effect's area on the picture, its size in squares of the grid: a circle of that
 		/// radius around its place, less a hole of the inner radius; a quarter-circle cone from its

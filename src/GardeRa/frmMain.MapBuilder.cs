@@ -278,6 +278,25 @@ namespace GardeRa
 		}
 
 		/// <summary>
+		/// The shape the context menu was opened on goes, after a Yes, from the map and the players'.
+		/// </summary>
+		private void mnuDeleteShape_Click(object sender, System.EventArgs e)
+		{
+			CMapShape shape = mapInfo.FindShape(contextShapeID);
+
+			if (shape != null && MessageBox.Show("Delete the selected shape?", "Confirm Delete Shape", MessageBoxButtons.YesNo) == DialogResult.Yes)
+			{
+				mapInfo.shapes.Remove(shape);
+				if (currentShape == shape)
+				{
+					currentShape = null;
+				}
+				SendRemove(defMsgActions.eShape, shape.id);
+				TriggerMapRedraw(true);
+			}
+		}
+
+		/// <summary>
 		/// In the map builder the shape under the mouse is highlighted; a selected shape stays so.
 		/// </summary>
 		private void HighlightShapeUnderMouse()

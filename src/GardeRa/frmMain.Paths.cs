@@ -88,14 +88,17 @@ namespace GardeRa
 		}
 
 		/// <summary>
-		/// This user's path and the others' (mapInfo.rulers).
+		/// This user's path and the others' (mapInfo.rulers) that they show.
 		/// </summary>
 		private void DrawPath(Graphics p_g)
 		{
 			DrawPath(p_g, mapInfo.path);
 			foreach (CMapPath path in mapInfo.rulers)
 			{
-				DrawPath(p_g, path);
+				if (path.visible)
+				{
+					DrawPath(p_g, path);
+				}
 			}
 		}
 
@@ -182,6 +185,25 @@ namespace GardeRa
 		private void mnuRulerPath_Click(object sender, System.EventArgs e)
 		{
 			StartPath(contextMapX, contextMapY, 0);
+		}
+
+		/// <summary>
+		/// Players see this user's path only while it is visible; its packet carries the mark.
+		/// </summary>
+		private void ShowPath(bool p_visible)
+		{
+			mapInfo.path.visible = p_visible;
+			SendPath();
+		}
+
+		private void mnuRevealPath_Click(object sender, System.EventArgs e)
+		{
+			ShowPath(true);
+		}
+
+		private void mnuHidePath_Click(object sender, System.EventArgs e)
+		{
+			ShowPath(false);
 		}
 
 		/// <summary>
