@@ -200,4 +200,31 @@ public class ChatAndMacroTests : MainWindow
         Assert.False(Item("mnuSwitchMonsterMacro").Checked);
         Assert.Single(main.characters);
     }
+
+    [Fact]
+    public void ATabIsRenamedAndRemovedAndAMacroDeleted()
+    {
+        Click("mnuNewTab", Dialogs.Input("Anna"));
+        CCharacter anna = main.currentCharacter;
+        Click("mnuNewTab", Dialogs.Input("Bob"));
+        CCharacter bob = main.currentCharacter;
+        TabControl tabs = Get<TabControl>("tabMacro");
+        Click("mnuRenameTab", Dialogs.Input(""));
+        Assert.Equal("Bob", tabs.SelectedTab.Text);
+        Click("mnuRenameTab", Dialogs.Input("Robert"));
+        Assert.Equal(("Robert", "Robert"), (tabs.SelectedTab.Text, bob.name));
+
+        bob.macros.Add(Macro("Hit", "x", ""));
+        bob.macros.Add(Macro("Run", "y", ""));
+        Item("mnuSwitchCharMacro").PerformClick();
+        Reflect.Call(MacroButtons[0], "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0));
+        Click("mnuDeleteMacro", Dialogs.Answer(DialogResult.Yes));
+        Assert.Equal("Run", ((CMacro)Assert.Single(bob.macros)).name);
+        Assert.Equal("Run", ((Button)Assert.Single(MacroButtons)).Text);
+
+        Click("mnuRemoveTab", Dialogs.Answer(DialogResult.Yes));
+        Assert.Equal("Anna", ((TabPage)Assert.Single(tabs.TabPages)).Text);
+        Assert.Same(anna, Assert.Single(main.characters));
+        Assert.Same(anna, main.currentCharacter);
+    }
 }

@@ -80,6 +80,18 @@ public static class Dialogs
         };
     }
 
+    /// <summary>
+    /// Answers a message box's question (Yes or No) with p_result.
+    /// </summary>
+    public static Func<Form, bool> Answer(DialogResult p_result)
+    {
+        return form =>
+        {
+            form.DialogResult = p_result;
+            return true;
+        };
+    }
+
     public static bool CloseMessageBox(Form p_form)
     {
         if (p_form.GetType().Name != "MessageBoxForm")

@@ -149,13 +149,8 @@ public class IconTests : MainWindow
         Item("mnuRollInitiative").PerformClick();
         Assert.Equal(2, main.mapInfo.combat.combatants.Count);
 
-        Func<DialogResult, Func<Form, bool>> answer = p_result => form =>
-        {
-            form.DialogResult = p_result;
-            return true;
-        };
         RightClick(310, 210);
-        Click("mnuRemoveIcon", answer(DialogResult.No));
+        Click("mnuRemoveIcon", Dialogs.Answer(DialogResult.No));
         Assert.Equal("Remove the 2 selected icons?", Dialogs.Messages[Dialogs.Messages.Count - 1]);
         Assert.Equal(2, main.mapInfo.icons.Count);
         Assert.Contains(hero, main.currentCampaign.PCIcons.ToArray());
@@ -164,7 +159,7 @@ public class IconTests : MainWindow
         using (LoopbackClient client = new LoopbackClient(7))
         {
             RightClick(310, 210);
-            Click("mnuRemoveIcon", answer(DialogResult.Yes));
+            Click("mnuRemoveIcon", Dialogs.Answer(DialogResult.Yes));
 
             Assert.Same(goblin, Assert.Single(main.mapInfo.icons));
             Assert.Same(goblin, ((CCombatant)Assert.Single(main.mapInfo.combat.combatants)).mapIconRef);

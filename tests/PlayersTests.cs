@@ -223,16 +223,11 @@ public class PlayersTests : TwoPrograms
         };
         Assert.Equal(ruler.color.ToArgb(), pathPixel().ToArgb());
 
-        Func<Form, bool> yes = form =>
-        {
-            form.DialogResult = DialogResult.Yes;
-            return true;
-        };
         Item(host, "mnuHidePath").PerformClick();
         host.contextEffectID = ((CMapEffect)host.mapInfo.effects[0]).id;
-        Dialogs.Run(() => Item(host, "mnuRemoveEffect").PerformClick(), yes);
+        Dialogs.Run(() => Item(host, "mnuRemoveEffect").PerformClick(), Dialogs.Answer(DialogResult.Yes));
         host.contextShapeID = 4;
-        Dialogs.Run(() => Item(host, "mnuDeleteShape").PerformClick(), yes);
+        Dialogs.Run(() => Item(host, "mnuDeleteShape").PerformClick(), Dialogs.Answer(DialogResult.Yes));
 
         Pump(() => !ruler.visible && player.mapInfo.effects.Count == 0 && player.mapInfo.shapes.Count == 0);
         Assert.Empty(host.mapInfo.effects);

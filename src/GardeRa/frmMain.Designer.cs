@@ -838,11 +838,13 @@ namespace GardeRa
 			// 
 			this.mnuRenameTab.Name = "mnuRenameTab";
 			this.mnuRenameTab.Text = "Rename Tab";
+			this.mnuRenameTab.Click += new System.EventHandler(this.mnuRenameTab_Click);
 			// 
 			// mnuRemoveTab
 			// 
 			this.mnuRemoveTab.Name = "mnuRemoveTab";
 			this.mnuRemoveTab.Text = "Remove Tab";
+			this.mnuRemoveTab.Click += new System.EventHandler(this.mnuRemoveTab_Click);
 			// 
 			// mnuLoadTab
 			// 
@@ -2342,6 +2344,7 @@ namespace GardeRa
 			// 
 			this.mnuDeleteMacro.Name = "mnuDeleteMacro";
 			this.mnuDeleteMacro.Text = "Delete Macro";
+			this.mnuDeleteMacro.Click += new System.EventHandler(this.mnuDeleteMacro_Click);
 			// 
 			// picMap
 			// 

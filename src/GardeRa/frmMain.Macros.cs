@@ -221,6 +221,42 @@ namespace GardeRa
 		}
 
 		/// <summary>
+		/// The selected tab and its character take the new name; an empty one is refused.
+		/// </summary>
+		private unsafe void mnuRenameTab_Click(object sender, System.EventArgs e)
+		{
+			bool cancelled;
+			TabPage tab = MacroTabs().SelectedTab;
+
+			if (tab == null)
+			{
+				return;
+			}
+			string name = InputBox.GetInput("New name of the tab:", "Rename Tab", tab.Text, 32, &cancelled).Trim();
+			if (cancelled || name == "")
+			{
+				return;
+			}
+			tab.Text = name;
+			((CCharacter)tab.Tag).name = name;
+		}
+
+		/// <summary>
+		/// After a Yes, the selected tab goes with its character and macros.
+		/// </summary>
+		private void mnuRemoveTab_Click(object sender, System.EventArgs e)
+		{
+			TabPage tab = MacroTabs().SelectedTab;
+
+			if (tab != null && MessageBox.Show("Remove tab '" + tab.Text + "' and all of its macros?", "Confirm Remove Tab", MessageBoxButtons.YesNo) == DialogResult.Yes)
+			{
+				(mnuCharacters.Checked ? characters : monsters).Remove(tab.Tag);
+				MacroTabs().TabPages.Remove(tab);
+				ShowMacroFolders();
+			}
+		}
+
+		/// <summary>
 		/// Reads a saved tab's variables and macros into a new tab named after its file.
 		/// </summary>
 		private void mnuLoadTab_Click(object sender, System.EventArgs e)
@@ -317,6 +353,17 @@ namespace GardeRa
 			if (editMacroDlg.ShowDialog() == DialogResult.OK)
 			{
 				ApplyMacroDialog(macro);
+			}
+		}
+
+		private void mnuDeleteMacro_Click(object sender, System.EventArgs e)
+		{
+			CMacro macro = currentCharacter.FindMacro(currentMacro);
+
+			if (MessageBox.Show("Delete macro '" + macro.name + "'?", "Confirm Delete Macro", MessageBoxButtons.YesNo) == DialogResult.Yes)
+			{
+				currentCharacter.macros.Remove(macro);
+				ShowMacroFolders();
 			}
 		}
 
