@@ -167,4 +167,26 @@ public class CampaignTests : MainWindow
         Assert.Equal("Crypt", main.currentCampaign.currentMap);
         Assert.Equal(2000, main.mapInfo.mapWidth);
     }
+
+    [Fact]
+    public void AnExportedCampaignIsCopiedIntoTheChosenFolderAndAClosedOneLeavesTheWindowAsAtTheStart()
+    {
+        NewCampaignWithMaps("Keep");
+        Directory.CreateDirectory("export");
+        Click("mnuExportCampaign", Dialogs.Folder(Path.GetFullPath("export")));
+        Assert.Equal(File.ReadAllBytes("campaigns/Keep/maps/hall.png"), File.ReadAllBytes("export/Keep/maps/hall.png"));
+        Assert.Equal(File.ReadAllLines("campaigns/Keep/mapindex.txt"), File.ReadAllLines("export/Keep/mapindex.txt"));
+
+        Click("mnuLoadMap", Dialogs.Input("Hall"));
+        main.settingsDlg.chkSnapIcons.Checked = true;
+        ListBox sounds = (ListBox)Reflect.Field(main.soundDlg, "lstSounds");
+        sounds.Items.Add(new CPortraitFileListItem { commonName = "Bell", filePath = "bell.wav" });
+        Item("mnuCloseCampaign").PerformClick();
+        Assert.Null(main.currentCampaign);
+        Assert.Null(main.mapInfo);
+        Assert.Equal("GardeRa", main.Text);
+        Assert.False(Item("mnuSaveCampaign").Enabled || Item("mnuCloseCampaign").Enabled || Item("mapToolStripMenuItem").Enabled || Get<Control>("pnlVisualAids").Visible);
+        Assert.False(main.settingsDlg.chkSnapIcons.Checked);
+        Assert.Empty(sounds.Items);
+    }
 }

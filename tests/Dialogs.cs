@@ -70,8 +70,7 @@ public static class Dialogs
     {
         return form =>
         {
-            FieldInfo owner = typeof(CommonDialog).GetNestedType("DialogForm", BindingFlags.NonPublic).GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-            FileDialog dialog = owner.DeclaringType.IsInstanceOfType(form) ? owner.GetValue(form) as FileDialog : null;
+            FileDialog dialog = Owner(form) as FileDialog;
             if (dialog == null)
                 return CloseMessageBox(form);
             ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).Text = p_path;
@@ -90,6 +89,30 @@ public static class Dialogs
             form.DialogResult = p_result;
             return true;
         };
+    }
+
+    /// <summary>
+    /// Answers a folder dialog as if the folder were chosen and OK pressed, and closes any
+    /// message box.
+    /// </summary>
+    public static Func<Form, bool> Folder(string p_path)
+    {
+        return form =>
+        {
+            FolderBrowserDialog dialog = Owner(form) as FolderBrowserDialog;
+            if (dialog == null)
+                return CloseMessageBox(form);
+            dialog.SelectedPath = p_path;
+            form.DialogResult = DialogResult.OK;
+            return true;
+        };
+    }
+
+    // The common dialog (file or folder) whose window p_form is, or null.
+    static CommonDialog Owner(Form p_form)
+    {
+        FieldInfo owner = typeof(CommonDialog).GetNestedType("DialogForm", BindingFlags.NonPublic).GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+        return owner.DeclaringType.IsInstanceOfType(p_form) ? owner.GetValue(p_form) as CommonDialog : null;
     }
 
     public static bool CloseMessageBox(Form p_form)

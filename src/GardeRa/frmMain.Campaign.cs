@@ -120,14 +120,58 @@ namespace GardeRa
 			lastCampaignName = p_name;
 			soundDlg.campaignName = p_name;
 			Text = "GardeRa - " + p_name;
-			mnuSaveCampaign.Enabled = true;
-			mnuNewMap.Enabled = true;
-			mnuSound.Enabled = true;
-			mapToolStripMenuItem.Enabled = true;
-			pnlVisualAids.Visible = true;
+			EnableCampaignMenus(true);
+			visualAidFormMgr.visualAidsRef = currentCampaign.visualAids;
+		}
+
+		/// <summary>
+		/// The items and the Visual Aids panel that need a campaign, with no visual aids shown.
+		/// </summary>
+		private void EnableCampaignMenus(bool p_open)
+		{
+			mnuSaveCampaign.Enabled = p_open;
+			mnuExportCampaign.Enabled = p_open;
+			mnuCloseCampaign.Enabled = p_open;
+			mnuNewMap.Enabled = p_open;
+			mnuNewMonster.Enabled = p_open;
+			mnuSound.Enabled = p_open;
+			mapToolStripMenuItem.Enabled = p_open;
+			pnlVisualAids.Visible = p_open;
 			visualAidFormMgr.ClearAll();
 			treeVisualAids.Nodes.Clear();
-			visualAidFormMgr.visualAidsRef = currentCampaign.visualAids;
+		}
+
+		/// <summary>
+		/// Unloads the map and closes the campaign: the window is as at the start, the settings at
+		/// their defaults and the sound list empty.
+		/// </summary>
+		private void mnuCloseCampaign_Click(object sender, System.EventArgs e)
+		{
+			UnloadMap();
+			currentCampaign = null;
+			soundDlg.campaignName = "";
+			Text = "GardeRa";
+			EnableCampaignMenus(false);
+			settingsDlg.RestoreDefaultValues();
+			soundDlg.ClearSoundList();
+		}
+
+		/// <summary>
+		/// Copies the campaign's folder into &lt;folder&gt;/&lt;campaign&gt; in the folder chosen.
+		/// </summary>
+		private void mnuExportCampaign_Click(object sender, System.EventArgs e)
+		{
+			using (FolderBrowserDialog dialog = new FolderBrowserDialog())
+			{
+				dialog.Description = "Folder to export campaign '" + currentCampaign.name + "' into:";
+				if (dialog.ShowDialog() == DialogResult.OK)
+				{
+					string folder = dialog.SelectedPath + "/" + currentCampaign.name;
+					Directory.CreateDirectory(folder);
+					Tools.CopyDirectory("campaigns/" + currentCampaign.name, folder);
+					AddToMainChat("* [b]Campaign '" + currentCampaign.name + "' exported to " + folder);
+				}
+			}
 		}
 
 		/// <summary>

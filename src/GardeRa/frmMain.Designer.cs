@@ -1104,6 +1104,7 @@ namespace GardeRa
 			this.mnuExportCampaign.Name = "mnuExportCampaign";
 			this.mnuExportCampaign.Enabled = false;
 			this.mnuExportCampaign.Text = "Export Campaign";
+			this.mnuExportCampaign.Click += new System.EventHandler(this.mnuExportCampaign_Click);
 			// 
 			// toolStripSeparator3
 			// 
@@ -1126,12 +1127,14 @@ namespace GardeRa
 			// 
 			this.mnuNewPortrait.Name = "mnuNewPortrait";
 			this.mnuNewPortrait.Text = "Portrait...";
+			this.mnuNewPortrait.Click += new System.EventHandler(this.mnuNewPortrait_Click);
 			// 
 			// mnuNewMonster
 			// 
 			this.mnuNewMonster.Name = "mnuNewMonster";
 			this.mnuNewMonster.Enabled = false;
 			this.mnuNewMonster.Text = "Monster...";
+			this.mnuNewMonster.Click += new System.EventHandler(this.mnuNewMonster_Click);
 			// 
 			// toolStripSeparator4
 			// 
@@ -1170,6 +1173,7 @@ namespace GardeRa
 			this.mnuCloseCampaign.Name = "mnuCloseCampaign";
 			this.mnuCloseCampaign.Enabled = false;
 			this.mnuCloseCampaign.Text = "&Close Campaign";
+			this.mnuCloseCampaign.Click += new System.EventHandler(this.mnuCloseCampaign_Click);
 			// 
 			// toolStripSeparator6
 			// 
@@ -1392,11 +1396,13 @@ namespace GardeRa
 			// 
 			this.mnuNewCommonMonster.Name = "mnuNewCommonMonster";
 			this.mnuNewCommonMonster.Text = "New Common Monster";
+			this.mnuNewCommonMonster.Click += new System.EventHandler(this.mnuNewCommonMonster_Click);
 			// 
 			// mnuCommonPortraits
 			// 
 			this.mnuCommonPortraits.Name = "mnuCommonPortraits";
 			this.mnuCommonPortraits.Text = "Common Portraits";
+			this.mnuCommonPortraits.Click += new System.EventHandler(this.mnuCommonPortraits_Click);
 			// 
 			// mnuSendTell
 			// 

@@ -51,6 +51,48 @@ namespace GardeRa
 		}
 
 		/// <summary>
+		/// frmPortraitPC on a portrait folder's index, as frmIcon's portrait buttons open it.
+		/// </summary>
+		private void ShowPortraits(string p_title, string p_description, string p_path, string p_indexFile)
+		{
+			using (frmPortraitPC dlg = new frmPortraitPC())
+			{
+				dlg.Text = p_title;
+				dlg.lblDescription.Text = p_description;
+				dlg.SetPath(p_path);
+				dlg.SetIndexFile(p_indexFile);
+				dlg.appDirectory = Directory.GetCurrentDirectory();
+				dlg.PopulatePortraitList();
+				dlg.ShowDialog();
+			}
+		}
+
+		private void mnuNewPortrait_Click(object sender, System.EventArgs e)
+		{
+			ShowPortraits("Common PC Portraits", "This form allows you to add PC portraits that will be available for all campaigns.", "portraits/", "index.txt");
+		}
+
+		private void mnuCommonPortraits_Click(object sender, System.EventArgs e)
+		{
+			mnuNewPortrait_Click(sender, e);
+		}
+
+		private void mnuNewMonster_Click(object sender, System.EventArgs e)
+		{
+			if (currentCampaign == null)
+			{
+				MessageBox.Show("You have no campaign loaded!  Location to add monster portraits is undefined!");
+				return;
+			}
+			ShowPortraits("Monster Portraits (Campaign)", "This form allows you to add new monster portraits for only this campaign.  All monster portraits are stored in the campaign's folder.", "campaigns/" + currentCampaign.name + "/monsters", "index.txt");
+		}
+
+		private void mnuNewCommonMonster_Click(object sender, System.EventArgs e)
+		{
+			ShowPortraits("Common Monster Portraits", "This form allows you to add monster portraits that will be available for all campaigns.", "portraits/", "monsterIndex.txt");
+		}
+
+		/// <summary>
 		/// Shows the icon's values in frmIcon or frmModifyIcons, whose controls have the same names.
 		/// PC is set before Feature and Feature before Locked, as their handlers enable each other.
 		/// </summary>
