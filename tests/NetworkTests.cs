@@ -35,6 +35,23 @@ public class NetworkTests : TwoPrograms
     }
 
     [Fact]
+    public void TheHostGrantsCoGMAndBootsAPlayerWhoLeavesAsOnDisconnect()
+    {
+        TreeView hostTree = (TreeView)Reflect.Field(host, "treePlayers");
+        On(host);
+        hostTree.SelectedNode = host.playerList.FindPlayer(2).node;
+        Item(host, "mnuGrantCoGM").PerformClick();
+        Assert.Equal(new[] { "[GM]Anna", "[GM]GM" }, Names(hostTree));
+        Item(host, "mnuGrantCoGM").PerformClick();
+        Assert.Equal(new[] { "Anna", "[GM]GM" }, Names(hostTree));
+
+        Item(host, "mnuBootPlayer").PerformClick();
+        Pump(() => !Item(player, "mnuDisconnect").Enabled);
+        Assert.Equal(new[] { "[GM]GM" }, Names(hostTree));
+        Assert.Empty(((TreeView)Reflect.Field(player, "treePlayers")).Nodes);
+    }
+
+    [Fact]
     public void TheGameMastersSettingsArriveWithThePlayersControlsDisabled()
     {
         Assert.False(player.settingsDlg.btnApply.Enabled);

@@ -84,5 +84,18 @@ namespace GardeRa
 		{
 			SetChatFontSize(12);
 		}
+
+		/// <summary>
+		/// The selection of the chat box shown goes to the clipboard.
+		/// </summary>
+		private void mnuCopyText_Click(object sender, System.EventArgs e)
+		{
+			CurrentChannel.chatOut.Copy();
+		}
+
+		private void mnuClearAllText_Click(object sender, System.EventArgs e)
+		{
+			CurrentChannel.chatOut.Clear();
+		}
 	}
 }

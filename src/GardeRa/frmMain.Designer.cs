@@ -1341,6 +1341,7 @@ namespace GardeRa
 			// 
 			this.mnuFindCurrentComb.Name = "mnuFindCurrentComb";
 			this.mnuFindCurrentComb.Text = "Find Current Combatant";
+			this.mnuFindCurrentComb.Click += new System.EventHandler(this.mnuFindCurrentComb_Click);
 			// 
 			// mnuSketchMode
 			// 
@@ -1351,6 +1352,7 @@ namespace GardeRa
 			// 
 			this.mnuBootPlayer.Name = "mnuBootPlayer";
 			this.mnuBootPlayer.Text = "Boot Player";
+			this.mnuBootPlayer.Click += new System.EventHandler(this.mnuBootPlayer_Click);
 			// 
 			// mnuChangePassword
 			// 
@@ -1420,6 +1422,7 @@ namespace GardeRa
 			// 
 			this.mnuCopyText.Name = "mnuCopyText";
 			this.mnuCopyText.Text = "Copy Text";
+			this.mnuCopyText.Click += new System.EventHandler(this.mnuCopyText_Click);
 			// 
 			// mnuOpenCampaignFolder
 			// 
@@ -2297,6 +2300,7 @@ namespace GardeRa
 			// 
 			this.mnuClearAllText.Name = "mnuClearAllText";
 			this.mnuClearAllText.Text = "Clear All Text";
+			this.mnuClearAllText.Click += new System.EventHandler(this.mnuClearAllText_Click);
 			// 
 			// mnuRemoveAllMarkers
 			// 
@@ -2312,6 +2316,7 @@ namespace GardeRa
 			// 
 			this.mnuGrantCoGM.Name = "mnuGrantCoGM";
 			this.mnuGrantCoGM.Text = "Grant Co-GM";
+			this.mnuGrantCoGM.Click += new System.EventHandler(this.mnuGrantCoGM_Click);
 			// 
 			// mnuRemoveAllMacroVariables
 			// 

@@ -227,6 +227,30 @@ namespace GardeRa
 			TriggerMapRedraw(true);
 		}
 
+		/// <summary>
+		/// Scrolls the bar so that the picture point p_pic comes to the middle of p_size, as far as
+		/// the bar reaches.
+		/// </summary>
+		private static void ScrollToMiddle(ScrollBar p_bar, float p_pic, int p_size)
+		{
+			p_bar.Value = Math.Max(p_bar.Minimum, Math.Min(p_bar.Maximum - p_bar.LargeChange + 1, p_bar.Value + (int)p_pic - p_size / 2));
+		}
+
+		/// <summary>
+		/// The current combatant's icon comes into view; nothing when no one is current.
+		/// </summary>
+		private void mnuFindCurrentComb_Click(object sender, System.EventArgs e)
+		{
+			CMapIcon icon = mapInfo.GetCurrentCombatantantIcon();
+
+			if (icon != null)
+			{
+				ScrollToMiddle(hScrollPicture, MapToPicX(icon.x + IconSize(icon) / 2), picMap.Width);
+				ScrollToMiddle(vScrollPicture, MapToPicY(icon.y + IconSize(icon) / 2), picMap.Height);
+				TriggerMapRedraw(true);
+			}
+		}
+
 		private void hScrollPicture_Scroll(object sender, System.Windows.Forms.ScrollEventArgs e)
 		{
 			TriggerMapRedraw(true);

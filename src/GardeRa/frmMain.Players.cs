@@ -207,6 +207,39 @@ namespace GardeRa
 		}
 
 		/// <summary>
+		/// The player chosen in the tree gains or loses the co-GM mark.
+		/// </summary>
+		private void mnuGrantCoGM_Click(object sender, System.EventArgs e)
+		{
+			CPlayer player = treePlayers.SelectedNode == null ? null : playerList.FindPlayer(Convert.ToInt32(treePlayers.SelectedNode.Tag));
+
+			if (player != null && !player.gm)
+			{
+				playerList.SetPlayerCoGM(player.userID, !player.coGM);
+			}
+		}
+
+		/// <summary>
+		/// The host closes the connection of the player chosen in the tree, who leaves as a player
+		/// who disconnects.
+		/// </summary>
+		private unsafe void mnuBootPlayer_Click(object sender, System.EventArgs e)
+		{
+			if (!Hosting || treePlayers.SelectedNode == null)
+			{
+				return;
+			}
+			for (uint u = 0; u < network->clientSocketMGR.numOfClients; u++)
+			{
+				CClientInfo* client = Module1.GetClient(network, u);
+				if (client->valid != 0 && client->fastFlags == Convert.ToUInt32(treePlayers.SelectedNode.Tag))
+				{
+					ClientLeft(client);
+				}
+			}
+		}
+
+		/// <summary>
 		/// Sends the visual aid chosen in the tree to the players ticked in the player tree; its
 		/// picture follows when they ask for it.
 		/// </summary>
