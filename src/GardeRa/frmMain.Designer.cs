@@ -838,11 +838,13 @@ namespace GardeRa
 			// 
 			this.mnuRenameTab.Name = "mnuRenameTab";
 			this.mnuRenameTab.Text = "Rename Tab";
+			this.mnuRenameTab.Click += new System.EventHandler(this.mnuRenameTab_Click);
 			// 
 			// mnuRemoveTab
 			// 
 			this.mnuRemoveTab.Name = "mnuRemoveTab";
 			this.mnuRemoveTab.Text = "Remove Tab";
+			this.mnuRemoveTab.Click += new System.EventHandler(this.mnuRemoveTab_Click);
 			// 
 			// mnuLoadTab
 			// 
@@ -910,6 +912,7 @@ namespace GardeRa
 			// 
 			this.mnuRemoveIcon.Name = "mnuRemoveIcon";
 			this.mnuRemoveIcon.Text = "Remove Icon";
+			this.mnuRemoveIcon.Click += new System.EventHandler(this.mnuRemoveIcon_Click);
 			// 
 			// mnuPlaceSeparator
 			// 
@@ -1012,11 +1015,13 @@ namespace GardeRa
 			// 
 			this.mnuRevealPath.Name = "mnuRevealPath";
 			this.mnuRevealPath.Text = "Reveal Path";
+			this.mnuRevealPath.Click += new System.EventHandler(this.mnuRevealPath_Click);
 			// 
 			// mnuHidePath
 			// 
 			this.mnuHidePath.Name = "mnuHidePath";
 			this.mnuHidePath.Text = "Hide Path";
+			this.mnuHidePath.Click += new System.EventHandler(this.mnuHidePath_Click);
 			// 
 			// mnuSnapToHere
 			// 
@@ -1099,6 +1104,7 @@ namespace GardeRa
 			this.mnuExportCampaign.Name = "mnuExportCampaign";
 			this.mnuExportCampaign.Enabled = false;
 			this.mnuExportCampaign.Text = "Export Campaign";
+			this.mnuExportCampaign.Click += new System.EventHandler(this.mnuExportCampaign_Click);
 			// 
 			// toolStripSeparator3
 			// 
@@ -1121,12 +1127,14 @@ namespace GardeRa
 			// 
 			this.mnuNewPortrait.Name = "mnuNewPortrait";
 			this.mnuNewPortrait.Text = "Portrait...";
+			this.mnuNewPortrait.Click += new System.EventHandler(this.mnuNewPortrait_Click);
 			// 
 			// mnuNewMonster
 			// 
 			this.mnuNewMonster.Name = "mnuNewMonster";
 			this.mnuNewMonster.Enabled = false;
 			this.mnuNewMonster.Text = "Monster...";
+			this.mnuNewMonster.Click += new System.EventHandler(this.mnuNewMonster_Click);
 			// 
 			// toolStripSeparator4
 			// 
@@ -1165,6 +1173,7 @@ namespace GardeRa
 			this.mnuCloseCampaign.Name = "mnuCloseCampaign";
 			this.mnuCloseCampaign.Enabled = false;
 			this.mnuCloseCampaign.Text = "&Close Campaign";
+			this.mnuCloseCampaign.Click += new System.EventHandler(this.mnuCloseCampaign_Click);
 			// 
 			// toolStripSeparator6
 			// 
@@ -1332,6 +1341,7 @@ namespace GardeRa
 			// 
 			this.mnuFindCurrentComb.Name = "mnuFindCurrentComb";
 			this.mnuFindCurrentComb.Text = "Find Current Combatant";
+			this.mnuFindCurrentComb.Click += new System.EventHandler(this.mnuFindCurrentComb_Click);
 			// 
 			// mnuSketchMode
 			// 
@@ -1342,6 +1352,7 @@ namespace GardeRa
 			// 
 			this.mnuBootPlayer.Name = "mnuBootPlayer";
 			this.mnuBootPlayer.Text = "Boot Player";
+			this.mnuBootPlayer.Click += new System.EventHandler(this.mnuBootPlayer_Click);
 			// 
 			// mnuChangePassword
 			// 
@@ -1387,11 +1398,13 @@ namespace GardeRa
 			// 
 			this.mnuNewCommonMonster.Name = "mnuNewCommonMonster";
 			this.mnuNewCommonMonster.Text = "New Common Monster";
+			this.mnuNewCommonMonster.Click += new System.EventHandler(this.mnuNewCommonMonster_Click);
 			// 
 			// mnuCommonPortraits
 			// 
 			this.mnuCommonPortraits.Name = "mnuCommonPortraits";
 			this.mnuCommonPortraits.Text = "Common Portraits";
+			this.mnuCommonPortraits.Click += new System.EventHandler(this.mnuCommonPortraits_Click);
 			// 
 			// mnuSendTell
 			// 
@@ -1409,6 +1422,7 @@ namespace GardeRa
 			// 
 			this.mnuCopyText.Name = "mnuCopyText";
 			this.mnuCopyText.Text = "Copy Text";
+			this.mnuCopyText.Click += new System.EventHandler(this.mnuCopyText_Click);
 			// 
 			// mnuOpenCampaignFolder
 			// 
@@ -1620,6 +1634,7 @@ namespace GardeRa
 			// 
 			this.mnuDeleteShape.Name = "mnuDeleteShape";
 			this.mnuDeleteShape.Text = "Delete Shape";
+			this.mnuDeleteShape.Click += new System.EventHandler(this.mnuDeleteShape_Click);
 			// 
 			// toolStripMenuItem3
 			// 
@@ -1785,6 +1800,7 @@ namespace GardeRa
 			// 
 			this.mnuClearCurse.Name = "mnuClearCurse";
 			this.mnuClearCurse.Text = "Clear Curse";
+			this.mnuClearCurse.Click += new System.EventHandler(this.mnuClearCurse_Click);
 			// 
 			// mnuMarkQuarry
 			// 
@@ -1796,6 +1812,7 @@ namespace GardeRa
 			// 
 			this.mnuClearQuarry.Name = "mnuClearQuarry";
 			this.mnuClearQuarry.Text = "Clear Quarry";
+			this.mnuClearQuarry.Click += new System.EventHandler(this.mnuClearQuarry_Click);
 			// 
 			// mnuDoneShapes
 			// 
@@ -1813,6 +1830,7 @@ namespace GardeRa
 			// 
 			this.mnuSelectMacroTab.Name = "mnuSelectMacroTab";
 			this.mnuSelectMacroTab.Text = "Select Macro Tab";
+			this.mnuSelectMacroTab.Click += new System.EventHandler(this.mnuSelectMacroTab_Click);
 			// 
 			// mnuBlinded
 			// 
@@ -2063,6 +2081,7 @@ namespace GardeRa
 			// 
 			this.mnuRemoveEffect.Name = "mnuRemoveEffect";
 			this.mnuRemoveEffect.Text = "Remove Effect";
+			this.mnuRemoveEffect.Click += new System.EventHandler(this.mnuRemoveEffect_Click);
 			// 
 			// sToolStripMenuItem
 			// 
@@ -2281,6 +2300,7 @@ namespace GardeRa
 			// 
 			this.mnuClearAllText.Name = "mnuClearAllText";
 			this.mnuClearAllText.Text = "Clear All Text";
+			this.mnuClearAllText.Click += new System.EventHandler(this.mnuClearAllText_Click);
 			// 
 			// mnuRemoveAllMarkers
 			// 
@@ -2296,6 +2316,7 @@ namespace GardeRa
 			// 
 			this.mnuGrantCoGM.Name = "mnuGrantCoGM";
 			this.mnuGrantCoGM.Text = "Grant Co-GM";
+			this.mnuGrantCoGM.Click += new System.EventHandler(this.mnuGrantCoGM_Click);
 			// 
 			// mnuRemoveAllMacroVariables
 			// 
@@ -2334,6 +2355,7 @@ namespace GardeRa
 			// 
 			this.mnuDeleteMacro.Name = "mnuDeleteMacro";
 			this.mnuDeleteMacro.Text = "Delete Macro";
+			this.mnuDeleteMacro.Click += new System.EventHandler(this.mnuDeleteMacro_Click);
 			// 
 			// picMap
 			// 

@@ -51,6 +51,48 @@ namespace GardeRa
 		}
 
 		/// <summary>
+		/// frmPortraitPC on a portrait folder's index, as frmIcon's portrait buttons open it.
+		/// </summary>
+		private void ShowPortraits(string p_title, string p_description, string p_path, string p_indexFile)
+		{
+			using (frmPortraitPC dlg = new frmPortraitPC())
+			{
+				dlg.Text = p_title;
+				dlg.lblDescription.Text = p_description;
+				dlg.SetPath(p_path);
+				dlg.SetIndexFile(p_indexFile);
+				dlg.appDirectory = Directory.GetCurrentDirectory();
+				dlg.PopulatePortraitList();
+				dlg.ShowDialog();
+			}
+		}
+
+		private void mnuNewPortrait_Click(object sender, System.EventArgs e)
+		{
+			ShowPortraits("Common PC Portraits", "This form allows you to add PC portraits that will be available for all campaigns.", "portraits/", "index.txt");
+		}
+
+		private void mnuCommonPortraits_Click(object sender, System.EventArgs e)
+		{
+			mnuNewPortrait_Click(sender, e);
+		}
+
+		private void mnuNewMonster_Click(object sender, System.EventArgs e)
+		{
+			if (currentCampaign == null)
+			{
+				MessageBox.Show("You have no campaign loaded!  Location to add monster portraits is undefined!");
+				return;
+			}
+			ShowPortraits("Monster Portraits (Campaign)", "This form allows you to add new monster portraits for only this campaign.  All monster portraits are stored in the campaign's folder.", "campaigns/" + currentCampaign.name + "/monsters", "index.txt");
+		}
+
+		private void mnuNewCommonMonster_Click(object sender, System.EventArgs e)
+		{
+			ShowPortraits("Common Monster Portraits", "This form allows you to add monster portraits that will be available for all campaigns.", "portraits/", "monsterIndex.txt");
+		}
+
+		/// <summary>
 		/// Shows the icon's values in frmIcon or frmModifyIcons, whose controls have the same names.
 		/// PC is set before Feature and Feature before Locked, as their handlers enable each other.
 		/// </summary>
@@ -193,6 +235,39 @@ namespace GardeRa
 					}
 				}
 				dlg.Dispose();
+			}
+		}
+
+		/// <summary>
+		/// After a Yes, the icons acted on leave the map, the turn order (which moves on when one
+		/// was up) and the campaign's PCs, and the players' maps.
+		/// </summary>
+		private void mnuRemoveIcon_Click(object sender, System.EventArgs e)
+		{
+			ArrayList icons = ContextIcons();
+			bool advanced = false;
+
+			if (icons.Count == 0)
+			{
+				return;
+			}
+			string question = icons.Count == 1 ? "Remove icon '" + ((CMapIcon)icons[0]).name + "'?" : "Remove the " + icons.Count + " selected icons?";
+			if (MessageBox.Show(question, "Confirm Remove Icon", MessageBoxButtons.YesNo) == DialogResult.No)
+			{
+				return;
+			}
+			foreach (CMapIcon icon in icons)
+			{
+				mapInfo.icons.Remove(icon);
+				advanced |= mapInfo.RemoveCombatant(icon, richChatOut, "");
+				currentCampaign.RemovePCIcon(icon);
+				SendRemove(defMsgActions.eIconInfo, icon.id);
+			}
+			RefreshCombat();
+			mapInfo.combat.SendCombatantList();
+			if (advanced)
+			{
+				SendCurrentCombatantIconID(false, true);
 			}
 		}
 
@@ -340,12 +415,47 @@ namespace GardeRa
 		}
 
 		/// <summary>
-		/// T over an icon shows the macro tab it was associated with, among the characters' tabs
-		/// or the monsters'.
+		/// The icons acted on lose their curse (p_curse) or their quarry, whose quarried mark goes.
 		/// </summary>
-		private void SelectIconTab()
+		private unsafe void ClearMark(bool p_curse)
 		{
-			CMapIcon icon = FindIconAt(mouseMapX, mouseMapY);
+			foreach (CMapIcon icon in ContextIcons())
+			{
+				if (p_curse)
+				{
+					icon.cursedID = 0;
+				}
+				else
+				{
+					CMapIcon quarry = mapInfo.FindIcon(icon.quarryID);
+					if (quarry != null)
+					{
+						quarry.quarried = false;
+					}
+					icon.quarryID = 0;
+				}
+				icon.Send(null);
+			}
+			TriggerMapRedraw(true);
+		}
+
+		private void mnuClearCurse_Click(object sender, System.EventArgs e)
+		{
+			ClearMark(true);
+		}
+
+		private void mnuClearQuarry_Click(object sender, System.EventArgs e)
+		{
+			ClearMark(false);
+		}
+
+		/// <summary>
+		/// T over an icon, or Select Macro Tab on it, shows the macro tab it was associated with,
+		/// among the characters' tabs or the monsters'.
+		/// </summary>
+		private void SelectIconTab(int p_x, int p_y)
+		{
+			CMapIcon icon = FindIconAt(p_x, p_y);
 			TabControl tabs;
 
 			if (icon != null)
@@ -359,6 +469,11 @@ namespace GardeRa
 					}
 				}
 			}
+		}
+
+		private void mnuSelectMacroTab_Click(object sender, System.EventArgs e)
+		{
+			SelectIconTab(contextMapX, contextMapY);
 		}
 		#endregion
 
