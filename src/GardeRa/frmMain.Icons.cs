@@ -119,30 +119,35 @@ namespace GardeRa
 		}
 
 		/// <summary>
-		/// Writes the dialog's values into the icon, each field only where p_apply passes its name
-		/// (frmModifyIcons' "chkApply" boxes); the size in feet is the Space box.
+		/// Writes the dialog's values into the icon, with p_tickedOnly only the fields whose
+		/// frmModifyIcons "chkApply" box is ticked; the size in feet is the Space box.
 		/// </summary>
-		private void ReadIconDialog(Form p_dlg, string p_portraitPath, CMapIcon p_icon, Predicate<string> p_apply)
+		private void ReadIconDialog(Form p_dlg, string p_portraitPath, CMapIcon p_icon, bool p_tickedOnly)
 		{
 			Control.ControlCollection controls = p_dlg.Controls;
 
-			if (p_apply("Name")) p_icon.name = controls["txtName"].Text;
-			if (p_apply("AC")) p_icon.AC = controls["txtAC"].Text;
-			if (p_apply("Speed")) p_icon.speed = controls["txtSpeed"].Text;
-			if (p_apply("HP")) p_icon.hitPoints = Convert.ToUInt32(controls["txtHP"].Text);
-			if (p_apply("Damage")) p_icon.damage = Convert.ToUInt32(controls["txtDamage"].Text);
-			if (p_apply("NL")) p_icon.nonlethal = Convert.ToUInt32(controls["txtNonLethal"].Text);
-			if (p_apply("TempHP")) p_icon.tempHP = Convert.ToUInt32(controls["txtTempHP"].Text);
-			if (p_apply("DeadHP")) p_icon.deadHP = Convert.ToInt32(controls["txtDeadHP"].Text);
-			if (p_apply("Init")) p_icon.initMod = Convert.ToInt32(controls["txtInitMod"].Text);
-			if (p_apply("Space")) p_icon.sizeFt = Convert.ToUInt32(controls["txtSpace"].Text);
-			if (p_apply("Visible")) p_icon.visible = ((CheckBox)controls["chkVisible"]).Checked;
-			if (p_apply("PC")) p_icon.pc = ((CheckBox)controls["chkPC"]).Checked;
-			if (p_apply("Feature")) p_icon.feature = ((CheckBox)controls["chkFeature"]).Checked;
-			if (p_apply("Locked")) p_icon.locked = ((CheckBox)controls["chkLocked"]).Checked;
-			if (p_apply("LowLightVision")) p_icon.lowLightVision = ((CheckBox)controls["chkLowLightVision"]).Checked;
-			if (p_apply("DarkvisionRange")) p_icon.darkVisionRange = Convert.ToInt32(controls["txtDarkvisionRange"].Text);
-			if (p_apply("Portrait")) p_icon.fileItemRef = RegisterPortrait(p_portraitPath);
+			if (Apply(p_dlg, p_tickedOnly, "Name")) p_icon.name = controls["txtName"].Text;
+			if (Apply(p_dlg, p_tickedOnly, "AC")) p_icon.AC = controls["txtAC"].Text;
+			if (Apply(p_dlg, p_tickedOnly, "Speed")) p_icon.speed = controls["txtSpeed"].Text;
+			if (Apply(p_dlg, p_tickedOnly, "HP")) p_icon.hitPoints = Convert.ToUInt32(controls["txtHP"].Text);
+			if (Apply(p_dlg, p_tickedOnly, "Damage")) p_icon.damage = Convert.ToUInt32(controls["txtDamage"].Text);
+			if (Apply(p_dlg, p_tickedOnly, "NL")) p_icon.nonlethal = Convert.ToUInt32(controls["txtNonLethal"].Text);
+			if (Apply(p_dlg, p_tickedOnly, "TempHP")) p_icon.tempHP = Convert.ToUInt32(controls["txtTempHP"].Text);
+			if (Apply(p_dlg, p_tickedOnly, "DeadHP")) p_icon.deadHP = Convert.ToInt32(controls["txtDeadHP"].Text);
+			if (Apply(p_dlg, p_tickedOnly, "Init")) p_icon.initMod = Convert.ToInt32(controls["txtInitMod"].Text);
+			if (Apply(p_dlg, p_tickedOnly, "Space")) p_icon.sizeFt = Convert.ToUInt32(controls["txtSpace"].Text);
+			if (Apply(p_dlg, p_tickedOnly, "Visible")) p_icon.visible = ((CheckBox)controls["chkVisible"]).Checked;
+			if (Apply(p_dlg, p_tickedOnly, "PC")) p_icon.pc = ((CheckBox)controls["chkPC"]).Checked;
+			if (Apply(p_dlg, p_tickedOnly, "Feature")) p_icon.feature = ((CheckBox)controls["chkFeature"]).Checked;
+			if (Apply(p_dlg, p_tickedOnly, "Locked")) p_icon.locked = ((CheckBox)controls["chkLocked"]).Checked;
+			if (Apply(p_dlg, p_tickedOnly, "LowLightVision")) p_icon.lowLightVision = ((CheckBox)controls["chkLowLightVision"]).Checked;
+			if (Apply(p_dlg, p_tickedOnly, "DarkvisionRange")) p_icon.darkVisionRange = Convert.ToInt32(controls["txtDarkvisionRange"].Text);
+			if (Apply(p_dlg, p_tickedOnly, "Portrait")) p_icon.fileItemRef = RegisterPortrait(p_portraitPath);
+		}
+
+		private static bool Apply(Form p_dlg, bool p_tickedOnly, string p_field)
+		{
+			return !p_tickedOnly || ((CheckBox)p_dlg.Controls["chkApply" + p_field]).Checked;
 		}
 
 		/// <summary>
@@ -188,7 +193,7 @@ namespace GardeRa
 				icon.id = currentCampaign.nextIconID++;
 				icon.x = icon.oldX = contextMapX;
 				icon.y = icon.oldY = contextMapY;
-				ReadIconDialog(dlg, dlg.currentSelectedPortraitPath, icon, field => true);
+				ReadIconDialog(dlg, dlg.currentSelectedPortraitPath, icon, false);
 				LayerAndSend(icon);
 			}
 			dlg.Dispose();
@@ -210,7 +215,7 @@ namespace GardeRa
 				dlg.SetSelectedPortraitPath(icon.fileItemRef != null ? icon.fileItemRef.filename : "");
 				if (dlg.ShowDialog() == DialogResult.OK)
 				{
-					ReadIconDialog(dlg, dlg.currentSelectedPortraitPath, icon, field => true);
+					ReadIconDialog(dlg, dlg.currentSelectedPortraitPath, icon, false);
 					LayerAndSend(icon);
 				}
 				dlg.Dispose();
@@ -230,7 +235,7 @@ namespace GardeRa
 				{
 					foreach (CMapIcon icon in icons)
 					{
-						ReadIconDialog(dlg, dlg.currentSelectedPortraitPath, icon, field => ((CheckBox)dlg.Controls["chkApply" + field]).Checked);
+						ReadIconDialog(dlg, dlg.currentSelectedPortraitPath, icon, true);
 						LayerAndSend(icon);
 					}
 				}

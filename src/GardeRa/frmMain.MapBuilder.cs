@@ -343,17 +343,6 @@ namespace GardeRa
 					outline[i] = new PointF(MapToPicX(shape.pathPoints[i].X), MapToPicY(shape.pathPoints[i].Y));
 				}
 				bool closed = shape.type != defShapeType.stPolyline || shape.loop;
-				void DrawOutline(Pen p_pen)
-				{
-					if (closed)
-					{
-						p_g.DrawPolygon(p_pen, outline);
-					}
-					else
-					{
-						p_g.DrawLines(p_pen, outline);
-					}
-				}
 				if (shape.fill && closed && outline.Length > 2)
 				{
 					FillShape(p_g, shape, outline);
@@ -362,7 +351,7 @@ namespace GardeRa
 				{
 					using (Pen pen = new Pen(shape.borderColor, shape.borderWidth))
 					{
-						DrawOutline(pen);
+						DrawOutline(p_g, pen, outline, closed);
 					}
 				}
 				if (shape.highlighted)
@@ -370,13 +359,25 @@ namespace GardeRa
 					using (Pen pen = new Pen(Color.Yellow))
 					{
 						pen.DashStyle = DashStyle.Dash;
-						DrawOutline(pen);
+						DrawOutline(p_g, pen, outline, closed);
 					}
 				}
 				if (shape.showAxes && shape.type != defShapeType.stPolygon && shape.type != defShapeType.stPolyline)
 				{
 					DrawShapeAxes(p_g, shape);
 				}
+			}
+		}
+
+		private static void DrawOutline(Graphics p_g, Pen p_pen, PointF[] p_outline, bool p_closed)
+		{
+			if (p_closed)
+			{
+				p_g.DrawPolygon(p_pen, p_outline);
+			}
+			else
+			{
+				p_g.DrawLines(p_pen, p_outline);
 			}
 		}
 

@@ -531,7 +531,12 @@ namespace GardeRa
 			playerList.ClearTyping(p_msg->userID);
 			if (p_msg->toUserID == 0)
 			{
-				chatFlash.AddChatFlash((FindChannel(p_msg->channelID) ?? FindChannel(0)).chatOut, line);
+				CChatChannel channel = FindChannel(p_msg->channelID);
+				if (channel == null)
+				{
+					channel = FindChannel(0);
+				}
+				chatFlash.AddChatFlash(channel.chatOut, line);
 			}
 			else if (p_msg->toUserID == userID)
 			{
