@@ -244,6 +244,26 @@ namespace GardeRa
 		}
 
 		/// <summary>
+		/// The map takes its graphic's size and file, registered and archived, for players to ask
+		/// for and shapes to be filled from.
+		/// </summary>
+		private void TakeMapGraphic(string p_mapFile)
+		{
+			string path = "campaigns/" + currentCampaign.name + "/maps/" + p_mapFile;
+
+			mapInfo.mapWidth = mapInfo.mapImage.Width;
+			mapInfo.mapHeight = mapInfo.mapImage.Height;
+			mapInfo.fileName = p_mapFile;
+			mapInfo.fileSize = (int)new FileInfo(path).Length;
+			mapInfo.fileDate = Convert.ToString(File.GetLastWriteTime(path));
+			mapInfo.fileItemRef = fileRegistry.InsertFileItem(p_mapFile, mapInfo.fileSize, mapInfo.fileDate, defFileType.Image, currentCampaign.name);
+			if (mapInfo.fileItemRef.archiveIndex < 0)
+			{
+				mapInfo.fileItemRef.WriteToArchive(currentCampaign.name, path);
+			}
+		}
+
+		/// <summary>
 		/// Loads the map into a new mapInfo: its graphic from the campaign's maps folder, or a plain
 		/// page for a blank map, with a default square grid; then what maps/&lt;map&gt;.txt holds,
 		/// if there is one. The map loaded before is saved first.
@@ -265,17 +285,7 @@ namespace GardeRa
 					MessageBox.Show("Map graphic not found for '" + p_mapName + "'!");
 					return;
 				}
-				mapInfo.mapWidth = mapInfo.mapImage.Width;
-				mapInfo.mapHeight = mapInfo.mapImage.Height;
-				mapInfo.fileName = mapFile;
-				mapInfo.fileSize = (int)new FileInfo(path).Length;
-				mapInfo.fileDate = Convert.ToString(File.GetLastWriteTime(path));
-				// Registered and archived, for players to ask for and shapes to be filled from.
-				mapInfo.fileItemRef = fileRegistry.InsertFileItem(mapFile, mapInfo.fileSize, mapInfo.fileDate, defFileType.Image, currentCampaign.name);
-				if (mapInfo.fileItemRef.archiveIndex < 0)
-				{
-					mapInfo.fileItemRef.WriteToArchive(currentCampaign.name, path);
-				}
+				TakeMapGraphic(mapFile);
 			}
 			else
 			{
@@ -429,28 +439,22 @@ namespace GardeRa
 			frmMapManager manager = new frmMapManager(currentCampaign.name, currentCampaign.currentMap, currentCampaign.currentMapFile);
 			manager.PopulateMapList();
 			manager.ShowDialog();
+			if (manager.currentMapRenamed)
+			{
+				currentCampaign.currentMap = manager.currentMapName;
+			}
 			if (manager.currentMapRemoved)
 			{
 				UnloadMap();
 			}
 			else if (manager.currentMapReplaced)
 			{
-				string path = "campaigns/" + currentCampaign.name + "/maps/" + manager.currentMapFile;
 				currentCampaign.currentMapFile = manager.currentMapFile;
-				mapInfo.mapImage = Tools.ImageFromFile(path);
-				mapInfo.fileName = manager.currentMapFile;
-				mapInfo.fileSize = (int)new FileInfo(path).Length;
-				mapInfo.fileDate = Convert.ToString(File.GetLastWriteTime(path));
-				mapInfo.mapWidth = mapInfo.mapImage.Width;
-				mapInfo.mapHeight = mapInfo.mapImage.Height;
-				mapInfo.fileItemRef = fileRegistry.InsertFileItem(manager.currentMapFile, mapInfo.fileSize, mapInfo.fileDate, defFileType.Image, currentCampaign.name);
+				mapInfo.mapImage = Tools.ImageFromFile("campaigns/" + currentCampaign.name + "/maps/" + manager.currentMapFile);
+				TakeMapGraphic(manager.currentMapFile);
 				SetScrollBars();
 				SendMap(null, true);
 				TriggerMapRedraw(true);
-			}
-			if (manager.currentMapRenamed)
-			{
-				currentCampaign.currentMap = manager.currentMapName;
 			}
 			manager.Dispose();
 		}
