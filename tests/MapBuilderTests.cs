@@ -76,16 +76,20 @@ public class MapBuilderTests : MainWindow
         Assert.Single(main.mapInfo.shapes);
     }
 
-    [Fact]
-    public void AFreehandDragIsCentredOnItsPoints()
+    CMapShape DragFreehand()
     {
         Tool("chkFreehand");
         Mouse("Down", MouseButtons.Left, 100, 100);
         Mouse("Move", MouseButtons.Left, 200, 100);
         Mouse("Move", MouseButtons.Left, 200, 200);
         Mouse("Up", MouseButtons.Left, 200, 200);
+        return Last();
+    }
 
-        CMapShape shape = Last();
+    [Fact]
+    public void AFreehandDragIsCentredOnItsPoints()
+    {
+        CMapShape shape = DragFreehand();
         Assert.Equal(defShapeType.stFreehand, shape.type);
         Assert.Equal(new[] { 1500, 1500, 100, 100 }, new[] { shape.centerX, shape.centerY, shape.baseWidth, shape.baseHeight });
         Assert.Equal(new[] { new Point(1000, 1000), new Point(2000, 1000), new Point(2000, 2000) }, shape.pathPoints);
@@ -94,12 +98,7 @@ public class MapBuilderTests : MainWindow
     [Fact]
     public void AContinuedFreehandPlotAddsItsPointsWhereClicked()
     {
-        Tool("chkFreehand");
-        Mouse("Down", MouseButtons.Left, 100, 100);
-        Mouse("Move", MouseButtons.Left, 200, 100);
-        Mouse("Move", MouseButtons.Left, 200, 200);
-        Mouse("Up", MouseButtons.Left, 200, 200);
-        CMapShape shape = Last();
+        CMapShape shape = DragFreehand();
 
         ContextItem(180, 130, "mnuContinuePlot", Dialogs.CloseMessageBox);
         LeftClick(150, 250);

@@ -170,9 +170,7 @@ public class NetworkTests : TwoPrograms
         frmMain bob = Join("Bob", host.hostPort);
         On(host);
         TreeView tree = (TreeView)Reflect.Field(host, "treePlayers");
-        foreach (TreeNode node in tree.Nodes)
-            if (node.Text == "Anna")
-                tree.SelectedNode = node;
+        tree.SelectedNode = host.playerList.FindPlayer(2).node;
         Item(host, "mnuSendTell").PerformClick();
         Say(host, "psst");
         TabControl annaTabs = (TabControl)Reflect.Field(player, "tabChats");
@@ -220,9 +218,7 @@ public class NetworkTests : TwoPrograms
     {
         On(host);
         TreeView tree = (TreeView)Reflect.Field(host, "treePlayers");
-        foreach (TreeNode node in tree.Nodes)
-            if (node.Text == "Anna")
-                tree.SelectedNode = node;
+        tree.SelectedNode = host.playerList.FindPlayer(2).node;
         Item(host, "mnuInviteToChannel").PerformClick();
         foreach (TreeNode node in tree.Nodes)
             Assert.NotEqual(Color.LightGray, node.ForeColor);
