@@ -202,8 +202,11 @@ public class LightingTests : MainWindow
         CMapWall wall = PlotWall(new Point(100, 100), new Point(200, 100), new Point(200, 200));
         Mouse("Down", MouseButtons.Right, 200, 100);
         Get<ContextMenuStrip>("contextLighting").Close();
+        Item("mnuShowWallIndicator").PerformClick();
         Item("mnuSplitWall").PerformClick();
         CMapWall second = (CMapWall)main.mapInfo.walls[1];
+        // A shown indicator is shown for both walls.
+        Assert.Equal(new[] { wall.indicator, second.indicator }, main.mapInfo.indicators.Cast<CMapIndicator>());
         Assert.Equal(2, wall.vertices.Count);
         Assert.Equal(new Point(2000, 1000), ((CMapWallVertex)second.vertices[0]).point);
         Assert.Equal(new Point(2000, 2000), ((CMapWallVertex)second.vertices[1]).point);
@@ -217,18 +220,6 @@ public class LightingTests : MainWindow
         Assert.Equal(4, second.vertices.Count);
         Assert.Equal(new Point(2000, 2000), ((CMapWallVertex)second.vertices[0]).point);
         Assert.Equal(new Point(2000, 2000), ((CMapWallVertex)second.vertices[3]).point);
-    }
-
-    [Fact]
-    public void SplittingAWallWithItsIndicatorShownShowsBothIndicators()
-    {
-        CMapWall wall = PlotWall(new Point(100, 100), new Point(200, 100), new Point(200, 200));
-        Mouse("Down", MouseButtons.Right, 200, 100);
-        Get<ContextMenuStrip>("contextLighting").Close();
-        Item("mnuShowWallIndicator").PerformClick();
-        Item("mnuSplitWall").PerformClick();
-        CMapWall second = (CMapWall)main.mapInfo.walls[1];
-        Assert.Equal(new[] { wall.indicator, second.indicator }, main.mapInfo.indicators.Cast<CMapIndicator>());
     }
 }
 
