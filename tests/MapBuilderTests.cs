@@ -189,6 +189,12 @@ public class MapBuilderTests : MainWindow
         ContextItem(200, 150, "mnuTestPlaceEllipse", Dialogs.CloseMessageBox);
         Render();
         Assert.NotNull(Last().brush);
+
+        // A player's shape names its texture before the file's bytes arrive: drawn unfilled.
+        Last().fileItemRef = main.fileRegistry.InsertFileItem("later.png", 100, "date", defFileType.Image, "Test");
+        Last().brush = null;
+        Render();
+        Assert.Null(Last().brush);
     }
 
     [Fact]

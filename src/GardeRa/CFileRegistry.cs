@@ -172,7 +172,7 @@ namespace GardeRa
 
 		/// <summary>
 		/// Builds a brush from the archived image with the colour matrix applied; returns null if
-		/// the bytes do not decode.
+		/// the file is not in the archive yet or its bytes do not decode.
 		/// </summary>
 		public TextureBrush GetTextureBrush(System.Drawing.Imaging.ColorMatrix p_colorMatrix)
 		{
@@ -182,10 +182,14 @@ namespace GardeRa
 
 			FileStream filestreamA = null;
 
+			if (this.archiveIndex < 0)
+			{
+				return null;
+			}
+
 			buffer = new byte[10000]; 
 			
 			filestreamA = System.IO.File.Open(@"campaigns/" + this.campaignName + @"/" + "archive.dat", FileMode.Open);
-			// No archiveIndex check here, unlike the other loaders.
 			filestreamA.Seek(this.archiveIndex, SeekOrigin.Begin);
 
 			memoryStream = new MemoryStream();
