@@ -211,8 +211,11 @@ public class ChatAndMacroTests : MainWindow
         TabControl tabs = Get<TabControl>("tabMacro");
         Click("mnuRenameTab", Dialogs.Input(""));
         Assert.Equal("Bob", tabs.SelectedTab.Text);
+        LoadBlankMap();
+        CMapIcon icon = new CMapIcon { id = 1, name = "Orc", tabName = "Bob", tabTypeCharacter = true };
+        main.mapInfo.icons.Add(icon);
         Click("mnuRenameTab", Dialogs.Input("Robert"));
-        Assert.Equal(("Robert", "Robert"), (tabs.SelectedTab.Text, bob.name));
+        Assert.Equal(("Robert", "Robert", "Robert"), (tabs.SelectedTab.Text, bob.name, icon.tabName));
 
         bob.macros.Add(Macro("Hit", "x", ""));
         bob.macros.Add(Macro("Run", "y", ""));

@@ -221,7 +221,8 @@ namespace GardeRa
 		}
 
 		/// <summary>
-		/// The selected tab and its character take the new name; an empty one is refused.
+		/// The selected tab, its character and the icons associated with it take the new name; an
+		/// empty one is refused.
 		/// </summary>
 		private unsafe void mnuRenameTab_Click(object sender, System.EventArgs e)
 		{
@@ -236,6 +237,18 @@ namespace GardeRa
 			if (cancelled || name == "")
 			{
 				return;
+			}
+			// The map's icons associated with the tab follow it.
+			if (mapInfo != null)
+			{
+				foreach (CMapIcon icon in mapInfo.icons)
+				{
+					if (icon.tabName == tab.Text && icon.tabTypeCharacter == mnuCharacters.Checked)
+					{
+						icon.tabName = name;
+						icon.Send(null);
+					}
+				}
 			}
 			tab.Text = name;
 			((CCharacter)tab.Tag).name = name;
