@@ -45,6 +45,7 @@ public class CampaignTests : MainWindow
     {
         NewCampaignWithMaps("Keep");
         Click("mnuLoadMap", Dialogs.Input("Hall"));
+        Get<Button>("btnCombat").PerformClick();
         main.settingsDlg.chkSnapIcons.Checked = true;
         Directory.CreateDirectory("campaigns/Keep/sounds");
         File.WriteAllBytes("campaigns/Keep/sounds/bell.wav", new byte[44]);
@@ -213,13 +214,14 @@ public class CampaignTests : MainWindow
         Assert.Equal(File.ReadAllLines("campaigns/Keep/mapindex.txt"), File.ReadAllLines("export/Keep/mapindex.txt"));
 
         Click("mnuLoadMap", Dialogs.Input("Hall"));
+        Get<Button>("btnCombat").PerformClick();
         main.settingsDlg.chkSnapIcons.Checked = true;
         ListBox sounds = (ListBox)Reflect.Field(main.soundDlg, "lstSounds");
         sounds.Items.Add(new CPortraitFileListItem { commonName = "Bell", filePath = "bell.wav" });
         Item("mnuCloseCampaign").PerformClick();
         Assert.Null(main.currentCampaign);
         Assert.Null(main.mapInfo);
-        Assert.Equal("GardeRa", main.Text);
+        Assert.Equal(("GardeRa", "Start Combat"), (main.Text, Get<Button>("btnCombat").Text));
         Assert.False(Item("mnuSaveCampaign").Enabled || Item("mnuCloseCampaign").Enabled || Item("mapToolStripMenuItem").Enabled || Get<Control>("pnlVisualAids").Visible);
         Assert.False(main.settingsDlg.chkSnapIcons.Checked);
         Assert.Empty(sounds.Items);

@@ -358,7 +358,7 @@ namespace GardeRa
 		}
 
 		/// <summary>
-		/// Drops the loaded map, if any, and leaves the map's own modes.
+		/// Drops the loaded map, if any, and leaves the map's own modes and its combat.
 		/// </summary>
 		private void UnloadMap()
 		{
@@ -366,6 +366,8 @@ namespace GardeRa
 			currentMapID = -1;
 			mapMode = defMapMode.modeNormal;
 			picMap.Cursor = Cursors.Arrow;
+			btnCombat.Text = "Start Combat";
+			StartCombatTimer(false);
 			if (currentCampaign != null)
 			{
 				currentCampaign.currentMap = "";
