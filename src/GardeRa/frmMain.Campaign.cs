@@ -238,9 +238,14 @@ namespace GardeRa
 			{
 				return;
 			}
-			StreamWriter writer = new StreamWriter("campaigns/" + currentCampaign.name + "/maps/" + currentCampaign.currentMap + ".txt", false);
+			StreamWriter writer = new StreamWriter(MapContentsFile(currentCampaign.currentMap), false);
 			mapInfo.Write(writer, gridSettings);
 			writer.Close();
+		}
+
+		private string MapContentsFile(string p_mapName)
+		{
+			return "campaigns/" + currentCampaign.name + "/maps/" + p_mapName + ".txt";
 		}
 
 		/// <summary>
@@ -300,9 +305,9 @@ namespace GardeRa
 			mapInfo.mapGridY10 = 0;
 			mapInfo.gridType = defGridType.Square;
 			mapInfo.ambientLightType = defAmbientLightType.eNone;
-			if (File.Exists("campaigns/" + currentCampaign.name + "/maps/" + p_mapName + ".txt"))
+			if (File.Exists(MapContentsFile(p_mapName)))
 			{
-				StreamReader reader = new StreamReader("campaigns/" + currentCampaign.name + "/maps/" + p_mapName + ".txt");
+				StreamReader reader = new StreamReader(MapContentsFile(p_mapName));
 				mapInfo.Read(reader, gridSettings, currentCampaign, fileRegistry);
 				reader.Close();
 				// A PC the campaign doesn't track yet (after a restart) is tracked, so that

@@ -656,6 +656,22 @@ namespace GardeRa
 		}
 
 		/// <summary>
+		/// The connected client of the user id, or null.
+		/// </summary>
+		private unsafe CClientInfo* FindClient(uint p_userID)
+		{
+			CClientInfo* client = null;
+			for (uint u = 0; u < network->clientSocketMGR.numOfClients; u++)
+			{
+				if (Module1.GetClient(network, u)->fastFlags == p_userID && Module1.GetClient(network, u)->valid != 0)
+				{
+					client = Module1.GetClient(network, u);
+				}
+			}
+			return client;
+		}
+
+		/// <summary>
 		/// Sends the next pieces of the queued files, showing how much each player has left.
 		/// </summary>
 		private unsafe void SendFilePieces()
@@ -663,14 +679,7 @@ namespace GardeRa
 			for (int i = fileTransfers.Count - 1; i >= 0; i--)
 			{
 				CFileTransfer transfer = (CFileTransfer)fileTransfers[i];
-				CClientInfo* client = null;
-				for (uint u = 0; u < network->clientSocketMGR.numOfClients; u++)
-				{
-					if (Module1.GetClient(network, u)->fastFlags == transfer.userID && Module1.GetClient(network, u)->valid != 0)
-					{
-						client = Module1.GetClient(network, u);
-					}
-				}
+				CClientInfo* client = FindClient(transfer.userID);
 				for (int pieces = 0; client != null && pieces < 16 && (transfer.done < transfer.bytes.Length || transfer.bytes.Length == 0); pieces++)
 				{
 					Structs.strMsgFile piece = new Structs.strMsgFile();

@@ -71,6 +71,7 @@ namespace GardeRa
 			int[] counts = new int[p_path.points.Count];
 			int straight = 0;
 			int diagonal = 0;
+			int squares = 0;
 			for (int i = 1; i < counts.Length; i++)
 			{
 				CPathPoint from = (CPathPoint)p_path.points[i - 1];
@@ -80,10 +81,11 @@ namespace GardeRa
 				{
 					int dx = Math.Abs((int)Math.Round((to.x - from.x) / CellSize));
 					int dy = Math.Abs((int)Math.Round((to.y - from.y) / CellSize));
-					step = -Tools.CountSquares(straight + diagonal, diagonal, settingsDlg.chkCountChebyshev.Checked, settingsDlg.chkCountSaga.Checked);
 					straight += Math.Abs(dx - dy);
 					diagonal += Math.Min(dx, dy);
-					step += Tools.CountSquares(straight + diagonal, diagonal, settingsDlg.chkCountChebyshev.Checked, settingsDlg.chkCountSaga.Checked);
+					int total = Tools.CountSquares(straight + diagonal, diagonal, settingsDlg.chkCountChebyshev.Checked, settingsDlg.chkCountSaga.Checked);
+					step = total - squares;
+					squares = total;
 				}
 				else
 				{

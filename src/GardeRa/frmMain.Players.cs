@@ -229,13 +229,10 @@ namespace GardeRa
 			{
 				return;
 			}
-			for (uint u = 0; u < network->clientSocketMGR.numOfClients; u++)
+			CClientInfo* client = FindClient(Convert.ToUInt32(treePlayers.SelectedNode.Tag));
+			if (client != null)
 			{
-				CClientInfo* client = Module1.GetClient(network, u);
-				if (client->valid != 0 && client->fastFlags == Convert.ToUInt32(treePlayers.SelectedNode.Tag))
-				{
-					ClientLeft(client);
-				}
+				ClientLeft(client);
 			}
 		}
 
