@@ -170,6 +170,17 @@ public class IconTests : MainWindow
     }
 
     [Fact]
+    public void APCPlacedOnOneMapIsHiddenAtTheOriginOfAMapLoadedForTheFirstTime()
+    {
+        CMapIcon hero = Place(300, 200, "Hero", dlg => dlg.chkPC.Checked = true);
+        File.WriteAllLines("campaigns/Test/mapindex.txt", new[] { "mapName=Blank", "mapName=Arena" });
+        Click("mnuLoadMap", Dialogs.Input("Arena"));
+
+        Assert.Same(hero, Assert.Single(main.mapInfo.icons));
+        Assert.Equal((false, 0, 0), (hero.visible, hero.x, hero.y));
+    }
+
+    [Fact]
     public void AnExportedIconIsOfferedByFrmIconWithItsValues()
     {
         WritePortrait("portraits/face.png", Color.Red);

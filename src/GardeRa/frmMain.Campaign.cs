@@ -324,9 +324,9 @@ namespace GardeRa
 						currentCampaign.PCIcons.Add(icon);
 					}
 				}
-				currentCampaign.PlacePCIcons(mapInfo.icons);
 				RecalculateAllLights();
 			}
+			currentCampaign.PlacePCIcons(mapInfo.icons);
 			FillInfoBoxWindow();
 			currentMapID = CMapInfo.nextMapID++;
 			currentCampaign.currentMap = p_mapName;
