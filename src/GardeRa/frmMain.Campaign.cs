@@ -271,7 +271,8 @@ namespace GardeRa
 		/// <summary>
 		/// Loads the map into a new mapInfo: its graphic from the campaign's maps folder, or a plain
 		/// page for a blank map, with a default square grid; then what maps/&lt;map&gt;.txt holds,
-		/// if there is one. The map loaded before is saved first.
+		/// if there is one, and the party's PCs (hidden at 0,0 where the map has none). The map
+		/// loaded before is saved first.
 		/// </summary>
 		public unsafe void LoadMap(string p_mapName)
 		{
