@@ -240,6 +240,19 @@ public class IconTests : MainWindow
     }
 
     [Fact]
+    public void MakeVisibleShowsTheSelectedIconsOnly()
+    {
+        CMapIcon a = Place(300, 200, "A");
+        CMapIcon b = Place(400, 200, "B");
+        CMapIcon c = Place(600, 200, "C");
+        Drag(250, 150, 480, 300);
+        RightClick(310, 210);
+        Item("mnuMakeVisible").PerformClick();
+
+        Assert.Equal((true, true, false), (a.visible, b.visible, c.visible));
+    }
+
+    [Fact]
     public void CurseAndQuarryPicksMarkTheClickedIcon()
     {
         CMapIcon a = Place(300, 200, "A");

@@ -1193,6 +1193,7 @@ namespace GardeRa
 			// 
 			this.mnuMakeVisible.Name = "mnuMakeVisible";
 			this.mnuMakeVisible.Text = "Make Visible";
+			this.mnuMakeVisible.Click += new System.EventHandler(this.mnuMakeVisible_Click);
 			// 
 			// mnuFindIcon
 			// 

@@ -277,6 +277,18 @@ namespace GardeRa
 		}
 
 		/// <summary>
+		/// The icons acted on are shown to the players.
+		/// </summary>
+		private void mnuMakeVisible_Click(object sender, System.EventArgs e)
+		{
+			foreach (CMapIcon icon in ContextIcons())
+			{
+				icon.visible = true;
+				LayerAndSend(icon);
+			}
+		}
+
+		/// <summary>
 		/// Writes the icon's stats in the lines frmIcon reads back from its exported list: name,
 		/// AC, HP, init mod, PC, space, speed, locked, feature, portrait path, low-light vision,
 		/// darkvision range, dead HP.
