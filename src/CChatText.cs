@@ -20,6 +20,11 @@ public class CChatText : TextBox
                 {
                     if (currentIndex < savedLinesQty)
                     {
+                        // The line being edited is kept in lines[0], for Ctrl+Down to bring back.
+                        if (currentIndex == 0)
+                        {
+                            lines[0] = Text;
+                        }
                         currentIndex++;
                         Text = lines[currentIndex];
                         Select(Text.Length, 0);

@@ -120,16 +120,27 @@ public class AidsSettingsAndSoundsTests : MainWindow
         FormMembersTests.WriteWav(path, 100);
         Item("mnuSound").PerformClick();
         Assert.True(main.soundDlg.Visible);
-        Dialogs.Run(() => ((Button)Reflect.Field(main.soundDlg, "btnAddSound")).PerformClick(), form =>
+        Exception previewFault = null;
+        string played = StandardError.Capture(() => Dialogs.Run(() => ((Button)Reflect.Field(main.soundDlg, "btnAddSound")).PerformClick(), form =>
         {
             if (!(form is frmNewSound))
                 return Dialogs.File(path)(form);
             ((TextBox)Reflect.Field(form, "txtName")).Text = "Bell";
             ((Button)Reflect.Field(form, "btnBrowse")).PerformClick();
-            ((Button)Reflect.Field(form, "btnAddSound")).PerformClick();
+            // Both previews play a file that is open elsewhere.
+            previewFault = Record.Exception(() =>
+            {
+                using (File.OpenRead(path))
+                    ((Button)Reflect.Field(form, "btnPreviewSound")).PerformClick();
+                ((Button)Reflect.Field(form, "btnAddSound")).PerformClick();
+                using (File.OpenRead("campaigns/Keep/sounds/bell.wav"))
+                    ((Button)Reflect.Field(form, "btnPreviewSelectedSound")).PerformClick();
+            });
             form.Close();
             return true;
-        });
+        }));
+        Assert.Null(previewFault);
+        Assert.Equal(2, played.Split(new[] { "PlaySound: flags=0x5 bytes=100" }, StringSplitOptions.None).Length - 1);
         Assert.True(File.Exists("campaigns/Keep/sounds/bell.wav"));
         ((ListBox)Reflect.Field(main.soundDlg, "lstSounds")).SelectedIndex = 0;
 

@@ -96,7 +96,19 @@ public class CampaignTests : MainWindow
         main.mapInfo.mapSize10f = 40;
         main.mapInfo.mapGridX10 = -50;
         main.mapInfo.mapGridY10 = -30;
-        main.gridSettings.color = Color.Red;
+        // Red through the grid settings, kept by OK; a change closed by the close box is undone.
+        Dialogs.Run(() => Reflect.Call(main, "picGridSettings_Click", main, System.EventArgs.Empty), form =>
+        {
+            Reflect.Call(Reflect.Field(form, "picColor8"), "OnClick", System.EventArgs.Empty);
+            ((Button)form.AcceptButton).PerformClick();
+            return true;
+        });
+        Dialogs.Run(() => Reflect.Call(main, "picGridSettings_Click", main, System.EventArgs.Empty), form =>
+        {
+            Reflect.Call(Reflect.Field(form, "picColor1"), "OnClick", System.EventArgs.Empty);
+            form.Close();
+            return true;
+        });
         using (Bitmap bitmap = new Bitmap(300, 200))
         {
             using (Graphics g = Graphics.FromImage(bitmap))

@@ -20,7 +20,7 @@ public class ChatAndMacroTests : MainWindow
     [DllImport("libXtst.so.6")]
     static extern int XTestFakeKeyEvent(IntPtr p_display, uint p_keycode, bool p_press, IntPtr p_delay);
 
-    const int Return = 0xff0d, ControlL = 0xffe3, Up = 0xff52;
+    const int Return = 0xff0d, ControlL = 0xffe3, Up = 0xff52, Down = 0xff54;
 
     // Presses the keys (X keysyms) in order and lets them go in reverse, as a user's chord.
     static void Press(params int[] p_keysyms)
@@ -52,11 +52,17 @@ public class ChatAndMacroTests : MainWindow
         main.chatText.Text = "[b]hello there";
         Press(Return);
         Messages.Until(() => main.chatText.Text == "");
-        // An empty line posts nothing.
+        // An empty line posts nothing; a line being typed comes back after Ctrl+Up.
         Press(Return);
+        foreach (char c in "draft")
+            Press(c);
+        Messages.Until(() => main.chatText.Text == "draft");
         Press(ControlL, Up);
-        Messages.Until(() => main.chatText.Text != "");
+        Messages.Until(() => main.chatText.Text != "draft");
         Assert.Equal("[b]hello there", main.chatText.Text);
+        Press(ControlL, Down);
+        Messages.Until(() => main.chatText.Text != "[b]hello there");
+        Assert.Equal("draft", main.chatText.Text);
         Assert.Equal("GM: [b]hello there\n", ChatBox.Text);
         ChatBox.Select(0, 2);
         Assert.False(ChatBox.SelectionFont.Bold);

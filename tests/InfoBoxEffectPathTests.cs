@@ -78,7 +78,15 @@ public class InfoBoxEffectPathTests : MainWindow
         Assert.Same(chest, Assert.Single(main.mapInfo.infoboxes));
         Assert.Equal(new object[] { chest }, names.Items.Cast<object>());
 
-        // A map loaded (here the same one, read back) lists its own boxes in the window; Mono's
+        // A map without boxes leaves nothing to edit, and an edit left pending no lock.
+        main.infoBoxDlg.Controls["txtName"].Text = "Cellar";
+        System.IO.File.AppendAllLines("campaigns/Test/mapindex.txt", new[] { "mapName=Empty" });
+        main.LoadMap("Empty");
+        Assert.Empty(names.Items);
+        Assert.False(main.infoBoxDlg.Controls["txtName"].Enabled);
+        Assert.True(names.Enabled);
+
+        // A map loaded (here the first one, read back) lists its own boxes in the window; Mono's
         // own edit menu would hide the broadcast items.
         main.LoadMap("Blank");
         Assert.NotSame(chest, Assert.Single(names.Items));

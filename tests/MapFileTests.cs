@@ -96,13 +96,17 @@ public class MapFileTests : MainWindow
         Click("mnuMapManager", form =>
         {
             if (!(form is frmMapManager))
-                return false;
+                return Dialogs.CloseMessageBox(form);
             ((ListBox)Reflect.Field(form, "lstMaps")).Text = "Blank";
+            // A name Windows refuses as a file name is refused.
+            ((TextBox)Reflect.Field(form, "txtMapName")).Text = "Gar\"den";
+            form.ValidateChildren();
             ((TextBox)Reflect.Field(form, "txtMapName")).Text = "Garden";
             form.ValidateChildren();
             form.Close();
             return true;
         });
+        Assert.Contains("Map name cannot have illegal file characters (\\,/,:,*,?,<,>,|,\")", Dialogs.Messages);
         Assert.False(File.Exists("campaigns/Test/maps/Blank.txt"));
         Click("mnuLoadMap", Dialogs.Input("Garden"));
         Assert.Equal("Well", ((CMapInfoBox)main.mapInfo.infoboxes[0]).name);

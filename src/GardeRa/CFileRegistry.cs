@@ -320,7 +320,7 @@ namespace GardeRa
 
 		public void WriteToArchive(string p_campaignName, string p_filename)
 		{
-			FileStream tempFileStream = System.IO.File.Open(p_filename, FileMode.Open);
+			FileStream tempFileStream = System.IO.File.OpenRead(p_filename);
 			this.WriteToArchive(p_campaignName, tempFileStream);
 			tempFileStream.Close();
 		}

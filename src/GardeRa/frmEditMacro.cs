@@ -751,6 +751,8 @@ namespace GardeRa
             p = new Pen(Color.Black);
             e.Graphics.DrawLine(p, 0, 0, this.picColor1.Width - 5, this.picColor1.Height - 5);
             e.Graphics.DrawLine(p, 0, this.picColor1.Height - 5, this.picColor1.Width - 5, 0);
+            p.Dispose();
+            b.Dispose();
         }
 
         private void txtName_TextChanged(object sender, EventArgs e)

@@ -283,6 +283,7 @@ namespace GardeRa
             this.MinimizeBox = false;
             this.Name = "frmGridSettings";
             this.Text = "Grid Settings";
+            this.FormClosed += new FormClosedEventHandler(frmGridSettings_FormClosed);
             ((ISupportInitialize)(this.picColor1)).EndInit();
             ((ISupportInitialize)(this.picColor2)).EndInit();
             ((ISupportInitialize)(this.picColor3)).EndInit();
@@ -313,6 +314,18 @@ namespace GardeRa
         {
             this.gridSettingsRef.thickness = this.oldThickness;
             this.gridSettingsRef.color = this.oldColor;
+        }
+
+        /// <summary>
+        /// Closed otherwise than by OK (the close box too), the live changes are undone as by
+        /// Cancel.
+        /// </summary>
+        private void frmGridSettings_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            if (this.DialogResult != DialogResult.OK)
+            {
+                btnCancel_Click(sender, e);
+            }
         }
 
         private void lstThickness_SelectedIndexChanged(object sender, EventArgs e)

@@ -573,6 +573,7 @@ namespace GardeRa
                     '<',
                     '>',
                     '|',
+                    '"',
                     ';'};
             s = this.txtName.Text;
             s = s.Trim();
@@ -583,7 +584,7 @@ namespace GardeRa
                 return;
             }
             if ((s.IndexOfAny(illegalChars) >= 0)) {
-                System.Windows.Forms.MessageBox.Show("Name cannot contain \\ / : * ? < > | ;");
+                System.Windows.Forms.MessageBox.Show("Name cannot contain \\ / : * ? < > | \" ;");
                 this.txtName.Focus();
                 return;
             }

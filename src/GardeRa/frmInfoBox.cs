@@ -263,6 +263,10 @@ namespace GardeRa
 		public void ClearInfoBoxes()
 		{
 			lstNames.Items.Clear();
+			// Clearing raises no SelectedIndexChanged: the editor is emptied and the list unlocked
+			// here.
+			lstNames.Enabled = true;
+			lstNames_SelectedIndexChanged(this, System.EventArgs.Empty);
 		} // ClearInfoBoxes
 		
 		public void AddInfoBox(CMapInfoBox p_infoBox)

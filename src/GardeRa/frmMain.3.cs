@@ -571,9 +571,12 @@ namespace GardeRa
 			shape.borderWidth = 1;
 			shape.angle10 = 0;
 			shape.useImage = true;
-			// Assumes fileRegistry already holds at least one file. With an empty registry,
-			// indexing files[0] fails.
-			shape.fileItemRef = (CFileItem)fileRegistry.files[0];
+			// Filled from the registry's first file; with an empty registry the ellipse takes its
+			// fill colour.
+			if (fileRegistry.files.Count > 0)
+			{
+				shape.fileItemRef = (CFileItem)fileRegistry.files[0];
+			}
 			shape.hScale = 2f;
 			shape.vScale = 0.5f;
 			shape.CalculatePath();

@@ -334,6 +334,7 @@ namespace GardeRa
                 }
                 else
                 {
+                    tInImage.Dispose();
                     // get the name of the browsed file
                     NewMapfileName = Path.GetFileName(openFileDialog1.FileName);
 
@@ -424,6 +425,10 @@ namespace GardeRa
             {
                 // The old picture is cleared first so it does not remain if the new map's graphic
                 // is missing.
+                if (picMap.Image != null)
+                {
+                    picMap.Image.Dispose();
+                }
                 picMap.Image = null;
                 btnRemoveMap.Enabled = true;
                 txtMapName.Enabled = true;
@@ -763,7 +768,7 @@ namespace GardeRa
             {
                 // The name becomes part of a file name ("<name>.txt"), so characters Windows does
                 // not allow in file names are refused.
-                illegalCharacters = new char[8];
+                illegalCharacters = new char[9];
                 illegalCharacters[0] = '\\';
                 illegalCharacters[1] = '/';
                 illegalCharacters[2] = ':';
@@ -772,9 +777,10 @@ namespace GardeRa
                 illegalCharacters[5] = '<';
                 illegalCharacters[6] = '>';
                 illegalCharacters[7] = '|';
+                illegalCharacters[8] = '"';
                 if (newName.IndexOfAny(illegalCharacters) >= 0)
                 {
-                    MessageBox.Show("Map name cannot have illegal file characters (\\,/,:,*,?,<,>,|)");
+                    MessageBox.Show("Map name cannot have illegal file characters (\\,/,:,*,?,<,>,|,\")");
                     e.Cancel = true;
                 }
                 else

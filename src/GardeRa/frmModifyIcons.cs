@@ -25,7 +25,7 @@ namespace GardeRa
 		{
 			// Names reject these characters. AC and speed reject only ';'; the numeric fields are
 			// limited by parsing instead.
-			char[] disallowed = new char[] {'\\','/',':','*','?','<','>','|', ';'};
+			char[] disallowed = new char[] {'\\','/',':','*','?','<','>','|','"', ';'};
 			String sName; sName = null;
 			String sAC = null;
 			String sSpeed = null;
@@ -61,7 +61,7 @@ namespace GardeRa
 				
 				if( sName.IndexOfAny( disallowed ) >= 0  )
 				{
-					MessageBox.Show( "Name cannot contain \\ / : * ? < > | ;" );
+					MessageBox.Show( "Name cannot contain \\ / : * ? < > | \" ;" );
 					txtName.Focus();
 
 					return;

@@ -256,10 +256,10 @@ namespace GardeRa
 				MessageBox.Show("Map name required");
 				return false;
 			}
-			illegalCharacters = new char[] { '\\', '/', ':', '*', '?', '<', '>', '|' };
+			illegalCharacters = new char[] { '\\', '/', ':', '*', '?', '<', '>', '|', '"' };
 			if (p_mapName.IndexOfAny(illegalCharacters) >= 0)
 			{
-				MessageBox.Show("Map name cannot have illegal file characters (\\,/,:,*,?,<,>,|)");
+				MessageBox.Show("Map name cannot have illegal file characters (\\,/,:,*,?,<,>,|,\")");
 				return false;
 			}
 			if (File.Exists(appDirectory + "/campaigns/" + currentCampaignName + "/mapindex.txt"))

@@ -367,7 +367,7 @@ namespace GardeRa
 			}
 			else if (File.Exists(txtFilepath.Text))
 			{
-				currentFileStream = File.Open(txtFilepath.Text, FileMode.Open);
+				currentFileStream = File.OpenRead(txtFilepath.Text);
 				PlaySoundInFileStream(currentFileStream);
 				currentFileStream.Close();
 			}
@@ -400,7 +400,7 @@ namespace GardeRa
 					MessageBox.Show("Unable to find file "+previewPath);
 				else
 				{
-					currentFileStream = File.Open(previewPath, FileMode.Open);
+					currentFileStream = File.OpenRead(previewPath);
 					PlaySoundInFileStream(currentFileStream);
 					currentFileStream.Close();
 				}

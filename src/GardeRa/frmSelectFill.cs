@@ -193,7 +193,7 @@ namespace GardeRa
 
                 for (i = 0; i < colorHistoryRef.Length; i++)
                 {
-                    if (colorHistoryRef[i] == picResult.BackColor)
+                    if (colorHistoryRef[i].ToArgb() == picResult.BackColor.ToArgb())
                     {
                         ColorIsPresent = true;
                     }
