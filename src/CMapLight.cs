@@ -1101,7 +1101,8 @@ public partial class CMapLight : IDisposable
 				maxDistance = (int)((double)(radius*2)*p_mapSize10f + 0.5);
 				break;
 			case defLightType.eDarkvision:
-				maxDistance = (int)((double)(radius*1)*p_mapSize10f + 0.5);
+				// 4e lighting reaches one and a half radii, as CalculateShadows casts it.
+				maxDistance = (int)((double)(radius*(CMapLight.lighting4e ? 1.5 : 1))*p_mapSize10f + 0.5);
 				break;
 			default:
 				if(p_shadowy)

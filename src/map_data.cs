@@ -1058,8 +1058,8 @@ public class CMapWall : IDisposable
             x1=((CMapWallVertex)vertices[vertices.Count-1]).point.X;
             y1=((CMapWallVertex)vertices[vertices.Count-1]).point.Y;
             length = (float)Math.Sqrt(((float)x1-(float)x0)*((float)x1-(float)x0)+((float)y1-(float)y0)*((float)y1-(float)y0));
-            // Segments shorter than 0.001 keep the zeroed unit, normal and length set above,
-            // avoiding division by zero.
+            // Segments shorter than 0.001 get a zeroed unit, normal and length, avoiding division
+            // by zero; the vertex held the closing segment until now.
             if (length > 0.001f)
             {
                 ((CMapWallVertex)vertices[vertices.Count - 2]).segmentUnit.X = (float)((float)(x1 - x0) / length);
@@ -1067,6 +1067,14 @@ public class CMapWall : IDisposable
                 ((CMapWallVertex)vertices[vertices.Count - 2]).segmentNormal.X = (float)((float)(y0 - y1) / length);
                 ((CMapWallVertex)vertices[vertices.Count - 2]).segmentNormal.Y = (float)((float)(x1 - x0) / length);
                 ((CMapWallVertex)vertices[vertices.Count - 2]).segmentLength = length;
+            }
+            else
+            {
+                ((CMapWallVertex)vertices[vertices.Count - 2]).segmentUnit.X = 0f;
+                ((CMapWallVertex)vertices[vertices.Count - 2]).segmentUnit.Y = 0f;
+                ((CMapWallVertex)vertices[vertices.Count - 2]).segmentNormal.X = 0f;
+                ((CMapWallVertex)vertices[vertices.Count - 2]).segmentNormal.Y = 0f;
+                ((CMapWallVertex)vertices[vertices.Count - 2]).segmentLength = 0f;
             }
             // The new point is now last, so its closing segment to vertex 0 is recalculated.
             this.FixLastPoint();
@@ -1217,8 +1225,8 @@ public class CMapWall : IDisposable
                     }
                     else
                     {
-                        // Unlike AddPoint, a zero-length segment is reset to zeros here so that
-                        // stale directions do not remain.
+                        // As in AddPoint, a zero-length segment is reset to zeros so that stale
+                        // directions do not remain.
                         v0.segmentUnit.X = 0f;
                         v0.segmentUnit.Y = 0f;
                         v0.segmentNormal.X = 0f;

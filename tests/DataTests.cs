@@ -58,6 +58,16 @@ public class CFileRegistryTests
             registry.LoadItemsFromIndex("test", new CChatFlash { formRef = new Form() }, chat);
             Assert.EndsWith("Binary archive failed integrity check - archive wiped\n", chat.Text);
             Assert.False(File.Exists("campaigns/test/archive.idx"));
+
+            // So is one whose index ends inside its last record.
+            item1.WriteToArchive("test", new MemoryStream(first));
+            byte[] index = File.ReadAllBytes("campaigns/test/archive.idx");
+            Array.Resize(ref index, index.Length - 2);
+            File.WriteAllBytes("campaigns/test/archive.idx", index);
+            chat.Clear();
+            registry.LoadItemsFromIndex("test", new CChatFlash { formRef = new Form() }, chat);
+            Assert.Equal("* Binary archive failed integrity check - archive wiped\n", chat.Text);
+            Assert.False(File.Exists("campaigns/test/archive.dat"));
         }
     }
 }

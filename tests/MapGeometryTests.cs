@@ -25,6 +25,10 @@ public class CMapWallTests
         Assert.Equal(new PointF(-1f, 0f), last.segmentUnit);
         Assert.Equal(new Point(0, 0), wall.boundMin);
         Assert.Equal(new Point(30, 40), wall.boundMax);
+        // A point added on the last one makes a zero-length segment there.
+        wall.AddPoint(30, 0);
+        Assert.Equal(0f, last.segmentLength);
+        Assert.Equal(new PointF(0f, 0f), last.segmentUnit);
     }
 
     [Fact]

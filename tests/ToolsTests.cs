@@ -30,6 +30,10 @@ public class ToolsTests
         Assert.Equal(1.5f, y);
         Assert.Equal(5, Tools.CountHexes(2.6f, 3.6f, false, null, null));
         Assert.Equal(3, Tools.CountHexes(3.1f, 0.1f, true, null, null));
+        // Left or up counts as right or down: (-3, -1) is three hexes away, (1, -1) two.
+        Assert.Equal(3, Tools.CountHexes(-2.6f, -1.4f, false, null, null));
+        Assert.Equal(2, Tools.CountHexes(0.87f, -1.5f, false, null, null));
+        Assert.Equal(3, Tools.CountHexes(-3.1f, -0.1f, true, null, null));
     }
 
     [Fact]

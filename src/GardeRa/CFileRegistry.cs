@@ -100,9 +100,10 @@ namespace GardeRa
 
 			try 
 			{ 
-				// A failed decode returns false and leaves image unchanged.
+				// A failed decode returns false and leaves image unchanged. The image reads from
+				// the stream as long as it lives, so a decoded one keeps it open.
+				memoryStream.Position = 0;
 				this.image = System.Drawing.Image.FromStream(memoryStream); 
-				memoryStream.Dispose();
 			} 
 			catch(Exception e) 
 			{ 
@@ -237,6 +238,7 @@ namespace GardeRa
 			try
 			{
 
+				memoryStream.Position = 0;
 				tempImage = System.Drawing.Image.FromStream(memoryStream);
 
 				Rectangle rect1 = new Rectangle(0, 0, tempImage.Width, tempImage.Height);
@@ -248,14 +250,17 @@ namespace GardeRa
 					graphics.DrawImage(tempImage, rect1, 0, 0, tempImage.Width, tempImage.Height, GraphicsUnit.Pixel, imageAttributes1);
 				}
 				textureBrush1 = new TextureBrush(tinted);
+				tempImage.Dispose();
 			}
 			catch (Exception ex)
 			{
 				if (memoryStream != null) ((System.IDisposable)memoryStream).Dispose();
+				imageAttributes1.Dispose();
 				return null;
 			}
 
 			((System.IDisposable)memoryStream).Dispose();
+			imageAttributes1.Dispose();
 
 			return textureBrush1;
 		}
@@ -571,36 +576,44 @@ namespace GardeRa
 				BinReader = new System.IO.BinaryReader(System.IO.File.Open(@"campaigns/" + p_campaignName + @"/" + "archive.idx", FileMode.Open));
 				tempCachedComplete = true;
 
-				while (BinReader.PeekChar() != -1)
+				// An index ending inside a record (an interrupted write) fails the check too.
+				try
 				{
-					tempFilename = BinReader.ReadString();
-
-					tempSize = BinReader.ReadInt32();
-						
-					tempDate = BinReader.ReadString();
-
-					tempIndex = BinReader.ReadInt32();
-
-					tempFileItem = InsertFileItem(tempFilename, tempSize, tempDate, defFileType.FILE_TYPE_UNKNOWN, p_campaignName);
-					
-					if (tempFileItem != null)
+					while (BinReader.PeekChar() != -1)
 					{
-						// Each entry must start where the previous ended; e.g. sizes 500 and 300
-						// must have offsets 0 and 500.
-						if (tempInt == tempIndex)
+						tempFilename = BinReader.ReadString();
+
+						tempSize = BinReader.ReadInt32();
+						
+						tempDate = BinReader.ReadString();
+
+						tempIndex = BinReader.ReadInt32();
+
+						tempFileItem = InsertFileItem(tempFilename, tempSize, tempDate, defFileType.FILE_TYPE_UNKNOWN, p_campaignName);
+					
+						if (tempFileItem != null)
 						{
-							tempFileItem.archiveIndex = tempIndex;
-							tempFileItem.requested = false;
-							tempInt += tempSize;
-						}
-						else
-						{
-							// A gap or overlap marks the whole archive as bad, and the wipe below
-							// deletes both files.
-							tempCachedComplete = false;
-							break;
+							// Each entry must start where the previous ended; e.g. sizes 500 and 300
+							// must have offsets 0 and 500.
+							if (tempInt == tempIndex)
+							{
+								tempFileItem.archiveIndex = tempIndex;
+								tempFileItem.requested = false;
+								tempInt += tempSize;
+							}
+							else
+							{
+								// A gap or overlap marks the whole archive as bad, and the wipe below
+								// deletes both files.
+								tempCachedComplete = false;
+								break;
+							}
 						}
 					}
+				}
+				catch (EndOfStreamException)
+				{
+					tempCachedComplete = false;
 				}
 
 				BinReader.Close();

@@ -171,15 +171,16 @@ namespace GardeRa
         //
         public static Image ImageFromFile(string p_file)
         {
-            System.IO.FileStream fs = null;
+            System.IO.MemoryStream fs = null;
 
-            // Returns null both when the file is absent and when Image.FromStream throws; the
-            // stream is closed on both paths.
+            // Returns null both when the file is absent and when Image.FromStream throws. The
+            // image reads from its stream as long as it lives, so it gets a copy of the file in
+            // memory, left open with it.
             if (!File.Exists(p_file))
             {
                 return (Image)null;
             }
-            fs             = new FileStream(p_file, FileMode.Open, FileAccess.Read);
+            fs             = new MemoryStream(File.ReadAllBytes(p_file));
             Image img      = null;
             Exception imgEx = null;
             try
@@ -195,7 +196,6 @@ namespace GardeRa
                 fs.Close();
                 return (Image)null;
             }
-            fs.Close();
             return img;
         }
 
@@ -352,8 +352,15 @@ namespace GardeRa
 		    }
 
 
+		    // A move left or up counts as its mirror image, right or down. Odd columns (odd rows
+		    // when sideways) sit half a cell back, so there the mirrored index is one more.
 		    if (p_sideways)
 		    {
+			    dy = Math.Abs(dy);
+			    if (dx < 0)
+			    {
+				    dx = (dy & 1) - dx;
+			    }
 			    // (dy + 1) / 2 cross-steps are covered by the dy diagonal moves. Only the excess
 			    // over that adds to the count.
 			    int migthBeHalo = (dy + 1) / 2;
@@ -369,6 +376,11 @@ namespace GardeRa
 		    } 
 		    else
 		    {
+			    dx = Math.Abs(dx);
+			    if (dy < 0)
+			    {
+				    dy = (dx & 1) - dy;
+			    }
 			    // For dx=3, dy=4: 3 + 4 - 2 = 5. For dx=3, dy=1 the result is 3.
 			    int migthBeHalo = (dx + 1) / 2;
 
