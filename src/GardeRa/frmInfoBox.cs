@@ -262,11 +262,11 @@ namespace GardeRa
 		
 		public void ClearInfoBoxes()
 		{
-			lstNames.Items.Clear();
-			// Clearing raises no SelectedIndexChanged: the editor is emptied and the list unlocked
-			// here.
+			// Clearing raises no SelectedIndexChanged, so the selection is cleared first, which
+			// empties the editor, and an edit left pending no longer locks the list.
 			lstNames.Enabled = true;
-			lstNames_SelectedIndexChanged(this, System.EventArgs.Empty);
+			lstNames.SelectedIndex = -1;
+			lstNames.Items.Clear();
 		} // ClearInfoBoxes
 		
 		public void AddInfoBox(CMapInfoBox p_infoBox)
