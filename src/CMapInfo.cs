@@ -58,7 +58,7 @@ public partial class CMapInfo { // Class to store map information
 		darkvisionSource = new CMapLight();
 		darkvisionSource.radius = 0;
 		darkvisionSource.on = false;
-		darkvisionSource.type = defLightType.deflighttype_darkvision;
+		darkvisionSource.type = defLightType.eDarkvision;
 		eraserVisible = false;
 		paperImageBrush = null;
 	}

@@ -10,8 +10,7 @@ namespace GardeRa
 		eShadowy,
 		eDarkvision,
 		eAmbient,
-		eDiminishedAmbient,
-		deflighttype_darkvision = eDarkvision
+		eDiminishedAmbient
 	}
 
 	public enum defAmbientLightType
