@@ -64,7 +64,7 @@ public unsafe partial class CCombatInfo
 			combatant.notes = p_notes;
 			if (p_resetStatus)
 			{
-				p_icon.combatStatus = defCombatStatus.csActive;
+				p_icon.combatStatus = defCombatStatus.eNormal;
 			}
 			for (int index = 0; index < this.combatants.Count; index++)
 			{

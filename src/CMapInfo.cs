@@ -416,7 +416,7 @@ public partial class CMapInfo { // Class to store map information
 				if (combat.combatants.Count > 0) {
 					Int32 index = 0;
 					foreach (CCombatant combatant in combat.combatants) {
-						if (combatant.mapIconRef.combatStatus != defCombatStatus.defcombatstatus_dead) {
+						if (combatant.mapIconRef.combatStatus != defCombatStatus.eOut) {
 							combat.currentCombatantIndex = (Int32)index;
 							combat.currentCombatantIconID = combatant.mapIconRef.id;
 							// The first turn of a round covers everything above the first
@@ -435,7 +435,7 @@ public partial class CMapInfo { // Class to store map information
 			} else {
 				Boolean activeCombatantRemaining = false;
 				foreach (CCombatant combatant in combat.combatants)
-					if (combatant.mapIconRef.combatStatus != defCombatStatus.defcombatstatus_dead)
+					if (combatant.mapIconRef.combatStatus != defCombatStatus.eOut)
 						activeCombatantRemaining = true;
 				if (!activeCombatantRemaining)
 					return false;
@@ -462,7 +462,7 @@ public partial class CMapInfo { // Class to store map information
 						// across them, so their timers are announced.
 						this.ExpireSpellEffects(p_output, fromInit, ((CCombatant)combat.combatants[ctr]).mapIconRef.initRolled, p_filePath);
 					}
-					if (((CCombatant)combat.combatants[ctr]).mapIconRef.combatStatus != defCombatStatus.defcombatstatus_dead) {
+					if (((CCombatant)combat.combatants[ctr]).mapIconRef.combatStatus != defCombatStatus.eOut) {
 						combat.currentCombatantIndex = (Int32)ctr;
 						combat.currentCombatantIconID = ((CCombatant)combat.combatants[ctr]).mapIconRef.id;
 						return true;

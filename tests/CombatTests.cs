@@ -66,7 +66,7 @@ public class CMapInfoCombatTests
         Assert.Empty(map.combat.spellEffects);
 
         foreach (CCombatant combatant in map.combat.combatants)
-            combatant.mapIconRef.combatStatus = defCombatStatus.dead;
+            combatant.mapIconRef.combatStatus = defCombatStatus.eOut;
         Assert.False(map.AdvanceTurn(chat, ""));
     }
 

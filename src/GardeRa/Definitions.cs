@@ -27,10 +27,7 @@ namespace GardeRa
 		eDelaying,
 		eReadied,
 		eOut,
-		COMBAT_STATUS_DISABLED,		// Icon not in combat
-		csActive = eNormal,
-		dead = eOut,
-		defcombatstatus_dead = eOut
+		COMBAT_STATUS_DISABLED		// Icon not in combat
 	}
 
 	public enum defWallType

@@ -81,7 +81,7 @@ namespace GardeRa
                 item.SubItems.Add(combatant2.notes);
                 // Dead combatants are greyed out but still consume a colour in the alternating
                 // pattern, so stripes stay steady when one dies.
-                if (combatant2.mapIconRef.combatStatus == defCombatStatus.dead)
+                if (combatant2.mapIconRef.combatStatus == defCombatStatus.eOut)
                 {
                     Color gray = Color.LightGray;
                     item.BackColor = gray;
