@@ -800,7 +800,7 @@ public class CMapWall : IDisposable
         lightToDarkness = false;
         highlighted = false;
         indicator = new CMapIndicator();
-        type = defWallType.wtWall;
+        type = defWallType.Wall;
     }
 
     private void ClearVertices()

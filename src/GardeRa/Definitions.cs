@@ -32,11 +32,10 @@ namespace GardeRa
 
 	public enum defWallType
 	{
-		wtWall,
+		Wall,
 		Darkness,
 		Shadow,
-		Diminished,
-		Wall = wtWall
+		Diminished
 	}
 
 	public enum defMapMode
