@@ -145,12 +145,12 @@ public class CampaignTests : MainWindow
         Reflect.Call(main, "picMap_MouseUp", picMap, new MouseEventArgs(MouseButtons.Left, 1, 600, 450, 0));
         Assert.Equal(new[] { 4000, 3500 }, new[] { icon.x, icon.y });
         Assert.Equal(new[] { 500, 400 }, new[] { main.mapInfo.mapWidth, main.mapInfo.mapHeight });
-        Assert.Equal(defMapMode.modeNormal, main.mapMode);
+        Assert.Equal(defMapMode.Idle, main.mapMode);
 
         // A right click cancels.
         Item("mnuRedefineMapEdge").PerformClick();
         Reflect.Call(main, "picMap_MouseDown", picMap, new MouseEventArgs(MouseButtons.Right, 1, 100, 50, 0));
-        Assert.Equal(defMapMode.modeNormal, main.mapMode);
+        Assert.Equal(defMapMode.Idle, main.mapMode);
         Assert.Equal(4000, icon.x);
     }
 

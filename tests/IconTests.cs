@@ -267,7 +267,7 @@ public class IconTests : MainWindow
         LeftClick(610, 210);
 
         Assert.Equal((c.id, c.id, 0), (a.cursedID, b.cursedID, c.cursedID));
-        Assert.Equal(defMapMode.modeNormal, main.mapMode);
+        Assert.Equal(defMapMode.Idle, main.mapMode);
         Assert.Equal(Cursors.Arrow, Get<PictureBox>("picMap").Cursor);
         Assert.False(a.highlighted);
 
@@ -326,7 +326,7 @@ public class IconTests : MainWindow
         Item("mnuAssociateTabIcon").PerformClick();
         LeftClick(310, 210);
         Mouse("Down", MouseButtons.Right, 700, 700);
-        Assert.Equal(("Wizard", true, defMapMode.modeNormal), (goblin.tabName, goblin.tabTypeCharacter, main.mapMode));
+        Assert.Equal(("Wizard", true, defMapMode.Idle), (goblin.tabName, goblin.tabTypeCharacter, main.mapMode));
 
         tabs.SelectedTab = fighter;
         main.mouseInPic = true;

@@ -235,7 +235,7 @@ public class InfoBoxEffectPathTests : MainWindow
             Item("mnuPathFinishMoveIcon").PerformClick();
 
             Assert.Equal((4500, 3000), (goblin.x, goblin.y));
-            Assert.Equal(defMapMode.modeNormal, main.mapMode);
+            Assert.Equal(defMapMode.Idle, main.mapMode);
             // The moved icon is sent, then the path.
             Assert.Equal((int)defMsgActions.eIconInfo, BitConverter.ToInt32(client.Receive(), 4));
             byte[] packet = client.Receive();

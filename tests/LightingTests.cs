@@ -52,7 +52,7 @@ public class LightingTests : MainWindow
         CMapWall wall = (CMapWall)main.mapInfo.walls[0];
         Assert.Equal(3, wall.vertices.Count);
         Assert.Equal(new Point(2000, 2000), ((CMapWallVertex)wall.vertices[2]).point);
-        Assert.Equal(defMapMode.modeNormal, main.mapMode);
+        Assert.Equal(defMapMode.Idle, main.mapMode);
         Assert.True(Get<Panel>("pnlLighting").Enabled);
         Assert.False(Get<Label>("lblLightPointsLeft").Visible);
     }
@@ -68,7 +68,7 @@ public class LightingTests : MainWindow
         LeftClick(200, 100);
         Key(Keys.Enter);
         Assert.Equal(2, ((CMapWall)main.mapInfo.walls[0]).vertices.Count);
-        Assert.Equal(defMapMode.modeNormal, main.mapMode);
+        Assert.Equal(defMapMode.Idle, main.mapMode);
     }
 
     [Fact]

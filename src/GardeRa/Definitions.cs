@@ -40,7 +40,7 @@ namespace GardeRa
 
 	public enum defMapMode
 	{
-		modeNormal,
+		Idle,
 		PlotWall,
 		MapBuilder,
 		PlotPolygon,
@@ -48,8 +48,7 @@ namespace GardeRa
 		ChooseCurseCarrier,
 		ChooseQuarry,
 		AssociateMacroTab,
-		PlotPath,					// left clicks add cells to mapInfo.path
-		Idle = modeNormal
+		PlotPath					// left clicks add cells to mapInfo.path
 	}
 
 	// frmMain.mapMouseMode is a plain int, so these are int constants.

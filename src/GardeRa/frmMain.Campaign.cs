@@ -370,7 +370,7 @@ namespace GardeRa
 		{
 			mapInfo = null;
 			currentMapID = -1;
-			mapMode = defMapMode.modeNormal;
+			mapMode = defMapMode.Idle;
 			picMap.Cursor = Cursors.Arrow;
 			btnCombat.Text = "Start Combat";
 			StartCombatTimer(false);

@@ -209,7 +209,7 @@ namespace GardeRa
 		private unsafe void EndWallPlot()
 		{
 			CMapWall wall = mapInfo.FindWall(contextWallID);
-			mapMode = defMapMode.modeNormal;
+			mapMode = defMapMode.Idle;
 			picMap.Cursor = Cursors.Arrow;
 			pnlLighting.Enabled = true;
 			lblLightPointsLeft.Visible = false;

@@ -94,7 +94,7 @@ namespace GardeRa
 		private void EndResizeMap()
 		{
 			mapDown = false;
-			mapMode = defMapMode.modeNormal;
+			mapMode = defMapMode.Idle;
 			picMap.Cursor = Cursors.Arrow;
 			SetScrollBars();
 			TriggerMapRedraw(true);

@@ -308,7 +308,7 @@ namespace GardeRa
 			{
 				icon.highlighted = false;
 			}
-			mapMode = defMapMode.modeNormal;
+			mapMode = defMapMode.Idle;
 			picMap.Cursor = Cursors.Arrow;
 			TriggerMapRedraw(true);
 		}
@@ -357,7 +357,7 @@ namespace GardeRa
 				PickIcon();
 				return;
 			}
-			if (mapMode != defMapMode.modeNormal)
+			if (mapMode != defMapMode.Idle)
 			{
 				return;
 			}

@@ -222,7 +222,7 @@ namespace GardeRa
 		{
 			if (!p_plotting)
 			{
-				mapMode = defMapMode.modeNormal;
+				mapMode = defMapMode.Idle;
 				picMap.Cursor = Cursors.Arrow;
 			}
 			SendPath();

@@ -532,7 +532,7 @@ namespace GardeRa
             oldHScale = 1;
             oldVScale = 1;
             contextMarkedIDs = "";
-            mapMode = defMapMode.modeNormal;
+            mapMode = defMapMode.Idle;
             currentIcon = null;
             currentInfoBox = null;
             currentMarker = null;
