@@ -71,9 +71,7 @@ namespace GardeRa
 		stEllipse,
 		stPolygon,
 		stFreehand,
-		stPolyline,
-		Rectangle = stRectangle,
-		Ellipse = stEllipse
+		stPolyline
 	}
 
 	public enum defShadowMode

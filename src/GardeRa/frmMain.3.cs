@@ -530,7 +530,7 @@ namespace GardeRa
 		{
 			CMapShape shape = null;
 			shape = new CMapShape();
-			shape.type = GardeRa.defShapeType.Rectangle;
+			shape.type = GardeRa.defShapeType.stRectangle;
 			shape.id = CMapShape.nextShapeID;
 			CMapShape.nextShapeID++;
 			shape.centerX = mouseMapX;
@@ -557,7 +557,7 @@ namespace GardeRa
 		{
 			CMapShape shape = null;
 			shape = new CMapShape();
-			shape.type = GardeRa.defShapeType.Ellipse;
+			shape.type = GardeRa.defShapeType.stEllipse;
 			shape.id = CMapShape.nextShapeID;
 			CMapShape.nextShapeID++;
 			shape.centerX = mouseMapX;
