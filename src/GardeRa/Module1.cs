@@ -72,7 +72,7 @@ namespace GardeRa
 				network->clientSocketMGR.numOfClients++;
 			}
 			CClientInfo* client = GetClient(network, index);
-			client->fastFlags = p_userID;
+			client->userID = p_userID;
 			client->socket = sockets.Add(p_socket);
 			client->valid = 1;
 			return client;

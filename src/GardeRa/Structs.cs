@@ -284,7 +284,7 @@ namespace GardeRa
 
 	public unsafe struct CClientInfo
 	{
-		public uint fastFlags;						// the client's user id
+		public uint userID;							// the client's user id
 		public int socket;							// handle into Module1's socket table
 		public int valid;
 	}

@@ -253,7 +253,7 @@ namespace GardeRa
 			((Socket)Module1.sockets[p_client->socket]).Close();
 			if (Hosting)
 			{
-				CPlayer player = playerList.FindPlayer((int)p_client->fastFlags);
+				CPlayer player = playerList.FindPlayer((int)p_client->userID);
 				if (player != null)
 				{
 					playerList.SetDisconning((int)player.userID);
@@ -313,7 +313,7 @@ namespace GardeRa
 					ReplySoundQuery(p_from, (Structs.strMsgSound*)p_packet);
 					break;
 				case defMsgActions.eSoundReply:
-					soundDlg.SetPlayerHasSound((int)p_from->fastFlags, (Structs.strMsgSound*)p_packet, ((Structs.strMsgSound*)p_packet)->response);
+					soundDlg.SetPlayerHasSound((int)p_from->userID, (Structs.strMsgSound*)p_packet, ((Structs.strMsgSound*)p_packet)->response);
 					break;
 				case defMsgActions.ePlaySound:
 					soundDlg.PlaySoundItem(((Structs.strMsgSound*)p_packet)->fileName, ((Structs.strMsgSound*)p_packet)->fileSize, ((Structs.strMsgSound*)p_packet)->fileDate);
@@ -392,8 +392,8 @@ namespace GardeRa
 		/// </summary>
 		private unsafe void PlayerJoined(CClientInfo* p_from, string p_name)
 		{
-			AddPlayer(p_name, p_from->fastFlags, false);
-			Module1.SendText(p_from, defMsgActions.eWelcome, (int)p_from->fastFlags, currentCampaign != null ? currentCampaign.name : "");
+			AddPlayer(p_name, p_from->userID, false);
+			Module1.SendText(p_from, defMsgActions.eWelcome, (int)p_from->userID, currentCampaign != null ? currentCampaign.name : "");
 			settingsDlg.SendSettingsToClients(p_from);
 			SendPlayers();
 			if (mapInfo != null)
@@ -509,7 +509,7 @@ namespace GardeRa
 			for (uint u = 0; u < network->clientSocketMGR.numOfClients; u++)
 			{
 				CClientInfo* client = Module1.GetClient(network, u);
-				if (client != p_from && client->valid != 0 && (p_toUserID == 0 || client->fastFlags == p_toUserID))
+				if (client != p_from && client->valid != 0 && (p_toUserID == 0 || client->userID == p_toUserID))
 				{
 					Module1.Send(client, p_packet, p_length);
 				}
@@ -640,7 +640,7 @@ namespace GardeRa
 		/// </summary>
 		private unsafe bool SendFileToClient(string p_filePath, CClientInfo* p_client, int p_fileType)
 		{
-			QueueFile(p_client->fastFlags, Path.GetFileName(p_filePath), Convert.ToString(File.GetLastWriteTime(p_filePath)), p_fileType, File.ReadAllBytes(p_filePath));
+			QueueFile(p_client->userID, Path.GetFileName(p_filePath), Convert.ToString(File.GetLastWriteTime(p_filePath)), p_fileType, File.ReadAllBytes(p_filePath));
 			return true;
 		}
 
@@ -663,7 +663,7 @@ namespace GardeRa
 			CClientInfo* client = null;
 			for (uint u = 0; u < network->clientSocketMGR.numOfClients; u++)
 			{
-				if (Module1.GetClient(network, u)->fastFlags == p_userID && Module1.GetClient(network, u)->valid != 0)
+				if (Module1.GetClient(network, u)->userID == p_userID && Module1.GetClient(network, u)->valid != 0)
 				{
 					client = Module1.GetClient(network, u);
 				}

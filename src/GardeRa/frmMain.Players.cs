@@ -147,7 +147,7 @@ namespace GardeRa
 			{
 				return;
 			}
-			QueueFile(p_from->fastFlags, item.filename, item.date, (int)item.fileType, bytes.ToArray());
+			QueueFile(p_from->userID, item.filename, item.date, (int)item.fileType, bytes.ToArray());
 		}
 
 		/// <summary>
@@ -158,7 +158,7 @@ namespace GardeRa
 		private unsafe void PlayerMovedIcon(CClientInfo* p_from, Structs.strMsgIconInfo* p_info)
 		{
 			CMapIcon icon = mapInfo.FindIcon(p_info->id);
-			if (icon == null || icon.userID != p_from->fastFlags || settingsDlg.chkLockPCIcons.Checked)
+			if (icon == null || icon.userID != p_from->userID || settingsDlg.chkLockPCIcons.Checked)
 			{
 				return;
 			}
@@ -276,7 +276,7 @@ namespace GardeRa
 				CClientInfo* client = Module1.GetClient(network, u);
 				foreach (TreeNode node in treePlayers.Nodes)
 				{
-					if (client->valid != 0 && Convert.ToUInt32(node.Tag) == client->fastFlags && (p_everyone || node.Checked))
+					if (client->valid != 0 && Convert.ToUInt32(node.Tag) == client->userID && (p_everyone || node.Checked))
 					{
 						Module1.Send(client, &packet, packet.length);
 					}

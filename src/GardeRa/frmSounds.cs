@@ -524,7 +524,7 @@ namespace GardeRa
                         if (node.Checked)
                         {
                             for (u = 0; u < networkRef->clientSocketMGR.numOfClients; ++u)
-                                if ((int)Module1.GetClient(networkRef, u)->fastFlags == Convert.ToInt32(node.Tag)
+                                if ((int)Module1.GetClient(networkRef, u)->userID == Convert.ToInt32(node.Tag)
                                     && Module1.CheckConnect(&(Module1.GetClient(networkRef, u)->socket)))
                                     if (Module1.GetClient(networkRef, u)->valid != 0)
                                     {
@@ -744,11 +744,11 @@ namespace GardeRa
 							{
 								int client;
 								client = Convert.ToInt32(node.Tag);
-								// A client gets the file only when its fastFlags equal the node's
+								// A client gets the file only when its userID equals the node's
 								// user ID, its socket is connected and it is marked valid; the
 								// node turns gray even if no client matched.
 								for (u = 0; u < networkRef->clientSocketMGR.numOfClients; ++u)
-									if ((int)Module1.GetClient(networkRef, u)->fastFlags == client
+									if ((int)Module1.GetClient(networkRef, u)->userID == client
 										&& Module1.CheckConnect(&(Module1.GetClient(networkRef, u)->socket)))
 										if (Module1.GetClient(networkRef, u)->valid != 0)
 										{
