@@ -25,7 +25,7 @@ namespace GardeRa
 		public CMapEffect()
 		{
 			this.highlighted    = false;
-			this.attachedIconID = (int)0;
+			this.attachedIconID = 0;
 		}
 		
 		/// <summary>

@@ -67,15 +67,15 @@ namespace GardeRa
 			this.highlighted  = false;
 			this.caption      = false;
 			this.selected     = false;
-			this.id           = (int)0;
-			this.damage       = (uint)0;
-			this.nonlethal    = (uint)0;
-			this.userID       = (int)0;
-			this.hitPoints    = (uint)10;
-			this.tempHP       = (uint)0;
+			this.id           = 0;
+			this.damage       = 0;
+			this.nonlethal    = 0;
+			this.userID       = 0;
+			this.hitPoints    = 10;
+			this.tempHP       = 0;
 			this.deadHP       = -10;
-			this.initMod      = (int)0;
-			this.sizeFt       = (uint)5;
+			this.initMod      = 0;
+			this.sizeFt       = 5;
 			this.AC           = "??";
 			this.speed        = "??";
 			// Sentinel for "no initiative rolled yet".
@@ -309,7 +309,7 @@ namespace GardeRa
 			this.sizeFt = (uint)p_iconInfo->sizeFt;
 			this.speed = GardeRa.Tools.CopyCharArrayToString(p_iconInfo->speed);
 			this.tempHP = (uint)p_iconInfo->tempHP;
-			this.deadHP = (int)p_iconInfo->deadHP;
+			this.deadHP = p_iconInfo->deadHP;
 			this.userID = p_iconInfo->userID;
 			this.visible = (p_iconInfo->visible != 0);
 			this.x = p_iconInfo->x;

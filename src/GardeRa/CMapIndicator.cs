@@ -19,18 +19,18 @@ namespace GardeRa
 		
 		public CMapIndicator()
 		{
-			this.id           = (int)0;
+			this.id           = 0;
 			this.type         = defIndicatorType.INDICATOR_TYPE_ICON;
 			this.visible      = false;
 			this.highlighted  = false;
-			this.objectID     = (int)0;
+			this.objectID     = 0;
 			this.name         = "??";
-			this.x            = (int)0;
-			this.y            = (int)0;
-			this.xOffset      = (int)0;
-			this.yOffset      = (int)0;
-			this.captionXOffset = (int)0;
-			this.captionYOffset = (int)0;
+			this.x            = 0;
+			this.y            = 0;
+			this.xOffset      = 0;
+			this.yOffset      = 0;
+			this.captionXOffset = 0;
+			this.captionYOffset = 0;
 			this.caption      = "";
 		}
 		

@@ -82,7 +82,7 @@ namespace GardeRa
 		public unsafe void PopulatePacket(Structs.strMsgPathInfo* p_packet)
 		{
 			// Leaves color unset and sends user 0.
-			PopulatePacket(p_packet, (sbyte *)0, (int)0);
+			PopulatePacket(p_packet, null, 0);
 		}
 	}
 }
