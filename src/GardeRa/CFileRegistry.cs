@@ -254,12 +254,12 @@ namespace GardeRa
 			}
 			catch (Exception ex)
 			{
-				if (memoryStream != null) ((System.IDisposable)memoryStream).Dispose();
+				if (memoryStream != null) memoryStream.Dispose();
 				imageAttributes1.Dispose();
 				return null;
 			}
 
-			((System.IDisposable)memoryStream).Dispose();
+			memoryStream.Dispose();
 			imageAttributes1.Dispose();
 
 			return textureBrush1;
@@ -275,12 +275,12 @@ namespace GardeRa
 
 			if (!System.IO.File.Exists(@"campaigns/" + p_campaignName + @"/" + "archive.idx") )
 			{
-				((System.IDisposable)System.IO.File.Create(@"campaigns/" + p_campaignName + @"/" + "archive.idx")).Dispose();
+				System.IO.File.Create(@"campaigns/" + p_campaignName + @"/" + "archive.idx").Dispose();
 			}
 
 			if (!System.IO.File.Exists(@"campaigns/" + p_campaignName + @"/" + "archive.dat") )
 			{
-				((System.IDisposable)System.IO.File.Create(@"campaigns/" + p_campaignName + @"/" + "archive.dat")).Dispose();
+				System.IO.File.Create(@"campaigns/" + p_campaignName + @"/" + "archive.dat").Dispose();
 			}
 
 			System.IO.BinaryWriter BinWriter = new System.IO.BinaryWriter(System.IO.File.Open(@"campaigns/" + p_campaignName + @"/" + "archive.idx", FileMode.Append));

@@ -178,7 +178,7 @@ namespace GardeRa
             // memory, left open with it.
             if (!File.Exists(p_file))
             {
-                return (Image)null;
+                return null;
             }
             fs             = new MemoryStream(File.ReadAllBytes(p_file));
             Image img      = null;
@@ -194,7 +194,7 @@ namespace GardeRa
             if (img == null)
             {
                 fs.Close();
-                return (Image)null;
+                return null;
             }
             return img;
         }
