@@ -176,8 +176,7 @@ public class CCharacter :IDisposable {
 			}
 			key = "color=";
 			if ( line.StartsWith( key ) ) {
-				Color color = Color.FromArgb( Convert.ToInt32( line.Substring( key.Length ) ) );
-				newMacro.color = color;
+				newMacro.color = Color.FromArgb( Convert.ToInt32( line.Substring( key.Length ) ) );
 				continue;
 			}
 

@@ -88,8 +88,7 @@ namespace GardeRa
 			this.combatStatus = defCombatStatus.COMBAT_STATUS_DISABLED;
 			this.conditions   = "";
 			this.effects      = "";
-			DateTime pathTimeStart = System.DateTime.Now;
-			this.pathTimeEnd  = pathTimeStart.Ticks;
+			this.pathTimeEnd  = System.DateTime.Now.Ticks;
 			this.pathDrawn    = false;
 			this.markedID     = 0;
 			this.cursedID     = 0;

@@ -21,10 +21,9 @@ namespace GardeRa
 		{
 			this.highlighted    = false;
 			this.@fixed         = false;
-			DateTime captionTimeStart = System.DateTime.Now;
 			// Caption shows for 0x4c4b400 ticks, which is 80,000,000 ticks or 8 seconds at 100 ns
 			// per tick.
-			this.captionTimeEnd = captionTimeStart.Ticks + 0x4c4b400L;
+			this.captionTimeEnd = System.DateTime.Now.Ticks + 0x4c4b400L;
 			this.captionDrawn   = false;
 		}
 		

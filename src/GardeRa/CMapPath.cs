@@ -73,10 +73,8 @@ namespace GardeRa
 			{
 				p_packet->color = GardeRa.Tools.ConvertColorStringToArgb(p_color);
 			}
-			Structs.strMsgPathInfo* tempStrMsgPathInfoPtr = p_packet;
 			// 12 bytes per point plus a 0x1c header; e.g. 4 points give 76.
-			int tempInt = points.Count * 12 + 0x1c;
-			tempStrMsgPathInfoPtr->size = tempInt;
+			p_packet->size = points.Count * 12 + 0x1c;
 		}
 
 		public unsafe void PopulatePacket(Structs.strMsgPathInfo* p_packet)

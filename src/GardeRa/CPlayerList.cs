@@ -83,8 +83,7 @@ public class CPlayerList : IDisposable {
 		newPlayer = new CPlayer();
 		newPlayer.name = p_name;
 		newPlayer.userID = p_userID;
-		Color color = Color.FromArgb( Tools.ConvertColorStringToArgb( p_color ) );
-		newPlayer.color = color;
+		newPlayer.color = Color.FromArgb( Tools.ConvertColorStringToArgb( p_color ) );
 		newPlayer.node = treeControl.Nodes.Add( Convert.ToString( p_userID ), p_name, 0, 0 );
 		newPlayer.node.ForeColor = newPlayer.color;
 		newPlayer.node.Tag = p_userID;
@@ -95,8 +94,7 @@ public class CPlayerList : IDisposable {
 		}
 		if ( ( !p_playerIsGM ) && p_thisMachineIsGM ) {
 			newPlayer.soundNode = soundTreeControl.Nodes.Add( Convert.ToString( p_userID ), p_name );
-			Color soundColor = Color.Gray;
-			newPlayer.soundNode.ForeColor = soundColor;
+			newPlayer.soundNode.ForeColor = Color.Gray;
 			newPlayer.soundNode.Tag = p_userID;
 			newPlayer.soundNode.Checked = true;
 		}
@@ -121,8 +119,7 @@ public class CPlayerList : IDisposable {
 	public unsafe void SetPlayerColor( uint p_userID, SByte* p_color ) {
 		foreach ( CPlayer player in players ) {
 			if ( player.userID == p_userID ) {
-				Color color = Color.FromArgb( Tools.ConvertColorStringToArgb( p_color ) );
-				player.color = color;
+				player.color = Color.FromArgb( Tools.ConvertColorStringToArgb( p_color ) );
 				player.node.ForeColor = player.color;
 				break;
 			}
@@ -395,8 +392,7 @@ public class CPlayerList : IDisposable {
 		foreach ( CPlayer player in players ) {
 			if ( (int)player.userID == p_userID ) {
 				player.typing = true;
-				DateTime now = System.DateTime.Now;
-				player.typingStartTime = now.Ticks;
+				player.typingStartTime = System.DateTime.Now.Ticks;
 				if ( p_sameChannel ) {
 					player.node.ImageIndex = 1;
 					player.node.SelectedImageIndex = player.node.ImageIndex;
@@ -412,8 +408,7 @@ public class CPlayerList : IDisposable {
 		foreach ( CPlayer player in players ) {
 			if ( (int)player.userID == p_userID ) {
 				player.typing = false;
-				DateTime now = System.DateTime.Now;
-				player.typingStartTime = now.Ticks;
+				player.typingStartTime = System.DateTime.Now.Ticks;
 				if ( player.disconning ) {
 					player.node.ImageIndex = 4;
 				} else if ( player.sketching ) {
@@ -434,8 +429,7 @@ public class CPlayerList : IDisposable {
 	}
 	public void ExpireTyping() {
 		long diff;
-		DateTime now = System.DateTime.Now;
-		long nowTicks = now.Ticks;
+		long nowTicks = System.DateTime.Now.Ticks;
 		foreach ( CPlayer player in players ) {
 			if ( player.typing ) {
 				diff = nowTicks - player.typingStartTime;
@@ -468,19 +462,16 @@ public class CPlayerList : IDisposable {
 	/// </summary>
 	public void GreyOutMissingPlayers( ArrayList p_playerList ) {
 		bool found;
-		string name = null;
 		foreach ( CPlayer player in players ) {
 			found = false;
-			foreach ( string listEntry in p_playerList ) {
-				name = listEntry;
+			foreach ( string name in p_playerList ) {
 				if ( name == player.name ) {
 					found = true;
 					break;
 				}
 			}
 			if ( !found ) {
-				Color color = Color.LightGray;
-				player.node.ForeColor = color;
+				player.node.ForeColor = Color.LightGray;
 			} else {
 				player.node.ForeColor = player.color;
 			}

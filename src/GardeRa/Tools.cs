@@ -51,8 +51,7 @@ namespace GardeRa
                 myByteArray[index] = (byte)(*(p_Source + index));
             }
 
-            string myString = encoding.GetString(myByteArray);
-            return myString;
+            return encoding.GetString(myByteArray);
         }
 
         /// <summary>
@@ -80,9 +79,7 @@ namespace GardeRa
         unsafe public static string CopyCharArrayToString(
             sbyte* p_Source)
         {
-            string someString;
-            someString = new string(p_Source);
-            return someString;
+            return new string(p_Source);
         }
 
 
@@ -124,7 +121,6 @@ namespace GardeRa
 	        uint p_SrcBufferSize // [in] Size of the buffer holding the Source Array.
             )
         {
-            byte[] retval = null;
             byte[] mgArray;
 
             mgArray = new byte[p_SrcBufferSize + 2];
@@ -134,9 +130,7 @@ namespace GardeRa
                 0,
                 (int)p_SrcBufferSize);
 
-            retval = mgArray;
-
-            return retval;
+            return mgArray;
         }
 
         /// <summary>
@@ -160,9 +154,7 @@ namespace GardeRa
         /// </summary>
         public static int ConvertColorToBBGGRR(Color p_color)
         {
-            int intValue = ((int)p_color.R) + (((int)p_color.G) << 8) + (((int)p_color.B) << 16);
-
-            return intValue;
+            return ((int)p_color.R) + (((int)p_color.G) << 8) + (((int)p_color.B) << 16);
         }
 
         //
@@ -182,14 +174,12 @@ namespace GardeRa
             }
             fs             = new MemoryStream(File.ReadAllBytes(p_file));
             Image img      = null;
-            Exception imgEx = null;
             try
             {
                 img = Image.FromStream(fs);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                imgEx = ex;
             }
             if (img == null)
             {
@@ -430,12 +420,9 @@ namespace GardeRa
         /// </summary>
         unsafe public static void AddToChatControl(RichTextBox p_richText, sbyte *p_text)
         {
-            string chatString = null;
-
             if (p_text != null && GardeRa.Module1.strlen(p_text) > 0)
             {
-                chatString = new string(p_text);
-                AddToChatControl(p_richText, chatString);
+                AddToChatControl(p_richText, new string(p_text));
             }
         }
 
