@@ -353,11 +353,11 @@ namespace GardeRa
 			    }
 			    // (dy + 1) / 2 cross-steps are covered by the dy diagonal moves. Only the excess
 			    // over that adds to the count.
-			    int migthBeHalo = (dy + 1) / 2;
+			    int coveredCrossSteps = (dy + 1) / 2;
 
-			    if (dx > migthBeHalo)
+			    if (dx > coveredCrossSteps)
 			    {
-				    qty = dy + dx - migthBeHalo;
+				    qty = dy + dx - coveredCrossSteps;
 			    }
 			    else
 			    {
@@ -372,11 +372,11 @@ namespace GardeRa
 				    dy = (dx & 1) - dy;
 			    }
 			    // For dx=3, dy=4: 3 + 4 - 2 = 5. For dx=3, dy=1 the result is 3.
-			    int migthBeHalo = (dx + 1) / 2;
+			    int coveredCrossSteps = (dx + 1) / 2;
 
-			    if (dy > migthBeHalo)
+			    if (dy > coveredCrossSteps)
 			    {
-				    qty = dx + dy - migthBeHalo;
+				    qty = dx + dy - coveredCrossSteps;
 			    }
 			    else
 			    {
