@@ -43,7 +43,7 @@ namespace GardeRa
 		public bool LoadItemImage()
 		{
 			byte[] buffer = null;
-			int size1, tempSize, tempSize2;
+			int i, tempSize, tempSize2;
 			MemoryStream memoryStream = null;
 
 			FileStream filestreamA = null;
@@ -80,11 +80,11 @@ namespace GardeRa
 				if (tempSize > 0) 
 				{
 					// Reverses the chunk in place, undoing the reversal applied when writing.
-					for (size1 = 0; size1 < tempSize; size1++)
+					for (i = 0; i < tempSize; i++)
 					{
-						byte temp = buffer[size1];
-						buffer[size1] = buffer[tempSize - size1 - 1];
-						buffer[tempSize - size1 - 1] = temp;
+						byte temp = buffer[i];
+						buffer[i] = buffer[tempSize - i - 1];
+						buffer[tempSize - i - 1] = temp;
 					}
 
 					memoryStream.Write(buffer, 0, tempSize);
@@ -121,7 +121,7 @@ namespace GardeRa
 		public bool LoadItemMemoryStream(MemoryStream tempMemoryStream)
 		{
 			byte[] buffer = null;
-			int size1, tempSize, tempSize2;
+			int i, tempSize, tempSize2;
 
 			FileStream filestreamA = null;
 
@@ -150,11 +150,11 @@ namespace GardeRa
 
 				if (tempSize > 0) 
 				{
-					for (size1 = 0; size1 < tempSize; size1++)
+					for (i = 0; i < tempSize; i++)
 					{
-						byte temp = buffer[size1];
-						buffer[size1] = buffer[tempSize - size1 - 1];
-						buffer[tempSize - size1 - 1] = temp;
+						byte temp = buffer[i];
+						buffer[i] = buffer[tempSize - i - 1];
+						buffer[tempSize - i - 1] = temp;
 					}
 
 					tempMemoryStream.Write(buffer, 0, tempSize);
@@ -178,7 +178,7 @@ namespace GardeRa
 		public TextureBrush GetTextureBrush(System.Drawing.Imaging.ColorMatrix p_colorMatrix)
 		{
 			byte[] buffer = null;
-			int size1, tempSize, tempSize2;
+			int i, tempSize, tempSize2;
 			MemoryStream memoryStream = null;
 
 			FileStream filestreamA = null;
@@ -210,11 +210,11 @@ namespace GardeRa
 
 				if (tempSize > 0) 
 				{
-					for (size1 = 0; size1 < tempSize; size1++)
+					for (i = 0; i < tempSize; i++)
 					{
-						byte temp = buffer[size1];
-						buffer[size1] = buffer[tempSize - size1 - 1];
-						buffer[tempSize - size1 - 1] = temp;
+						byte temp = buffer[i];
+						buffer[i] = buffer[tempSize - i - 1];
+						buffer[tempSize - i - 1] = temp;
 					}
 
 					memoryStream.Write(buffer, 0, tempSize);
