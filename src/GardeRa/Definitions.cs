@@ -10,8 +10,7 @@ namespace GardeRa
 		eShadowy,
 		eDarkvision,
 		eAmbient,
-		eDiminishedAmbient,
-		deflighttype_darkvision = eDarkvision
+		eDiminishedAmbient
 	}
 
 	public enum defAmbientLightType
@@ -28,24 +27,20 @@ namespace GardeRa
 		eDelaying,
 		eReadied,
 		eOut,
-		COMBAT_STATUS_DISABLED,		// Icon not in combat
-		csActive = eNormal,
-		dead = eOut,
-		defcombatstatus_dead = eOut
+		COMBAT_STATUS_DISABLED		// Icon not in combat
 	}
 
 	public enum defWallType
 	{
-		wtWall,
+		Wall,
 		Darkness,
 		Shadow,
-		Diminished,
-		Wall = wtWall
+		Diminished
 	}
 
 	public enum defMapMode
 	{
-		modeNormal,
+		Idle,
 		PlotWall,
 		MapBuilder,
 		PlotPolygon,
@@ -53,8 +48,7 @@ namespace GardeRa
 		ChooseCurseCarrier,
 		ChooseQuarry,
 		AssociateMacroTab,
-		PlotPath,					// left clicks add cells to mapInfo.path
-		Idle = modeNormal
+		PlotPath					// left clicks add cells to mapInfo.path
 	}
 
 	// frmMain.mapMouseMode is a plain int, so these are int constants.
@@ -77,9 +71,7 @@ namespace GardeRa
 		stEllipse,
 		stPolygon,
 		stFreehand,
-		stPolyline,
-		Rectangle = stRectangle,
-		Ellipse = stEllipse
+		stPolyline
 	}
 
 	public enum defShadowMode
