@@ -475,7 +475,7 @@ public partial class CMapInfo { // Class to store map information
 	/// <summary>
 	/// Returns null at the top of a round, when the index is -1.
 	/// </summary>
-	public CMapIcon GetCurrentCombatantantIcon() {
+	public CMapIcon GetCurrentCombatantIcon() {
 		return (combat.currentCombatantIndex != -1) ? ((CCombatant)(combat.combatants[combat.currentCombatantIndex])).mapIconRef : null;
 	}
 	

@@ -246,7 +246,7 @@ namespace GardeRa
 		/// </summary>
 		private void mnuFindCurrentComb_Click(object sender, System.EventArgs e)
 		{
-			CMapIcon icon = mapInfo.GetCurrentCombatantantIcon();
+			CMapIcon icon = mapInfo.GetCurrentCombatantIcon();
 
 			if (icon != null)
 			{
