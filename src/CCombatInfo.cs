@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
 
@@ -54,7 +53,7 @@ public unsafe partial class CCombatInfo
 		Module1.SendText(p_client, defMsgActions.eCombatantList, 0, list);
 	}
 
-	public void AddCombatant(CMapIcon p_icon, [MarshalAs(UnmanagedType.U1)] bool p_resetStatus, string p_notes)
+	public void AddCombatant(CMapIcon p_icon, bool p_resetStatus, string p_notes)
 	{
 		CCombatant combatant = null;
 		if (p_icon != null)
@@ -108,7 +107,7 @@ public unsafe partial class CCombatInfo
 		}
 	}
 
-	public void AddCombatant(CMapIcon p_icon, [MarshalAs(UnmanagedType.U1)] bool p_resetStatus)
+	public void AddCombatant(CMapIcon p_icon, bool p_resetStatus)
 	{
 		this.AddCombatant(p_icon, p_resetStatus, "");
 	}
