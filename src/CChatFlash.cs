@@ -10,13 +10,13 @@ public class CChatFlash
     public static extern bool FlashWindow(IntPtr hwnd, bool bInvert);
 
     [System.Runtime.InteropServices.DllImport("user32.dll")]
-    public static extern unsafe HWND__* GetActiveWindow();
+    public static extern IntPtr GetActiveWindow();
 
     /// <summary>
     /// Appends the text, then flashes formRef once unless it is the active window. formRef must be
     /// set first. A non-empty p_filePath selects the overload that takes a file path.
     /// </summary>
-    public unsafe void AddChatFlash(System.Windows.Forms.RichTextBox p_richOut, string p_text, string p_filePath)
+    public void AddChatFlash(System.Windows.Forms.RichTextBox p_richOut, string p_text, string p_filePath)
     {
         if (p_filePath != "")
         {
@@ -27,7 +27,7 @@ public class CChatFlash
             GardeRa.Tools.AddToChatControl(p_richOut, p_text);
         }
 
-        IntPtr activeWindow = (IntPtr)GetActiveWindow();
+        IntPtr activeWindow = GetActiveWindow();
 
 		if (activeWindow != formRef.Handle)
 		{
