@@ -6,7 +6,6 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.IO;
 using Microsoft.Win32;
-using Microsoft.VisualC;
 using System.Windows.Forms;
 using System.Net.Sockets;
 using System.Runtime.Serialization.Formatters.Binary;
