@@ -19,7 +19,7 @@ public partial class CChatChannel
     /// Private channel: named "(player)", with a null playerList. Player-list methods must not be
     /// called on it.
     /// </summary>
-    unsafe public CChatChannel(int p_id, string p_playerName, int p_playerUserID, RichTextBox p_mainTextBox)
+    public CChatChannel(int p_id, string p_playerName, int p_playerUserID, RichTextBox p_mainTextBox)
     {
         id = p_id;
         name = "(" + p_playerName + ")";
@@ -38,7 +38,7 @@ public partial class CChatChannel
         privateChatUserID = p_playerUserID;
     }
 
-    unsafe public CChatChannel(int p_id, string p_name, RichTextBox p_mainTextBox)
+    public CChatChannel(int p_id, string p_name, RichTextBox p_mainTextBox)
     {
         id = p_id;
         name = p_name;

@@ -114,7 +114,7 @@ public partial class CMapShape
         this.Send(p_client, p_sendVertices, p_add, -1);
     }
 
-	unsafe public bool PointInBounds(int p_x, int p_y)
+	public bool PointInBounds(int p_x, int p_y)
     {
 		if(p_x<minBounds.X)
 			return false;
@@ -127,7 +127,7 @@ public partial class CMapShape
 		return true;
     }
 
-	unsafe public bool PointInside(int p_x, int p_y)
+	public bool PointInside(int p_x, int p_y)
     {
 		switch(type)
 		{
@@ -157,7 +157,7 @@ public partial class CMapShape
 	/// vertical line through (p_x,p_y) at or below p_y. Counting these crossings gives
 	/// inside/outside parity.
 	/// </summary>
-	unsafe bool SegmentIntersect(int p_x, int p_y, int p_x0, int p_y0, int p_x1, int p_y1)
+	bool SegmentIntersect(int p_x, int p_y, int p_x0, int p_y0, int p_x1, int p_y1)
     {
 		float m;	// Slope
 		float b;	// Y-intercept
@@ -198,7 +198,7 @@ public partial class CMapShape
 			return false;			// No intersection, y-coord is higher
     }
 
-	unsafe public System.Drawing.Point FindCornerPoint(int p_x, int p_y)
+	public System.Drawing.Point FindCornerPoint(int p_x, int p_y)
     {
         System.Drawing.Point corner;
 		float cos;
@@ -261,7 +261,7 @@ public partial class CMapShape
         return(corner);
     }
 
-	unsafe public void ResizeFromPoint(int p_x, int p_y)
+	public void ResizeFromPoint(int p_x, int p_y)
     {
 		float dotH;
 		float dotV;
