@@ -59,7 +59,7 @@ public class CCampaign
     public int TrackPCIcons(CMapIcon p_icon, ArrayList p_iconList)
     {
         int toReturn;
-        uint j;
+        int j;
         IEnumerator enumerator = null;
         IEnumerator enumerator2 = null;
         CMapIcon v_icon = null;
@@ -76,12 +76,12 @@ public class CCampaign
                 p_iconList.Remove(p_icon);
                 p_iconList.Add(p_icon);
             }
-            toReturn = p_iconList.IndexOf((CMapIcon)p_icon);
+            toReturn = p_iconList.IndexOf(p_icon);
         }
         else
         {
             //do not track this person if he did so earlier
-            if (PCIcons.IndexOf((CMapIcon)p_icon) >= 0)
+            if (PCIcons.IndexOf(p_icon) >= 0)
             {
                 PCIcons.Remove(p_icon);
             }
@@ -101,8 +101,8 @@ public class CCampaign
                         {
                             // An ordinary icon goes just before the first PC icon, keeping PCs on
                             // top; with list [feature, A, PC] it lands at index 2.
-                            p_iconList.Insert((int)j, p_icon);
-                            toReturn = p_iconList.IndexOf((CMapIcon)p_icon);
+                            p_iconList.Insert(j, p_icon);
+                            toReturn = p_iconList.IndexOf(p_icon);
                             return toReturn;
                         }
                         j++;
@@ -118,7 +118,7 @@ public class CCampaign
                 }
                 //you get here if there are no pc icons... put him at the end of the list
                 p_iconList.Add(p_icon);
-                toReturn = p_iconList.IndexOf((CMapIcon)p_icon);
+                toReturn = p_iconList.IndexOf(p_icon);
             }
             else
             {
@@ -134,8 +134,8 @@ public class CCampaign
                         // every ordinary icon and PC.
                         if (v_icon.feature == false)
                         {
-                            p_iconList.Insert((int)j, (CMapIcon)p_icon);
-                            toReturn = p_iconList.IndexOf((CMapIcon)p_icon);
+                            p_iconList.Insert(j, p_icon);
+                            toReturn = p_iconList.IndexOf(p_icon);
                             return toReturn;
                         }
                         j++;
@@ -150,8 +150,8 @@ public class CCampaign
                     }
                 }
                 //put him back in the list at the end
-                p_iconList.Add((CMapIcon)p_icon);
-                toReturn = p_iconList.IndexOf((CMapIcon)p_icon);
+                p_iconList.Add(p_icon);
+                toReturn = p_iconList.IndexOf(p_icon);
             }
         }
         return toReturn;

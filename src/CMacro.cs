@@ -106,10 +106,10 @@ public class CMacro
             macroLine = s;
 		    sw.WriteLine ("operation=" + macroLine);
 	    }
-	    sw.WriteLine ("bold=" + (bool)bold);
-	    sw.WriteLine ("italic=" + (bool)italic);
-	    sw.WriteLine ("showTitle=" + (bool)showTitle);
-	    sw.WriteLine ("noColor=" + (bool)noColor);
+	    sw.WriteLine ("bold=" + bold);
+	    sw.WriteLine ("italic=" + italic);
+	    sw.WriteLine ("showTitle=" + showTitle);
+	    sw.WriteLine ("noColor=" + noColor);
 	    sw.WriteLine ("color=" + color.ToArgb());
 	    sw.WriteLine ("macroEnd=");
     }

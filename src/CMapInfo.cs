@@ -72,10 +72,10 @@ public partial class CMapInfo { // Class to store map information
 			mapIcon.AdjustCoords(p_X10, p_Y10);
 		foreach (CMapMarker mapMarker in markers)
 			mapMarker.AdjustCoords(p_X10, p_Y10);
-		arrowPoints[0].X += (Single)p_X10;
-		arrowPoints[0].Y += (Single)p_Y10;
-		arrowPoints[1].X += (Single)p_X10;
-		arrowPoints[1].Y += (Single)p_Y10;
+		arrowPoints[0].X += p_X10;
+		arrowPoints[0].Y += p_Y10;
+		arrowPoints[1].X += p_X10;
+		arrowPoints[1].Y += p_Y10;
 		path.AdjustCoords(p_X10, p_Y10);
 		foreach (CMapPath ruler in rulers)
 			ruler.AdjustCoords(p_X10, p_Y10);
@@ -417,7 +417,7 @@ public partial class CMapInfo { // Class to store map information
 					Int32 index = 0;
 					foreach (CCombatant combatant in combat.combatants) {
 						if (combatant.mapIconRef.combatStatus != defCombatStatus.defcombatstatus_dead) {
-							combat.currentCombatantIndex = (Int32)index;
+							combat.currentCombatantIndex = index;
 							combat.currentCombatantIconID = combatant.mapIconRef.id;
 							// The first turn of a round covers everything above the first
 							// combatant's initiative, up to the 255000 ceiling.
@@ -463,7 +463,7 @@ public partial class CMapInfo { // Class to store map information
 						this.ExpireSpellEffects(p_output, fromInit, ((CCombatant)combat.combatants[ctr]).mapIconRef.initRolled, p_filePath);
 					}
 					if (((CCombatant)combat.combatants[ctr]).mapIconRef.combatStatus != defCombatStatus.defcombatstatus_dead) {
-						combat.currentCombatantIndex = (Int32)ctr;
+						combat.currentCombatantIndex = ctr;
 						combat.currentCombatantIconID = ((CCombatant)combat.combatants[ctr]).mapIconRef.id;
 						return true;
 					}
@@ -484,7 +484,7 @@ public partial class CMapInfo { // Class to store map information
 	/// current index pointing at the same combatant.
 	/// </summary>
 	public Boolean RemoveCombatant(CMapIcon p_icon, RichTextBox p_output, String p_filePath) {
-		if ((Object)p_icon != (Object)combat.GetCurrentCombatantIcon()) {
+		if (p_icon != combat.GetCurrentCombatantIcon()) {
 			UInt32 index = 0;
 			foreach (CCombatant combatant in combat.combatants) {
 				if (combatant.mapIconRef == p_icon) {
@@ -542,7 +542,7 @@ public partial class CMapInfo { // Class to store map information
 				UInt32 index = 0;
 				CCombatant combatantAbout = null;
 				foreach (CCombatant combatant in combat.combatants)
-					if ((Object)combatant.mapIconRef == (Object)p_icon) {
+					if (combatant.mapIconRef == p_icon) {
 						combatantAbout = combatant;
 						break;
 					} else {
@@ -597,7 +597,7 @@ public partial class CMapInfo { // Class to store map information
 				Int32 index = 0;
 				CCombatant combatantAbout = null;
 				foreach (CCombatant combatant in combat.combatants)
-					if ((Object)combatant.mapIconRef == (Object)p_icon) {
+					if (combatant.mapIconRef == p_icon) {
 						combatantAbout = combatant;
 						break;
 					} else {

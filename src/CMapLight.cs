@@ -1176,6 +1176,6 @@ public partial class CMapLight : IDisposable
     }
     public void Dispose() {
         Dispose(true);
-        GC.SuppressFinalize((object)this);
+        GC.SuppressFinalize(this);
     }
 }

@@ -226,7 +226,7 @@ public partial class CMapShape
 				// pointing up in screen coordinates (negative y at angle 0).
 				vecH=new PointF(cos,sin);
 				vecV=new PointF(sin,-cos);
-				temp=new Point((int)p_x-centerX,(int)p_y-centerY);
+				temp=new Point(p_x-centerX,p_y-centerY);
 				dotH=(float)((float)temp.X*vecH.X+(float)temp.Y*vecH.Y);
 				dotV=(float)((float)temp.X*vecV.X+(float)temp.Y*vecV.Y);
 				// Flip each axis toward the side of the point, so the corner returned is the one
