@@ -181,7 +181,6 @@ public class CCampaign
         int indexOfPC;
         int idx;
         CMapIcon v_icon=null;
-        v_icon=null;
         //find the PCitem in campaignPCIcon list with the same id as p_icon
         for (i = 0; i < p_iconList.Count; i++)
         {

@@ -142,7 +142,6 @@ public unsafe partial class CCombatInfo
 	{
 		CSpellEffect effect = null;
 		IEnumerator enumerator = null;
-		effect = null;
 		enumerator = this.spellEffects.GetEnumerator();
 		try
 		{

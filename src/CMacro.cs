@@ -61,8 +61,6 @@ public class CMacro
         string[] completeName;
         string processedName;
 
-        completeName = null;
-
         completeName = operations.Split (new string[] {Environment.NewLine}, StringSplitOptions.None);
 
 
@@ -91,7 +89,6 @@ public class CMacro
         string[] lines;
 
 
-        lines = null;
         string macroLine;
 
         lines = operations.Split (new string[] {Environment.NewLine}, StringSplitOptions.None);

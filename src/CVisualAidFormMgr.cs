@@ -30,7 +30,6 @@ public class CVisualAidFormMgr
         IEnumerator enumerator = null;
         Button v_buttonChecker = null;
         CVisualAid v_visualAidThere = null;
-        v_button = null;
         Color v_highlightColor = System.Drawing.Color.Cyan;
         //First, make sure this visual aid button doesn't already exist!!!
         enumerator = visualAidButtons.GetEnumerator();
@@ -112,7 +111,6 @@ public class CVisualAidFormMgr
         int left = pnlRef.Width;
         // Remaining buttons are repacked in list order with the same four-per-column rule, so
         // removing one closes the gap.
-        num = 0;
         try
         {
             enumerator = visualAidButtons.GetEnumerator();
@@ -141,7 +139,6 @@ public class CVisualAidFormMgr
         int i;
         Button v_button;
         Form v_form = null;
-        v_button = null;
         // Forms are closed from the end backward, before the list itself is cleared.
         for (i = visualAidForms.Count - 1; i >= 0; i--)
         {
@@ -166,7 +163,6 @@ public class CVisualAidFormMgr
     public void RemoveVisualFromTreeList(CVisualAid v)
     {
         TreeNode parent;
-        parent = null;
         parent = v.treeNode.Parent;
         treeVisualAidsRef.Nodes.Remove(v.treeNode);
         if ((parent != null) && (parent.Nodes.Count == 0))
@@ -181,7 +177,6 @@ public class CVisualAidFormMgr
         TreeNode parentNode = null;
         TreeNode tn;
         IEnumerator enumerator = null;
-        tn = null;
         // An empty folder name or folders turned off puts the node at the top level.
         if ((v.folder == "") || (p_folders == false))
         {

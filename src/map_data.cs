@@ -820,8 +820,6 @@ public class CMapWall : IDisposable
 		CMapWall newWall=null;
 		CMapWallVertex vertex,oldVertex;
 		IEnumerator myEnumerator=null;
-		oldVertex=null;
-		vertex=null;
 		newWall=new CMapWall();
 		newWall.active=active;
 		newWall.boundMax=boundMax;
@@ -870,7 +868,6 @@ public class CMapWall : IDisposable
     {
 		CMapWallVertex cur=null;
 		IEnumerator myEnumerator=null;
-		cur=null;
 		myEnumerator=vertices.GetEnumerator();
 		try
 		{
@@ -1141,7 +1138,6 @@ public class CMapWall : IDisposable
     {
 		CMapWallVertex temp;
 		IEnumerator myEnumerator=null;
-		temp=null;
 		int i=0;
 		myEnumerator=this.vertices.GetEnumerator();
 		try
@@ -1189,9 +1185,6 @@ public class CMapWall : IDisposable
 		CMapWallVertex temp=null;
 		CMapWallVertex v0=null;			// Current vertex
 		CMapWallVertex v1=null;			// Next vertex
-		temp=null;
-		v0=null;
-		v1=null;
 		if(p_index<vertices.Count)
 		{
 			temp=(CMapWallVertex)vertices[p_index];
@@ -1257,7 +1250,6 @@ public class CMapWall : IDisposable
     {
 		CMapWallVertex curVertex;
 		IEnumerator myEnumerator=null;
-		curVertex=null;
 		myEnumerator=this.vertices.GetEnumerator();
 		try
 		{
