@@ -88,9 +88,6 @@ public class CMacro
     {
         string[] lines;
 
-
-        string macroLine;
-
         lines = operations.Split (new string[] {Environment.NewLine}, StringSplitOptions.None);
 
 	    sw.WriteLine ("macroVersion=1");
@@ -100,8 +97,7 @@ public class CMacro
 
 	    foreach (string s in lines)
 	    {
-            macroLine = s;
-		    sw.WriteLine ("operation=" + macroLine);
+		    sw.WriteLine ("operation=" + s);
 	    }
 	    sw.WriteLine ("bold=" + bold);
 	    sw.WriteLine ("italic=" + italic);

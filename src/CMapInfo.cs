@@ -251,9 +251,7 @@ public partial class CMapInfo { // Class to store map information
 	/// Each Find method returns the first item with a matching id, or null when there is none.
 	/// </summary>
 	public CMapIcon FindIcon(Int32 p_id) {
-		CMapIcon mapIcon;
-		foreach (CMapIcon s_mapIcon in icons) {
-			mapIcon = s_mapIcon;
+		foreach (CMapIcon mapIcon in icons) {
 			if (mapIcon.id == p_id)
 				return mapIcon;
 		}
@@ -261,9 +259,7 @@ public partial class CMapInfo { // Class to store map information
 	}
 	
 	public CMapInfoBox FindInfoBox(Int32 p_id) {
-		CMapInfoBox mapInfoBox;
-		foreach (CMapInfoBox s_mapInfoBox in infoboxes) {
-			mapInfoBox = s_mapInfoBox;
+		foreach (CMapInfoBox mapInfoBox in infoboxes) {
 			if (mapInfoBox.id == p_id)
 				return mapInfoBox;
 		}
@@ -271,9 +267,7 @@ public partial class CMapInfo { // Class to store map information
 	}
 	
 	public CMapMarker FindMarker(Int32 p_id) {
-		CMapMarker mapMarker;
-		foreach (CMapMarker s_mapMarker in markers) {
-			mapMarker = s_mapMarker;
+		foreach (CMapMarker mapMarker in markers) {
 			if (mapMarker.id == p_id)
 				return mapMarker;
 		}
@@ -281,9 +275,7 @@ public partial class CMapInfo { // Class to store map information
 	}
 	
 	public CMapEffect FindEffect(Int32 p_id) {
-		CMapEffect mapEffect;
-		foreach (CMapEffect s_mapEffect in effects) {
-			mapEffect = s_mapEffect;
+		foreach (CMapEffect mapEffect in effects) {
 			if (mapEffect.id == p_id)
 				return mapEffect;
 		}
@@ -291,9 +283,7 @@ public partial class CMapInfo { // Class to store map information
 	}
 	
 	public CMapLight FindLight(Int32 p_id) {
-		CMapLight mapLight;
-		foreach (CMapLight s_mapLight in lights) {
-			mapLight = s_mapLight;
+		foreach (CMapLight mapLight in lights) {
 			if (mapLight.id == p_id)
 				return mapLight;
 		}
@@ -301,9 +291,7 @@ public partial class CMapInfo { // Class to store map information
 	}
 	
 	public CMapIndicator FindIndicator(Int32 p_id) {
-		CMapIndicator mapIndicator;
-		foreach (CMapIndicator s_mapIndicator in indicators) {
-			mapIndicator = s_mapIndicator;
+		foreach (CMapIndicator mapIndicator in indicators) {
 			if (mapIndicator.id == p_id)
 				return mapIndicator;
 		}
@@ -311,9 +299,7 @@ public partial class CMapInfo { // Class to store map information
 	}
 	
 	public CMapWall FindWall(Int32 p_id) {
-		CMapWall mapWall;
-		foreach (CMapWall s_mapWall in walls) {
-			mapWall = s_mapWall;
+		foreach (CMapWall mapWall in walls) {
 			if (mapWall.id == p_id)
 				return mapWall;
 		}
@@ -321,9 +307,7 @@ public partial class CMapInfo { // Class to store map information
 	}
 	
 	public CMapShape FindShape(Int32 p_id) {
-		CMapShape mapShape;
-		foreach (CMapShape s_mapShape in shapes) {
-			mapShape = s_mapShape;
+		foreach (CMapShape mapShape in shapes) {
 			if (mapShape.id == p_id)
 				return mapShape;
 		}

@@ -91,8 +91,7 @@ public class CVisualAidFormMgr
 
     public bool AddButtonToVisualAids(CVisualAid p_visualAid)
     {
-        bool addResult = AddButtonToVisualAids(p_visualAid, false);
-        return addResult;
+        return AddButtonToVisualAids(p_visualAid, false);
     }
 
     public void RemoveButtonFromVisualAids(Button p_button)
