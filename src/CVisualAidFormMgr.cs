@@ -219,8 +219,6 @@ public class CVisualAidFormMgr
         }
         treeNode.Tag = v.id;
         v.treeNode = treeNode;
-        treeNode.Tag = v.id;
-        v.treeNode = treeNode;
         // Icon priority: public uses image 3, then recently sent uses image 4, otherwise image 0;
         // folders use image 1.
         if (v.madePublic)
