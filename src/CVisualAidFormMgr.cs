@@ -79,11 +79,11 @@ public class CVisualAidFormMgr
         int columnNum;
         int rowNum;
         // Buttons fill columns of four from the bottom upward: the fifth button (Count 4) gives
-        // row 1, column 0, so it goes 100 pixels right, back at the bottom slot.
-        columnNum = visualAidButtons.Count % 4;
-        rowNum = visualAidButtons.Count / 4;
-        v_button.Left = v_button.Left + (v_button.Width * rowNum);
-        v_button.Top = v_button.Top - (v_button.Height * columnNum);
+        // column 1, row 0, so it goes 100 pixels right, back at the bottom slot.
+        rowNum = visualAidButtons.Count % 4;
+        columnNum = visualAidButtons.Count / 4;
+        v_button.Left = v_button.Left + (v_button.Width * columnNum);
+        v_button.Top = v_button.Top - (v_button.Height * rowNum);
         pictureRef.Controls.Add(v_button);
         visualAidButtons.Add(v_button);
         return true;
@@ -99,7 +99,7 @@ public class CVisualAidFormMgr
         pictureRef.Controls.Remove(p_button);
         visualAidButtons.Remove(p_button);
         //position buttons
-        int num = 0;
+        int index = 0;
         IEnumerator enumerator = null;
         Button b = null;
         int column;
@@ -116,11 +116,11 @@ public class CVisualAidFormMgr
             while (enumerator.MoveNext())
             {
                 b = (Button)enumerator.Current;
-                column = num % 4;
-                row = num / 4;
-                b.Left = left + (p_button.Width * row);
-                b.Top = bottom - (p_button.Height * column);
-                num++;
+                row = index % 4;
+                column = index / 4;
+                b.Left = left + (p_button.Width * column);
+                b.Top = bottom - (p_button.Height * row);
+                index++;
             }
         }
         finally
