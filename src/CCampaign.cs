@@ -172,8 +172,8 @@ public class CCampaign
         //based on their ids... copy the placement
         int i;
         CMapIcon v_looper = null;
-        CMapIcon v_pcInMapList;
-        CMapIcon p_spot;
+        CMapIcon v_trackedPC;
+        CMapIcon v_pcOnTop;
         IEnumerator enumerator = null;
         IEnumerator enumerator2 = null;
          IEnumerator enumerator3 = null;
@@ -194,8 +194,8 @@ public class CCampaign
                 enumerator = PCIcons.GetEnumerator();
                 while (enumerator.MoveNext())
                 {
-                    v_pcInMapList = (CMapIcon)enumerator.Current;
-                    if (v_pcInMapList.id == v_looper.id)
+                    v_trackedPC = (CMapIcon)enumerator.Current;
+                    if (v_trackedPC.id == v_looper.id)
                     {
                         indexOfPC = idx;
                         break;
@@ -258,9 +258,9 @@ public class CCampaign
             enumerator3 = PCIcons.GetEnumerator();
             while (enumerator3.MoveNext())
             {
-                p_spot = (CMapIcon)enumerator3.Current;
-                p_iconList.Remove(p_spot);
-                p_iconList.Add(p_spot);
+                v_pcOnTop = (CMapIcon)enumerator3.Current;
+                p_iconList.Remove(v_pcOnTop);
+                p_iconList.Add(v_pcOnTop);
             }
         }
         finally
