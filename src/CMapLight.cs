@@ -678,20 +678,20 @@ public partial class CMapLight : IDisposable
 							// Position along the segment of the foot of the perpendicular from the
 							// light; the segment is in range only if that chord overlaps the span
 							// from 0 to segmentLength.
-							float tempF = (float)((double)(-xDif)*currentVertex.segmentUnit.X -
+							float footDist = (float)((double)(-xDif)*currentVertex.segmentUnit.X -
 								(double)yDif*currentVertex.segmentUnit.Y);
 						
 
 							// check if point is really in range
-							bool flag = true;
+							bool inRange = true;
 
-							if((double)tempF + (double) chordDist < 0.0)
-								flag = false;
+							if((double)footDist + (double) chordDist < 0.0)
+								inRange = false;
 
-							if((double)tempF - (double) chordDist > currentVertex.segmentLength)
-								flag = false;
+							if((double)footDist - (double) chordDist > currentVertex.segmentLength)
+								inRange = false;
 
-							if(flag)
+							if(inRange)
 							{
 
 								// get angle offset to end point 2
@@ -718,22 +718,22 @@ public partial class CMapLight : IDisposable
 
 									// get angle of both
 									lastAngle = GetAngle(nextX, nextY);
-									float temp = GetAngle(xDif, yDif);
+									float vertexAngle = GetAngle(xDif, yDif);
 									if(p_wall.facingLeft)
 									{
-										if(lastAngle > temp)
+										if(lastAngle > vertexAngle)
 										{
-											temp = (float)(temp + 360.0);
+											vertexAngle = (float)(vertexAngle + 360.0);
 										}
-										leastAngle = (float)(-((double)lastAngle - (double)temp));
+										leastAngle = (float)(-((double)lastAngle - (double)vertexAngle));
 									}
 									else
 									{
-										if(lastAngle < temp)
+										if(lastAngle < vertexAngle)
 										{
-											temp = (float)(temp - 360.0);
+											vertexAngle = (float)(vertexAngle - 360.0);
 										}
-										leastAngle = (float)((double)lastAngle - (double) temp);
+										leastAngle = (float)((double)lastAngle - (double) vertexAngle);
 									}
 
 								}
@@ -778,7 +778,7 @@ public partial class CMapLight : IDisposable
 											lastAngle = (float)(lastAngle + 360.0);
 									}
 								}
-							}	// FLAG
+							}	// inRange
 						}	// distance to const from normal is greater
 					}
 	
