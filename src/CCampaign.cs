@@ -59,7 +59,7 @@ public class CCampaign
     public int TrackPCIcons(CMapIcon p_icon, ArrayList p_iconList)
     {
         int toReturn;
-        uint j;
+        int j;
         IEnumerator enumerator = null;
         IEnumerator enumerator2 = null;
         CMapIcon v_icon = null;
@@ -76,12 +76,12 @@ public class CCampaign
                 p_iconList.Remove(p_icon);
                 p_iconList.Add(p_icon);
             }
-            toReturn = p_iconList.IndexOf((CMapIcon)p_icon);
+            toReturn = p_iconList.IndexOf(p_icon);
         }
         else
         {
             //do not track this person if he did so earlier
-            if (PCIcons.IndexOf((CMapIcon)p_icon) >= 0)
+            if (PCIcons.IndexOf(p_icon) >= 0)
             {
                 PCIcons.Remove(p_icon);
             }
@@ -101,8 +101,8 @@ public class CCampaign
                         {
                             // An ordinary icon goes just before the first PC icon, keeping PCs on
                             // top; with list [feature, A, PC] it lands at index 2.
-                            p_iconList.Insert((int)j, p_icon);
-                            toReturn = p_iconList.IndexOf((CMapIcon)p_icon);
+                            p_iconList.Insert(j, p_icon);
+                            toReturn = p_iconList.IndexOf(p_icon);
                             return toReturn;
                         }
                         j++;
@@ -118,7 +118,7 @@ public class CCampaign
                 }
                 //you get here if there are no pc icons... put him at the end of the list
                 p_iconList.Add(p_icon);
-                toReturn = p_iconList.IndexOf((CMapIcon)p_icon);
+                toReturn = p_iconList.IndexOf(p_icon);
             }
             else
             {
@@ -134,8 +134,8 @@ public class CCampaign
                         // every ordinary icon and PC.
                         if (v_icon.feature == false)
                         {
-                            p_iconList.Insert((int)j, (CMapIcon)p_icon);
-                            toReturn = p_iconList.IndexOf((CMapIcon)p_icon);
+                            p_iconList.Insert(j, p_icon);
+                            toReturn = p_iconList.IndexOf(p_icon);
                             return toReturn;
                         }
                         j++;
@@ -150,8 +150,8 @@ public class CCampaign
                     }
                 }
                 //put him back in the list at the end
-                p_iconList.Add((CMapIcon)p_icon);
-                toReturn = p_iconList.IndexOf((CMapIcon)p_icon);
+                p_iconList.Add(p_icon);
+                toReturn = p_iconList.IndexOf(p_icon);
             }
         }
         return toReturn;
@@ -172,8 +172,8 @@ public class CCampaign
         //based on their ids... copy the placement
         int i;
         CMapIcon v_looper = null;
-        CMapIcon v_pcInMapList;
-        CMapIcon p_spot;
+        CMapIcon v_trackedPC;
+        CMapIcon v_pcOnTop;
         IEnumerator enumerator = null;
         IEnumerator enumerator2 = null;
          IEnumerator enumerator3 = null;
@@ -181,7 +181,6 @@ public class CCampaign
         int indexOfPC;
         int idx;
         CMapIcon v_icon=null;
-        v_icon=null;
         //find the PCitem in campaignPCIcon list with the same id as p_icon
         for (i = 0; i < p_iconList.Count; i++)
         {
@@ -195,8 +194,8 @@ public class CCampaign
                 enumerator = PCIcons.GetEnumerator();
                 while (enumerator.MoveNext())
                 {
-                    v_pcInMapList = (CMapIcon)enumerator.Current;
-                    if (v_pcInMapList.id == v_looper.id)
+                    v_trackedPC = (CMapIcon)enumerator.Current;
+                    if (v_trackedPC.id == v_looper.id)
                     {
                         indexOfPC = idx;
                         break;
@@ -259,9 +258,9 @@ public class CCampaign
             enumerator3 = PCIcons.GetEnumerator();
             while (enumerator3.MoveNext())
             {
-                p_spot = (CMapIcon)enumerator3.Current;
-                p_iconList.Remove(p_spot);
-                p_iconList.Add(p_spot);
+                v_pcOnTop = (CMapIcon)enumerator3.Current;
+                p_iconList.Remove(v_pcOnTop);
+                p_iconList.Add(v_pcOnTop);
             }
         }
         finally

@@ -61,8 +61,6 @@ public class CMacro
         string[] completeName;
         string processedName;
 
-        completeName = null;
-
         completeName = operations.Split (new string[] {Environment.NewLine}, StringSplitOptions.None);
 
 
@@ -90,10 +88,6 @@ public class CMacro
     {
         string[] lines;
 
-
-        lines = null;
-        string macroLine;
-
         lines = operations.Split (new string[] {Environment.NewLine}, StringSplitOptions.None);
 
 	    sw.WriteLine ("macroVersion=1");
@@ -103,13 +97,12 @@ public class CMacro
 
 	    foreach (string s in lines)
 	    {
-            macroLine = s;
-		    sw.WriteLine ("operation=" + macroLine);
+		    sw.WriteLine ("operation=" + s);
 	    }
-	    sw.WriteLine ("bold=" + (bool)bold);
-	    sw.WriteLine ("italic=" + (bool)italic);
-	    sw.WriteLine ("showTitle=" + (bool)showTitle);
-	    sw.WriteLine ("noColor=" + (bool)noColor);
+	    sw.WriteLine ("bold=" + bold);
+	    sw.WriteLine ("italic=" + italic);
+	    sw.WriteLine ("showTitle=" + showTitle);
+	    sw.WriteLine ("noColor=" + noColor);
 	    sw.WriteLine ("color=" + color.ToArgb());
 	    sw.WriteLine ("macroEnd=");
     }

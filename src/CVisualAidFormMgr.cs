@@ -30,7 +30,6 @@ public class CVisualAidFormMgr
         IEnumerator enumerator = null;
         Button v_buttonChecker = null;
         CVisualAid v_visualAidThere = null;
-        v_button = null;
         Color v_highlightColor = System.Drawing.Color.Cyan;
         //First, make sure this visual aid button doesn't already exist!!!
         enumerator = visualAidButtons.GetEnumerator();
@@ -80,11 +79,11 @@ public class CVisualAidFormMgr
         int columnNum;
         int rowNum;
         // Buttons fill columns of four from the bottom upward: the fifth button (Count 4) gives
-        // row 1, column 0, so it goes 100 pixels right, back at the bottom slot.
-        columnNum = visualAidButtons.Count % 4;
-        rowNum = visualAidButtons.Count / 4;
-        v_button.Left = v_button.Left + (v_button.Width * rowNum);
-        v_button.Top = v_button.Top - (v_button.Height * columnNum);
+        // column 1, row 0, so it goes 100 pixels right, back at the bottom slot.
+        rowNum = visualAidButtons.Count % 4;
+        columnNum = visualAidButtons.Count / 4;
+        v_button.Left = v_button.Left + (v_button.Width * columnNum);
+        v_button.Top = v_button.Top - (v_button.Height * rowNum);
         pictureRef.Controls.Add(v_button);
         visualAidButtons.Add(v_button);
         return true;
@@ -92,8 +91,7 @@ public class CVisualAidFormMgr
 
     public bool AddButtonToVisualAids(CVisualAid p_visualAid)
     {
-        bool addResult = AddButtonToVisualAids(p_visualAid, false);
-        return addResult;
+        return AddButtonToVisualAids(p_visualAid, false);
     }
 
     public void RemoveButtonFromVisualAids(Button p_button)
@@ -101,7 +99,7 @@ public class CVisualAidFormMgr
         pictureRef.Controls.Remove(p_button);
         visualAidButtons.Remove(p_button);
         //position buttons
-        int num = 0;
+        int index = 0;
         IEnumerator enumerator = null;
         Button b = null;
         int column;
@@ -112,18 +110,17 @@ public class CVisualAidFormMgr
         int left = pnlRef.Width;
         // Remaining buttons are repacked in list order with the same four-per-column rule, so
         // removing one closes the gap.
-        num = 0;
         try
         {
             enumerator = visualAidButtons.GetEnumerator();
             while (enumerator.MoveNext())
             {
                 b = (Button)enumerator.Current;
-                column = num % 4;
-                row = num / 4;
-                b.Left = left + (p_button.Width * row);
-                b.Top = bottom - (p_button.Height * column);
-                num++;
+                row = index % 4;
+                column = index / 4;
+                b.Left = left + (p_button.Width * column);
+                b.Top = bottom - (p_button.Height * row);
+                index++;
             }
         }
         finally
@@ -141,7 +138,6 @@ public class CVisualAidFormMgr
         int i;
         Button v_button;
         Form v_form = null;
-        v_button = null;
         // Forms are closed from the end backward, before the list itself is cleared.
         for (i = visualAidForms.Count - 1; i >= 0; i--)
         {
@@ -166,7 +162,6 @@ public class CVisualAidFormMgr
     public void RemoveVisualFromTreeList(CVisualAid v)
     {
         TreeNode parent;
-        parent = null;
         parent = v.treeNode.Parent;
         treeVisualAidsRef.Nodes.Remove(v.treeNode);
         if ((parent != null) && (parent.Nodes.Count == 0))
@@ -181,7 +176,6 @@ public class CVisualAidFormMgr
         TreeNode parentNode = null;
         TreeNode tn;
         IEnumerator enumerator = null;
-        tn = null;
         // An empty folder name or folders turned off puts the node at the top level.
         if ((v.folder == "") || (p_folders == false))
         {
@@ -223,8 +217,6 @@ public class CVisualAidFormMgr
             }
             treeNode = parentNode.Nodes.Add(v.name);
         }
-        treeNode.Tag = v.id;
-        v.treeNode = treeNode;
         treeNode.Tag = v.id;
         v.treeNode = treeNode;
         // Icon priority: public uses image 3, then recently sent uses image 4, otherwise image 0;

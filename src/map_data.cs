@@ -114,7 +114,7 @@ public partial class CMapShape
         this.Send(p_client, p_sendVertices, p_add, -1);
     }
 
-	unsafe public bool PointInBounds(int p_x, int p_y)
+	public bool PointInBounds(int p_x, int p_y)
     {
 		if(p_x<minBounds.X)
 			return false;
@@ -127,7 +127,7 @@ public partial class CMapShape
 		return true;
     }
 
-	unsafe public bool PointInside(int p_x, int p_y)
+	public bool PointInside(int p_x, int p_y)
     {
 		switch(type)
 		{
@@ -157,7 +157,7 @@ public partial class CMapShape
 	/// vertical line through (p_x,p_y) at or below p_y. Counting these crossings gives
 	/// inside/outside parity.
 	/// </summary>
-	unsafe bool SegmentIntersect(int p_x, int p_y, int p_x0, int p_y0, int p_x1, int p_y1)
+	bool SegmentIntersect(int p_x, int p_y, int p_x0, int p_y0, int p_x1, int p_y1)
     {
 		float m;	// Slope
 		float b;	// Y-intercept
@@ -198,7 +198,7 @@ public partial class CMapShape
 			return false;			// No intersection, y-coord is higher
     }
 
-	unsafe public System.Drawing.Point FindCornerPoint(int p_x, int p_y)
+	public System.Drawing.Point FindCornerPoint(int p_x, int p_y)
     {
         System.Drawing.Point corner;
 		float cos;
@@ -226,7 +226,7 @@ public partial class CMapShape
 				// pointing up in screen coordinates (negative y at angle 0).
 				vecH=new PointF(cos,sin);
 				vecV=new PointF(sin,-cos);
-				temp=new Point((int)p_x-centerX,(int)p_y-centerY);
+				temp=new Point(p_x-centerX,p_y-centerY);
 				dotH=(float)((float)temp.X*vecH.X+(float)temp.Y*vecH.Y);
 				dotV=(float)((float)temp.X*vecV.X+(float)temp.Y*vecV.Y);
 				// Flip each axis toward the side of the point, so the corner returned is the one
@@ -261,7 +261,7 @@ public partial class CMapShape
         return(corner);
     }
 
-	unsafe public void ResizeFromPoint(int p_x, int p_y)
+	public void ResizeFromPoint(int p_x, int p_y)
     {
 		float dotH;
 		float dotV;
@@ -820,8 +820,6 @@ public class CMapWall : IDisposable
 		CMapWall newWall=null;
 		CMapWallVertex vertex,oldVertex;
 		IEnumerator myEnumerator=null;
-		oldVertex=null;
-		vertex=null;
 		newWall=new CMapWall();
 		newWall.active=active;
 		newWall.boundMax=boundMax;
@@ -870,7 +868,6 @@ public class CMapWall : IDisposable
     {
 		CMapWallVertex cur=null;
 		IEnumerator myEnumerator=null;
-		cur=null;
 		myEnumerator=vertices.GetEnumerator();
 		try
 		{
@@ -1141,7 +1138,6 @@ public class CMapWall : IDisposable
     {
 		CMapWallVertex temp;
 		IEnumerator myEnumerator=null;
-		temp=null;
 		int i=0;
 		myEnumerator=this.vertices.GetEnumerator();
 		try
@@ -1189,9 +1185,6 @@ public class CMapWall : IDisposable
 		CMapWallVertex temp=null;
 		CMapWallVertex v0=null;			// Current vertex
 		CMapWallVertex v1=null;			// Next vertex
-		temp=null;
-		v0=null;
-		v1=null;
 		if(p_index<vertices.Count)
 		{
 			temp=(CMapWallVertex)vertices[p_index];
@@ -1257,7 +1250,6 @@ public class CMapWall : IDisposable
     {
 		CMapWallVertex curVertex;
 		IEnumerator myEnumerator=null;
-		curVertex=null;
 		myEnumerator=this.vertices.GetEnumerator();
 		try
 		{
