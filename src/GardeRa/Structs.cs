@@ -299,9 +299,4 @@ namespace GardeRa
 	{
 		public CClientSocketMGR clientSocketMGR;
 	}
-
-	public struct HWND__
-	{
-		public int unused;
-	}
 }
