@@ -8,7 +8,7 @@ namespace GardeRa
 		/// Runs the window's teardown: empties the sheet list, then releases the player list, the
 		/// kept forms and components.
 		/// </summary>
-		private void boi()
+		private void DisposeFormsAndComponents()
 		{
 			//
 			// Clean up all open forms, because CLR doesn't do

@@ -125,7 +125,7 @@ namespace GardeRa
 			{
 				try
 				{
-					boi();
+					DisposeFormsAndComponents();
 				}
 				finally
 				{
