@@ -20,7 +20,6 @@ namespace GardeRa
 		{
 			CMapWall walltemp = null;
 			CMapLight ltemp = null;
-			walltemp = null;
 			
 			// set defaults
 			mnuCopyToClipboard1.Visible = false;
@@ -733,8 +732,6 @@ namespace GardeRa
 			FileStream fs = null;
 			CFileItem originalFile = null;
 
-			fs = null;
-
 			shape = mapInfo.FindShape(contextShapeID);
 
 			if (shape == null) 
@@ -889,7 +886,6 @@ namespace GardeRa
 		private void mnuCursedBy_Click(object sender, System.EventArgs e)
 		{
 			CMapIcon icon = null;
-			CMapIcon iconTemp = null;
 
 			icon = mapInfo.FindIcon(contextIconID);
 
@@ -903,9 +899,8 @@ namespace GardeRa
 				if (icon.selected) 
 				{
 					// use selected icons
-					foreach(CMapIcon iconTemp2 in mapInfo.icons)
+					foreach(CMapIcon iconTemp in mapInfo.icons)
 					{
-						iconTemp = iconTemp2;
 						if (iconTemp.selected) 
 						{
 							contextMarkedIDs += Convert.ToString(iconTemp.id) + ";";
