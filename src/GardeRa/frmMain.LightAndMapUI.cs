@@ -813,8 +813,8 @@ namespace GardeRa
 				}
 
 				// calculate alpha just iin case didn't bother to set it back to 255 before
-				shape.borderColor = Color.FromArgb((int)((255d * (float)shape.transparency) / 100d), dlg.borderColor.BackColor.R, dlg.borderColor.BackColor.G, dlg.borderColor.BackColor.B);
-				shape.fillColor = Color.FromArgb((int)((255d * (float)shape.transparency) / 100d), dlg.fillColor.BackColor.R, dlg.fillColor.BackColor.G, dlg.fillColor.BackColor.B);
+				shape.borderColor = Color.FromArgb((int)((255d * shape.transparency) / 100d), dlg.borderColor.BackColor.R, dlg.borderColor.BackColor.G, dlg.borderColor.BackColor.B);
+				shape.fillColor = Color.FromArgb((int)((255d * shape.transparency) / 100d), dlg.fillColor.BackColor.R, dlg.fillColor.BackColor.G, dlg.fillColor.BackColor.B);
 
 				if (dlg.shapeSelectedImagePath != "") 
 				{

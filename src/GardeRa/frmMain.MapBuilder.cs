@@ -50,7 +50,7 @@ namespace GardeRa
 		/// </summary>
 		private static int ShapeAlpha(int p_transparency)
 		{
-			return (int)((255d * (float)p_transparency) / 100d);
+			return (int)((255d * p_transparency) / 100d);
 		}
 
 		/// <summary>
