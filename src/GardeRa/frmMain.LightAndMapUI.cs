@@ -694,7 +694,7 @@ namespace GardeRa
 			shape.border = true;
 			shape.borderColor = Color.Blue;
 			shape.borderWidth = 1;
-			shape.aboveGrid = mnuBelowGrid.Checked ? false : true;
+			shape.aboveGrid = !mnuBelowGrid.Checked;
 
 			continuePlot = false;
 
