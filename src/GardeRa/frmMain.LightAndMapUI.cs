@@ -728,7 +728,7 @@ namespace GardeRa
 		{
 			CMapShape shape = null;
 			frmShape dlg = null;
-			int i;
+			int fileSize;
 			FileStream fs = null;
 			CFileItem originalFile = null;
 
@@ -825,12 +825,12 @@ namespace GardeRa
 						// The file is opened only to read its length, which is registered together
 						// with its last write time.
 						fs = File.OpenRead(dlg.shapeSelectedImagePath);
-						i = (int)fs.Length;
+						fileSize = (int)fs.Length;
 						fs.Close();
 
 						dt = File.GetLastWriteTime(dlg.shapeSelectedImagePath);
 
-						shape.fileItemRef = fileRegistry.InsertFileItem(dlg.shapeSelectedImagePath, i, Convert.ToString(dt), defFileType.Image, currentCampaign.name);
+						shape.fileItemRef = fileRegistry.InsertFileItem(dlg.shapeSelectedImagePath, fileSize, Convert.ToString(dt), defFileType.Image, currentCampaign.name);
 						// The brush is read from the campaign's archive, so the file goes there once.
 						if (shape.fileItemRef.archiveIndex < 0) 
 						{
