@@ -76,7 +76,7 @@ public class MapFileTests : MainWindow
         CMapEffect effect = (CMapEffect)loaded.effects[0];
         Assert.Equal(new object[] { 9, 1, 2, 5, 1, Color.Green.ToArgb(), true, 1500 }, new object[] { effect.id, effect.style, effect.angle, effect.size, effect.transparency, effect.color.ToArgb(), effect.visible, effect.x });
 
-        fresh.allowCloseCancel = true;
+        fresh.allowClose = true;
         fresh.Close();
         main.MakeCurrent();
     }

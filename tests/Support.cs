@@ -306,7 +306,7 @@ public class TwoPrograms : WorkingFolder
             if (form is frmMain)
             {
                 ((frmMain)form).MakeCurrent();
-                ((frmMain)form).allowCloseCancel = true;
+                ((frmMain)form).allowClose = true;
                 form.Close();
             }
         }

@@ -112,7 +112,7 @@ namespace GardeRa
 
 		private void mnuExit_Click(object sender, System.EventArgs e)
 		{
-			allowCloseCancel = true;
+			allowClose = true;
 			Close();
 		}
 

@@ -457,7 +457,7 @@ namespace GardeRa
             currentCharacter = null;
             characters = new ArrayList();
             monsters = new ArrayList();
-            allowCloseCancel = false;
+            allowClose = false;
             chatFlash = null;
             playerList = null;
             okToPaint = false;
@@ -619,14 +619,14 @@ namespace GardeRa
         }
 
         /// <summary>
-        /// Closing the window by hand is blocked unless allowCloseCancel has been set first. Closes
+        /// Closing the window by hand is blocked unless allowClose has been set first. Closes
         /// for any other reason, such as a Windows shutdown or a programmatic exit, and user closes
         /// after the flag is set, always save the INI file.
         /// </summary>
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
             // In order to cancel closing.
-            if (e.CloseReason == CloseReason.UserClosing && !allowCloseCancel)
+            if (e.CloseReason == CloseReason.UserClosing && !allowClose)
             {
                 // While cancelled, SaveINIFile is not run. The settings are written only once the
                 // close really goes ahead.
@@ -655,7 +655,7 @@ namespace GardeRa
         /// This is the gate checked in OnFormClosing. While it is false, the user cannot close the
         /// window.
         /// </summary>
-        public bool allowCloseCancel;
+        public bool allowClose;
         public CChatFlash chatFlash;
         public CPlayerList playerList;
         /// <summary>
