@@ -20,7 +20,6 @@ namespace GardeRa
 		{
 			CMapWall walltemp = null;
 			CMapLight ltemp = null;
-			walltemp = null;
 			
 			// set defaults
 			mnuCopyToClipboard1.Visible = false;
@@ -695,7 +694,7 @@ namespace GardeRa
 			shape.border = true;
 			shape.borderColor = Color.Blue;
 			shape.borderWidth = 1;
-			shape.aboveGrid = mnuBelowGrid.Checked ? false : true;
+			shape.aboveGrid = !mnuBelowGrid.Checked;
 
 			continuePlot = false;
 
@@ -729,11 +728,9 @@ namespace GardeRa
 		{
 			CMapShape shape = null;
 			frmShape dlg = null;
-			int i;
+			int fileSize;
 			FileStream fs = null;
 			CFileItem originalFile = null;
-
-			fs = null;
 
 			shape = mapInfo.FindShape(contextShapeID);
 
@@ -816,8 +813,8 @@ namespace GardeRa
 				}
 
 				// calculate alpha just iin case didn't bother to set it back to 255 before
-				shape.borderColor = Color.FromArgb((int)((255d * (float)shape.transparency) / 100d), dlg.borderColor.BackColor.R, dlg.borderColor.BackColor.G, dlg.borderColor.BackColor.B);
-				shape.fillColor = Color.FromArgb((int)((255d * (float)shape.transparency) / 100d), dlg.fillColor.BackColor.R, dlg.fillColor.BackColor.G, dlg.fillColor.BackColor.B);
+				shape.borderColor = Color.FromArgb((int)((255d * shape.transparency) / 100d), dlg.borderColor.BackColor.R, dlg.borderColor.BackColor.G, dlg.borderColor.BackColor.B);
+				shape.fillColor = Color.FromArgb((int)((255d * shape.transparency) / 100d), dlg.fillColor.BackColor.R, dlg.fillColor.BackColor.G, dlg.fillColor.BackColor.B);
 
 				if (dlg.shapeSelectedImagePath != "") 
 				{
@@ -828,12 +825,12 @@ namespace GardeRa
 						// The file is opened only to read its length, which is registered together
 						// with its last write time.
 						fs = File.OpenRead(dlg.shapeSelectedImagePath);
-						i = (int)fs.Length;
+						fileSize = (int)fs.Length;
 						fs.Close();
 
 						dt = File.GetLastWriteTime(dlg.shapeSelectedImagePath);
 
-						shape.fileItemRef = fileRegistry.InsertFileItem(dlg.shapeSelectedImagePath, i, Convert.ToString(dt), defFileType.Image, currentCampaign.name);
+						shape.fileItemRef = fileRegistry.InsertFileItem(dlg.shapeSelectedImagePath, fileSize, Convert.ToString(dt), defFileType.Image, currentCampaign.name);
 						// The brush is read from the campaign's archive, so the file goes there once.
 						if (shape.fileItemRef.archiveIndex < 0) 
 						{
@@ -889,7 +886,6 @@ namespace GardeRa
 		private void mnuCursedBy_Click(object sender, System.EventArgs e)
 		{
 			CMapIcon icon = null;
-			CMapIcon iconTemp = null;
 
 			icon = mapInfo.FindIcon(contextIconID);
 
@@ -903,9 +899,8 @@ namespace GardeRa
 				if (icon.selected) 
 				{
 					// use selected icons
-					foreach(CMapIcon iconTemp2 in mapInfo.icons)
+					foreach(CMapIcon iconTemp in mapInfo.icons)
 					{
-						iconTemp = iconTemp2;
 						if (iconTemp.selected) 
 						{
 							contextMarkedIDs += Convert.ToString(iconTemp.id) + ";";
