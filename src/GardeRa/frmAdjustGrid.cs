@@ -59,15 +59,11 @@ namespace GardeRa
         /// Frees only the designer container; the Dispose(bool) override calls this before the base
         /// Form dispose.
         /// </summary>
-        private new void Dispose()
+        private void DisposeComponents()
         {
             if (this.components != null)
             {
-                IDisposable expr_17 = this.components;
-                if (expr_17 != null)
-                {
-                    expr_17.Dispose();
-                }
+                this.components.Dispose();
             }
         }
 
@@ -490,7 +486,7 @@ namespace GardeRa
             {
                 try
                 {
-                    this.Dispose();
+                    this.DisposeComponents();
                 }
                 finally
                 {
