@@ -3,7 +3,6 @@ namespace GardeRa
     using System;
     using System.ComponentModel;
     using System.Drawing;
-    using System.Runtime.InteropServices;
     using System.Windows.Forms;
 
     public class frmAdjustGrid : Form
@@ -480,7 +479,7 @@ namespace GardeRa
         {
         }
 
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        protected override void Dispose(bool disposing)
         {
             if (disposing)
             {
