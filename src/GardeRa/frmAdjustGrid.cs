@@ -341,50 +341,50 @@ namespace GardeRa
         {
             // Size is coarse plus fine/100. Example: coarse 30, fine -150 gives 28.5; a result
             // under 2 (coarse 1, fine below 100) is held at 2.
-            float num = this.trkSizeLarge.Value + (((float) this.trkSizeFine.Value) / 100f);
-            if (num < 2f)
+            float size = this.trkSizeLarge.Value + (((float) this.trkSizeFine.Value) / 100f);
+            if (size < 2f)
             {
-                num = 2f;
+                size = 2f;
             }
-            if (num > 100f)
+            if (size > 100f)
             {
-                num = 100f;
+                size = 100f;
             }
-            this.mapInfoRef.mapSize10f = num;
+            this.mapInfoRef.mapSize10f = size;
             // Pull the coarse slider inside the new half-cell range before Minimum is raised
             // below; raising Minimum past Value would throw.
-            if ((this.trkGridX.Minimum < (-num / 2f)) && (this.trkGridX.Value < (-num / 2f)))
+            if ((this.trkGridX.Minimum < (-size / 2f)) && (this.trkGridX.Value < (-size / 2f)))
             {
-                this.trkGridX.Value = -((int) (num / 2f));
+                this.trkGridX.Value = -((int) (size / 2f));
                 this.mapInfoRef.mapGridX10 = (this.trkGridX.Value * 10) + this.trkGridXFine.Value;
                 if (this.mapInfoRef.mapGridX10 > 0)
                 {
                     this.mapInfoRef.mapGridX10 = 0;
                 }
-                if (this.mapInfoRef.mapGridX10 < ((int) (-(num / 2f) * 10f)))
+                if (this.mapInfoRef.mapGridX10 < ((int) (-(size / 2f) * 10f)))
                 {
-                    this.mapInfoRef.mapGridX10 = (int) (-(num / 2f) * 10f);
+                    this.mapInfoRef.mapGridX10 = (int) (-(size / 2f) * 10f);
                 }
             }
-            if ((this.trkGridY.Minimum < (-num / 2f)) && (this.trkGridY.Value < (-num / 2f)))
+            if ((this.trkGridY.Minimum < (-size / 2f)) && (this.trkGridY.Value < (-size / 2f)))
             {
-                this.trkGridY.Value = -((int) (num / 2f));
+                this.trkGridY.Value = -((int) (size / 2f));
                 this.mapInfoRef.mapGridY10 = (this.trkGridY.Value * 10) + this.trkGridYFine.Value;
                 if (this.mapInfoRef.mapGridY10 > 0)
                 {
                     this.mapInfoRef.mapGridY10 = 0;
                 }
-                if (this.mapInfoRef.mapGridY10 < ((int) (-(num / 2f) * 10f)))
+                if (this.mapInfoRef.mapGridY10 < ((int) (-(size / 2f) * 10f)))
                 {
-                    this.mapInfoRef.mapGridY10 = (int) (-(num / 2f) * 10f);
+                    this.mapInfoRef.mapGridY10 = (int) (-(size / 2f) * 10f);
                 }
             }
             // Minimum follows half the cell size so the coarse offset cannot reach past half a
             // cell. Example: size 28.5 gives (int)(-14.25) = -14.
-            this.trkGridX.Minimum = (int) (-num / 2f);
-            this.trkGridY.Minimum = (int) (-num / 2f);
+            this.trkGridX.Minimum = (int) (-size / 2f);
+            this.trkGridY.Minimum = (int) (-size / 2f);
             this.picMapRef.Invalidate();
-            this.lblSize.Text = "Pixels per 10': " + Convert.ToString(num);
+            this.lblSize.Text = "Pixels per 10': " + Convert.ToString(size);
         }
 
         private void button1_Click(object sender, EventArgs e)
