@@ -341,7 +341,7 @@ namespace GardeRa
         {
             // Size is coarse plus fine/100. Example: coarse 30, fine -150 gives 28.5; a result
             // under 2 (coarse 1, fine below 100) is held at 2.
-            float size = this.trkSizeLarge.Value + (((float) this.trkSizeFine.Value) / 100f);
+            float size = this.trkSizeLarge.Value + (this.trkSizeFine.Value / 100f);
             if (size < 2f)
             {
                 size = 2f;
@@ -399,16 +399,16 @@ namespace GardeRa
             this.trkGridY.Minimum = (int) -(this.mapInfoRef.mapSize10f / 2f);
             // Integer division and remainder both truncate toward zero, so a negative offset like
             // -23 splits into -2 and -3, matching how the scroll handlers rebuild it (-2*10 + -3).
-            this.trkGridX.Value = (int) (this.mapInfoRef.mapGridX10 / 10);
-            this.trkGridY.Value = (int) (this.mapInfoRef.mapGridY10 / 10);
-            this.trkGridXFine.Value = (int) (this.mapInfoRef.mapGridX10 % 10);
-            this.trkGridYFine.Value = (int) (this.mapInfoRef.mapGridY10 % 10);
+            this.trkGridX.Value = this.mapInfoRef.mapGridX10 / 10;
+            this.trkGridY.Value = this.mapInfoRef.mapGridY10 / 10;
+            this.trkGridXFine.Value = this.mapInfoRef.mapGridX10 % 10;
+            this.trkGridYFine.Value = this.mapInfoRef.mapGridY10 % 10;
             // Stored size is at least 2 through ApplySize, so this stays inside the slider's
             // 1..100 range for sizes this dialog wrote.
             this.trkSizeLarge.Value = (int) this.mapInfoRef.mapSize10f;
             // Fractional part of the size as hundredths for the fine slider; float rounding can
             // make this one short, e.g. 28.57 may come back as 56.
-            this.trkSizeFine.Value = (int) ((this.mapInfoRef.mapSize10f - ((float) ((int) this.mapInfoRef.mapSize10f))) * 100f);
+            this.trkSizeFine.Value = (int) ((this.mapInfoRef.mapSize10f - ((int) this.mapInfoRef.mapSize10f)) * 100f);
             this.lblSize.Text = "Pixels per 10': " + this.mapInfoRef.mapSize10f;
             this.picMapRef.Invalidate();
         }
