@@ -181,7 +181,7 @@ namespace GardeRa
             this.btnRestore.TabIndex = 12;
             this.btnRestore.Text = "Restore";
             this.btnRestore.UseVisualStyleBackColor = true;
-            this.btnRestore.Click += new EventHandler(this.button1_Click);
+            this.btnRestore.Click += new EventHandler(this.btnRestore_Click);
             this.trkGridXFine.Location = new Point(15, 0x3f);
             this.trkGridXFine.Maximum = 20;
             this.trkGridXFine.Minimum = -20;
@@ -387,7 +387,7 @@ namespace GardeRa
             this.lblSize.Text = "Pixels per 10': " + Convert.ToString(size);
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void btnRestore_Click(object sender, EventArgs e)
         {
             this.mapInfoRef.mapSize10f = this.oldMapSize10f;
             this.mapInfoRef.mapGridX10 = this.oldMapGridX;
@@ -423,7 +423,7 @@ namespace GardeRa
             this.vScrollMap.Maximum = this.vScrollMapRef.Maximum;
             this.vScrollMap.LargeChange = this.vScrollMapRef.LargeChange;
             this.vScrollMap.Value = this.vScrollMapRef.Value;
-            this.button1_Click(null, null);
+            this.btnRestore_Click(null, null);
         }
 
         private void btnCenterXFine_Click(object sender, EventArgs e)
@@ -472,7 +472,7 @@ namespace GardeRa
         {
             // Cancel puts back the starting settings the same way Restore does, since every slider
             // move already wrote into the shared map info.
-            this.button1_Click(null, null);
+            this.btnRestore_Click(null, null);
         }
 
         private void btnOK_Click(object sender, EventArgs e)
