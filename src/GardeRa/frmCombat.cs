@@ -453,7 +453,7 @@ namespace GardeRa
             {
                 try
                 {
-                    this.bne();
+                    this.DisposeComponents();
                 }
                 finally
                 {
@@ -488,7 +488,7 @@ namespace GardeRa
             }
         }
 
-        private void bne()
+        private void DisposeComponents()
         {
             if (this.components != null)
             {
