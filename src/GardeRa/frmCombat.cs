@@ -49,7 +49,6 @@ namespace GardeRa
             this.lstvCombatants.Items.Clear();
             CMapIcon currentCombatantIcon = this.combatInfoRef.GetCurrentCombatantIcon();
             color = Color.LightBlue;
-            int num3 = 0;
             foreach (CCombatant combatant2 in this.combatInfoRef.combatants)
             {
                 item = new ListViewItem();
@@ -100,7 +99,6 @@ namespace GardeRa
                 {
                     color = Color.LightBlue;
                 }
-                num3++;
             }
             this.lstvCombatants.EndUpdate();
             this.SelectCurrentCombatant();
