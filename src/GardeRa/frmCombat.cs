@@ -34,7 +34,6 @@ namespace GardeRa
 
         public void PopulateCombatantsList()
         {
-            CCombatant combatant;
             ListViewItem item;
             string str;
             Color color;
@@ -49,18 +48,18 @@ namespace GardeRa
             this.lstvCombatants.Items.Clear();
             CMapIcon currentCombatantIcon = this.combatInfoRef.GetCurrentCombatantIcon();
             color = Color.LightBlue;
-            foreach (CCombatant combatant2 in this.combatInfoRef.combatants)
+            foreach (CCombatant combatant in this.combatInfoRef.combatants)
             {
                 item = new ListViewItem();
                 // The first column is reserved for the turn marker and is set afterwards by
                 // SelectCurrentCombatant.
                 item.Text = "";
                 item.SubItems.Clear();
-                item.SubItems.Add(combatant2.mapIconRef.name);
+                item.SubItems.Add(combatant.mapIconRef.name);
                 // initRolled packs initiative as thousandths: 15250 shows as "15.250". The
                 // remainder is made positive and zero-padded to three digits so 15007 reads
                 // "15.007", not "15.7".
-                str = Convert.ToString((int)Math.Abs((int)(combatant2.mapIconRef.initRolled % 0x3e8)));
+                str = Convert.ToString((int)Math.Abs((int)(combatant.mapIconRef.initRolled % 0x3e8)));
                 int length = str.Length;
                 switch (length)
                 {
@@ -72,15 +71,15 @@ namespace GardeRa
                         str = "0" + str;
                         break;
                 }
-                item.SubItems.Add(Convert.ToString((int)(combatant2.mapIconRef.initRolled / 0x3e8)) + format + str);
+                item.SubItems.Add(Convert.ToString((int)(combatant.mapIconRef.initRolled / 0x3e8)) + format + str);
                 // Current hit points are max plus temporary minus lethal and nonlethal damage,
                 // shown against max plus temporary: 30 hp, 5 temp, 8 damage, 2 nonlethal gives
                 // "25/35".
-                item.SubItems.Add(Convert.ToString((int)(combatant2.mapIconRef.hitPoints + combatant2.mapIconRef.tempHP - combatant2.mapIconRef.damage - combatant2.mapIconRef.nonlethal)) + "/" + Convert.ToString(combatant2.mapIconRef.hitPoints + combatant2.mapIconRef.tempHP));
-                item.SubItems.Add(combatant2.notes);
+                item.SubItems.Add(Convert.ToString((int)(combatant.mapIconRef.hitPoints + combatant.mapIconRef.tempHP - combatant.mapIconRef.damage - combatant.mapIconRef.nonlethal)) + "/" + Convert.ToString(combatant.mapIconRef.hitPoints + combatant.mapIconRef.tempHP));
+                item.SubItems.Add(combatant.notes);
                 // Dead combatants are greyed out but still consume a colour in the alternating
                 // pattern, so stripes stay steady when one dies.
-                if (combatant2.mapIconRef.combatStatus == defCombatStatus.dead)
+                if (combatant.mapIconRef.combatStatus == defCombatStatus.dead)
                 {
                     Color gray = Color.LightGray;
                     item.BackColor = gray;
