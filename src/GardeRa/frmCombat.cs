@@ -81,16 +81,14 @@ namespace GardeRa
                 // pattern, so stripes stay steady when one dies.
                 if (combatant.mapIconRef.combatStatus == defCombatStatus.dead)
                 {
-                    Color gray = Color.LightGray;
-                    item.BackColor = gray;
+                    item.BackColor = Color.LightGray;
                 }
                 else
                 {
                     item.BackColor = color;
                 }
                 this.lstvCombatants.Items.Add(item);
-                Color colorName = Color.LightBlue;
-                if (color == colorName)
+                if (color == Color.LightBlue)
                 {
                     color = Color.Beige;
                 }
@@ -150,8 +148,7 @@ namespace GardeRa
                 item.SubItems.Add(Convert.ToString((int)(spellEffect.initValue / 0x3e8)) + format + str);
                 item.BackColor = color;
                 this.lstvSpellEffects.Items.Add(item);
-                Color colorName = Color.LightBlue;
-                if (color == colorName)
+                if (color == Color.LightBlue)
                 {
                     color = Color.Beige;
                 }
