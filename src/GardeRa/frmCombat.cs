@@ -40,7 +40,7 @@ namespace GardeRa
             string format = ".";
             // Picks the decimal separator of the current culture by formatting a sample float, so
             // the packed initiative displays the way the user would type it back in.
-            if (Convert.ToString((float)123.45f).IndexOf(",") >= 0)
+            if (Convert.ToString(123.45f).IndexOf(",") >= 0)
             {
                 format = ",";
             }
@@ -59,7 +59,7 @@ namespace GardeRa
                 // initRolled packs initiative as thousandths: 15250 shows as "15.250". The
                 // remainder is made positive and zero-padded to three digits so 15007 reads
                 // "15.007", not "15.7".
-                str = Convert.ToString((int)Math.Abs((int)(combatant.mapIconRef.initRolled % 0x3e8)));
+                str = Convert.ToString(Math.Abs(combatant.mapIconRef.initRolled % 0x3e8));
                 int length = str.Length;
                 switch (length)
                 {
@@ -71,7 +71,7 @@ namespace GardeRa
                         str = "0" + str;
                         break;
                 }
-                item.SubItems.Add(Convert.ToString((int)(combatant.mapIconRef.initRolled / 0x3e8)) + format + str);
+                item.SubItems.Add(Convert.ToString(combatant.mapIconRef.initRolled / 0x3e8) + format + str);
                 // Current hit points are max plus temporary minus lethal and nonlethal damage,
                 // shown against max plus temporary: 30 hp, 5 temp, 8 damage, 2 nonlethal gives
                 // "25/35".
@@ -121,7 +121,7 @@ namespace GardeRa
             ListViewItem item;
             Color color;
             string format = ".";
-            if (Convert.ToString((float)123.45f).IndexOf(",") >= 0)
+            if (Convert.ToString(123.45f).IndexOf(",") >= 0)
             {
                 format = ",";
             }
@@ -133,7 +133,7 @@ namespace GardeRa
                 item = new ListViewItem();
                 item.Text = spellEffect.spell;
                 item.SubItems.Add(Convert.ToString(spellEffect.roundsLeft));
-                str = Convert.ToString((int)Math.Abs((int)(spellEffect.initValue % 0x3e8)));
+                str = Convert.ToString(Math.Abs(spellEffect.initValue % 0x3e8));
                 int length = str.Length;
                 switch (length)
                 {
@@ -145,7 +145,7 @@ namespace GardeRa
                         str = "0" + str;
                         break;
                 }
-                item.SubItems.Add(Convert.ToString((int)(spellEffect.initValue / 0x3e8)) + format + str);
+                item.SubItems.Add(Convert.ToString(spellEffect.initValue / 0x3e8) + format + str);
                 item.BackColor = color;
                 this.lstvSpellEffects.Items.Add(item);
                 if (color == Color.LightBlue)
