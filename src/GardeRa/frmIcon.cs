@@ -822,12 +822,6 @@ namespace GardeRa
             string[] StringArray1;
             CPortraitFileListItem pfli3;
             string[] StringArray2;
-            StringArray1 = null;
-            pfli3 = null;
-            StringArray2 = null;
-            pfli2 = null;
-            indexFile = null;
-            pfli = null;
             // The list is rebuilt from scratch in three parts: shared portraits tagged "(c)",
             // shared monster portraits tagged "(m)", then campaign portraits with no tag. The list
             // is sorted, so the tags group shared entries together.
@@ -912,9 +906,6 @@ namespace GardeRa
             string[] Lines;
             string portraitPath;
             string s12;
-            Lines = null;
-            portraitPath = null;
-            s12 = null;
             if ((this.lstExportedIcons.SelectedItem != null)) {
                 // The selected item is a bare file name from PopulateExportedIcons, joined back
                 // onto the campaign's icons folder.
@@ -1008,8 +999,6 @@ namespace GardeRa
             string[] filenames;
             string s;
             this.lstExportedIcons.Items.Clear();
-            filenames = null;
-            s = null;
             if ((System.IO.Directory.Exists(("campaigns/" 
                             + (this.currentCampaignName + "/monsters/icons"))) != true)) {
                 return;
