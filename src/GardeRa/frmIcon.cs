@@ -814,39 +814,33 @@ namespace GardeRa
         public void PopulatePortraitNames()
         {
             int i;
-            int i2;
-            int i3;
             CPortraitFileListItem pfli;
             string[] indexFile;
-            CPortraitFileListItem pfli2;
-            string[] StringArray1;
-            CPortraitFileListItem pfli3;
-            string[] StringArray2;
             // The list is rebuilt from scratch in three parts: shared portraits tagged "(c)",
             // shared monster portraits tagged "(m)", then campaign portraits with no tag. The list
             // is sorted, so the tags group shared entries together.
             this.lstPortrait.Items.Clear();
             if (System.IO.File.Exists("portraits/index.txt")) {
-                StringArray1 = System.IO.File.ReadAllLines("portraits/index.txt");
-                i2 = 0;
+                indexFile = System.IO.File.ReadAllLines("portraits/index.txt");
+                i = 0;
                 // Index files hold pairs of lines, a display name followed by a file name, so the
                 // loop steps by two. The "Length - 1" bound drops a trailing unpaired name: a
                 // 5-line file yields 2 entries, from lines 0-1 and 2-3.
-                for (; (i2 < (StringArray1.Length - 1)); i2 = (i2 + 2)) {
-                    pfli2 = new CPortraitFileListItem();
-                    pfli2.commonName = ("(c)" + StringArray1[i2]);
-                    pfli2.filePath = ("portraits/" + StringArray1[(i2 + 1)]);
-                    this.lstPortrait.Items.Add(pfli2);
+                for (; (i < (indexFile.Length - 1)); i = (i + 2)) {
+                    pfli = new CPortraitFileListItem();
+                    pfli.commonName = ("(c)" + indexFile[i]);
+                    pfli.filePath = ("portraits/" + indexFile[(i + 1)]);
+                    this.lstPortrait.Items.Add(pfli);
                 }
             }
             if (System.IO.File.Exists("portraits/monsterIndex.txt")) {
-                StringArray2 = System.IO.File.ReadAllLines("portraits/monsterIndex.txt");
-                i3 = 0;
-                for (; (i3 < (StringArray2.Length - 1)); i3 = (i3 + 2)) {
-                    pfli3 = new CPortraitFileListItem();
-                    pfli3.commonName = ("(m)" + StringArray2[i3]);
-                    pfli3.filePath = ("portraits/" + StringArray2[(i3 + 1)]);
-                    this.lstPortrait.Items.Add(pfli3);
+                indexFile = System.IO.File.ReadAllLines("portraits/monsterIndex.txt");
+                i = 0;
+                for (; (i < (indexFile.Length - 1)); i = (i + 2)) {
+                    pfli = new CPortraitFileListItem();
+                    pfli.commonName = ("(m)" + indexFile[i]);
+                    pfli.filePath = ("portraits/" + indexFile[(i + 1)]);
+                    this.lstPortrait.Items.Add(pfli);
                 }
             }
             if ((this.currentCampaignName != "")) {
