@@ -899,14 +899,14 @@ namespace GardeRa
         {
             string[] Lines;
             string portraitPath;
-            string s12;
+            string iconPath;
             if ((this.lstExportedIcons.SelectedItem != null)) {
                 // The selected item is a bare file name from PopulateExportedIcons, joined back
                 // onto the campaign's icons folder.
-                s12 = ("campaigns/" 
+                iconPath = ("campaigns/" 
                             + (this.currentCampaignName + ("/monsters/icons/" + System.Convert.ToString(this.lstExportedIcons.SelectedItem))));
-                if (System.IO.File.Exists(s12)) {
-                    Lines = System.IO.File.ReadAllLines(s12);
+                if (System.IO.File.Exists(iconPath)) {
+                    Lines = System.IO.File.ReadAllLines(iconPath);
                     this.txtAC.Text = Lines[1];
                     this.txtHP.Text = Lines[2];
                     this.txtInitMod.Text = Lines[3];
@@ -915,7 +915,7 @@ namespace GardeRa
                     this.txtSpeed.Text = Lines[6];
                     // The token name is the file name minus its last four characters. For
                     // "Goblin.txt" that gives "Goblin", so this assumes a three-letter extension.
-                    this.txtName.Text = System.IO.Path.GetFileName(s12).Substring(0, (System.IO.Path.GetFileName(s12).Length - 4));
+                    this.txtName.Text = System.IO.Path.GetFileName(iconPath).Substring(0, (System.IO.Path.GetFileName(iconPath).Length - 4));
                     // Imported icons always come in hidden, with no damage, non-lethal or temp HP.
                     // Only the stored stats are carried over.
                     this.chkVisible.Checked = false;
