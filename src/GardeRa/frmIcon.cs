@@ -555,12 +555,12 @@ namespace GardeRa
         private void btnOK_Click(object sender, System.EventArgs e)
         {
             char[] illegalChars = null;
-            string s;
-            string ss;
-            string sss;
-            string ssss;
-            string sssss;
-            int sx;
+            string name;
+            string ac;
+            string speed;
+            string space;
+            string damage;
+            int size;
             
             // These characters are refused in names. The name becomes a file name, and ';' is
             // refused in AC and Speed as well.
@@ -575,47 +575,47 @@ namespace GardeRa
                     '|',
                     '"',
                     ';'};
-            s = this.txtName.Text;
-            s = s.Trim();
-            this.txtName.Text = s;
-            if ((s == "")) {
+            name = this.txtName.Text;
+            name = name.Trim();
+            this.txtName.Text = name;
+            if ((name == "")) {
                 System.Windows.Forms.MessageBox.Show("Name cannot be empty!");
                 this.txtName.Focus();
                 return;
             }
-            if ((s.IndexOfAny(illegalChars) >= 0)) {
+            if ((name.IndexOfAny(illegalChars) >= 0)) {
                 System.Windows.Forms.MessageBox.Show("Name cannot contain \\ / : * ? < > | \" ;");
                 this.txtName.Focus();
                 return;
             }
-            ss = this.txtAC.Text;
-            ss = ss.Trim();
-            this.txtAC.Text = ss;
+            ac = this.txtAC.Text;
+            ac = ac.Trim();
+            this.txtAC.Text = ac;
             // An empty AC is shown as "??" and accepted. The ';' check below still runs on the
             // trimmed text.
-            if ((ss == "")) {
+            if ((ac == "")) {
                 this.txtAC.Text = "??";
             }
-            if ((ss.IndexOf(';') >= 0)) {
+            if ((ac.IndexOf(';') >= 0)) {
                 System.Windows.Forms.MessageBox.Show("AC cannot contain ;");
                 this.txtAC.Focus();
                 return;
             }
-            sss = this.txtSpeed.Text;
-            sss = sss.Trim();
-            this.txtSpeed.Text = sss;
-            if ((sss == "")) {
+            speed = this.txtSpeed.Text;
+            speed = speed.Trim();
+            this.txtSpeed.Text = speed;
+            if ((speed == "")) {
                 this.txtSpeed.Text = "??";
             }
-            if ((sss.IndexOf(';') >= 0)) {
+            if ((speed.IndexOf(';') >= 0)) {
                 System.Windows.Forms.MessageBox.Show("Speed cannot contain ;");
                 this.txtSpeed.Focus();
                 return;
             }
-            ssss = this.txtSpace.Text;
-            ssss = ssss.Trim();
-            this.txtSpace.Text = ssss;
-            if ((ssss == "")) {
+            space = this.txtSpace.Text;
+            space = space.Trim();
+            this.txtSpace.Text = space;
+            if ((space == "")) {
                 System.Windows.Forms.MessageBox.Show("Size required!");
                 this.txtSpace.Focus();
                 return;
@@ -623,13 +623,13 @@ namespace GardeRa
             try {
                 // Numeric fields parse as 16-bit values. Together with the 4-character MaxLength
                 // this keeps entries within -999..9999.
-                sx = System.Convert.ToInt16(ssss);
-                if ((sx < 0)) {
+                size = System.Convert.ToInt16(space);
+                if ((size < 0)) {
                     System.Windows.Forms.MessageBox.Show("Negative size not allowed!");
                     this.txtSpace.Focus();
                     return;
                 }
-                if ((sx == 0)) {
+                if ((size == 0)) {
                     System.Windows.Forms.MessageBox.Show("Non-zero size required");
                     this.txtSpace.Focus();
                     return;
@@ -640,18 +640,18 @@ namespace GardeRa
                 this.txtSpace.Focus();
                 return;
             }
-            sssss = this.txtDamage.Text;
-            sssss = sssss.Trim();
-            this.txtDamage.Text = sssss;
+            damage = this.txtDamage.Text;
+            damage = damage.Trim();
+            this.txtDamage.Text = damage;
             // Optional counters (damage, temp HP, non-lethal, init mod) treat blank as zero and
             // write the zero back. Hit points and size have no blank default and must be entered.
-            if ((sssss == "")) {
-                sssss = "0";
+            if ((damage == "")) {
+                damage = "0";
                 this.txtDamage.Text = "0";
             }
             try {
-                int lala = System.Convert.ToInt16(sssss);
-                if ((lala < 0)) {
+                int number = System.Convert.ToInt16(damage);
+                if ((number < 0)) {
                     System.Windows.Forms.MessageBox.Show("Negative damage not allowed!");
                     this.txtDamage.Focus();
                     return;
@@ -662,17 +662,17 @@ namespace GardeRa
                 this.txtDamage.Focus();
                 return;
             }
-            string aaa = this.txtHP.Text;
-            aaa = aaa.Trim();
-            this.txtHP.Text = aaa;
-            if ((aaa == "")) {
+            string hp = this.txtHP.Text;
+            hp = hp.Trim();
+            this.txtHP.Text = hp;
+            if ((hp == "")) {
                 System.Windows.Forms.MessageBox.Show("Hit points required!");
                 this.txtHP.Focus();
                 return;
             }
             try {
-                int bb = System.Convert.ToInt16(aaa);
-                if ((bb < 0)) {
+                int number = System.Convert.ToInt16(hp);
+                if ((number < 0)) {
                     System.Windows.Forms.MessageBox.Show("Negative hit points not allowed!");
                     this.txtHP.Focus();
                     return;
@@ -683,16 +683,16 @@ namespace GardeRa
                 this.txtHP.Focus();
                 return;
             }
-            aaa = this.txtTempHP.Text;
-            aaa = aaa.Trim();
-            this.txtTempHP.Text = aaa;
-            if ((aaa == "")) {
-                aaa = "0";
+            string tempHP = this.txtTempHP.Text;
+            tempHP = tempHP.Trim();
+            this.txtTempHP.Text = tempHP;
+            if ((tempHP == "")) {
+                tempHP = "0";
                 this.txtTempHP.Text = "0";
             }
             try {
-                int temp = System.Convert.ToInt16(aaa);
-                if ((temp < 0)) {
+                int number = System.Convert.ToInt16(tempHP);
+                if ((number < 0)) {
                     System.Windows.Forms.MessageBox.Show("Negative temp HP not allowed!");
                     this.txtTempHP.Focus();
                     return;
@@ -703,17 +703,17 @@ namespace GardeRa
                 this.txtTempHP.Focus();
                 return;
             }
-            string bbb = this.txtDeadHP.Text;
-            bbb = bbb.Trim();
-            this.txtDeadHP.Text = bbb;
+            string deadHP = this.txtDeadHP.Text;
+            deadHP = deadHP.Trim();
+            this.txtDeadHP.Text = deadHP;
             // Dead HP defaults to -10 when blank. It may be zero or negative but never positive.
-            if ((bbb == "")) {
-                bbb = "-10";
+            if ((deadHP == "")) {
+                deadHP = "-10";
                 this.txtDeadHP.Text = "-10";
             }
             try {
-                int bbbb = System.Convert.ToInt16(bbb);
-                if ((bbbb > 0)) {
+                int number = System.Convert.ToInt16(deadHP);
+                if ((number > 0)) {
                     System.Windows.Forms.MessageBox.Show("Dead HP cannot be positive!");
                     this.txtDeadHP.Focus();
                     return;
@@ -724,32 +724,32 @@ namespace GardeRa
                 this.txtDeadHP.Focus();
                 return;
             }
-            bbb = this.txtInitMod.Text;
-            bbb = bbb.Trim();
-            this.txtInitMod.Text = bbb;
-            if ((bbb == "")) {
-                bbb = "0";
+            string initMod = this.txtInitMod.Text;
+            initMod = initMod.Trim();
+            this.txtInitMod.Text = initMod;
+            if ((initMod == "")) {
+                initMod = "0";
                 this.txtInitMod.Text = "0";
             }
             try {
                 // Initiative modifier may be negative; it only has to parse.
-                System.Convert.ToInt16(bbb);
+                System.Convert.ToInt16(initMod);
             }
             catch (System.FormatException) {
                 System.Windows.Forms.MessageBox.Show("Numbers only in init mod field!");
                 this.txtInitMod.Focus();
                 return;
             }
-            s = this.txtNonLethal.Text;
-            s = s.Trim();
-            this.txtNonLethal.Text = s;
-            if ((s == "")) {
-                s = "0";
+            string nonLethal = this.txtNonLethal.Text;
+            nonLethal = nonLethal.Trim();
+            this.txtNonLethal.Text = nonLethal;
+            if ((nonLethal == "")) {
+                nonLethal = "0";
                 this.txtNonLethal.Text = "0";
             }
             try {
-                int w = System.Convert.ToInt16(s);
-                if ((w < 0)) {
+                int number = System.Convert.ToInt16(nonLethal);
+                if ((number < 0)) {
                     System.Windows.Forms.MessageBox.Show("Negative non-lethal damage not allowed!");
                     this.txtNonLethal.Focus();
                     return;
