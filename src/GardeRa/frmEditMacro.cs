@@ -463,8 +463,7 @@ namespace GardeRa
             // uncoloured.
             if (p_macro.noColor)
             {
-                Color white = picColor1.BackColor;
-                this.picColor.BackColor = white;
+                this.picColor.BackColor = picColor1.BackColor;
             }
             else
             {
@@ -524,8 +523,7 @@ namespace GardeRa
             this.cmbFolder.Text = "";
             this.chkShowTitle.Checked = false;
             // Keep color consistent
-            Color white = this.picColor1.BackColor;
-            this.picColor.BackColor = white;
+            this.picColor.BackColor = this.picColor1.BackColor;
             this.cmbFolder.Items.Clear();
             this.AddDefaultFolderNames();
         }
@@ -625,8 +623,7 @@ namespace GardeRa
             this.chkItalic.Checked = false;
             this.chkShowTitle.Checked = false;
             this.cmbFolder.Text = "";
-            Color white = this.picColor1.BackColor;
-            this.picColor.BackColor = white;
+            this.picColor.BackColor = this.picColor1.BackColor;
 
             // bye bye longor
             if (this.txtOperationsAdv.Text.IndexOf(Environment.NewLine) >= 0)
@@ -687,7 +684,7 @@ namespace GardeRa
         {
             bool goto_simple = true;
             bool ask_user = true;
-            Color white = this.picColor1.BackColor;
+            Color noColor = this.picColor1.BackColor;
             // going into advance, don't need to ask
             if (this.btnAdvanced.Text == "Advanced")
             {
@@ -698,7 +695,7 @@ namespace GardeRa
             {
                 // This mirrors the advanced-mode test in Initialize. The user is asked only when
                 // switching would actually drop something.
-                if ((!this.chkBold.Checked) && (!this.chkItalic.Checked) && (!this.chkShowTitle.Checked) && (this.cmbFolder.Text == "") && (this.picColor.BackColor == white) && (this.txtOperationsAdv.Text.IndexOf(Environment.NewLine) < 0) && (this.txtOperationsAdv.Text.Length <= 32))
+                if ((!this.chkBold.Checked) && (!this.chkItalic.Checked) && (!this.chkShowTitle.Checked) && (this.cmbFolder.Text == "") && (this.picColor.BackColor == noColor) && (this.txtOperationsAdv.Text.IndexOf(Environment.NewLine) < 0) && (this.txtOperationsAdv.Text.Length <= 32))
                 {
                     ask_user = false;
                 }
