@@ -266,13 +266,11 @@ namespace GardeRa
 
             // The button's BackColor holds the chosen colour, so the picker opens on it and Cancel
             // leaves it unchanged.
-            Color backColor = this.btnColor.BackColor;
-            dialog.Color = backColor;
+            dialog.Color = this.btnColor.BackColor;
 
             if (dialog.ShowDialog() == DialogResult.OK)
             {
-                Color color2 = dialog.Color;
-                this.btnColor.BackColor = color2;
+                this.btnColor.BackColor = dialog.Color;
             }
         }
 

@@ -340,11 +340,9 @@ namespace GardeRa
         /// </summary>
         private void picColor8_Click(object sender, EventArgs e)
         {
-            Color backColor = ((PictureBox)sender).BackColor;
-            this.picColor.BackColor = backColor;
+            this.picColor.BackColor = ((PictureBox)sender).BackColor;
 
-            Color color2 = this.picColor.BackColor;
-            this.gridSettingsRef.color = color2;
+            this.gridSettingsRef.color = this.picColor.BackColor;
             this.boolRef.value = true;
         }
 
