@@ -19,8 +19,6 @@ namespace GardeRa
             bool p_useCoords,
             bool *p_cancelled)
         {
-            string resultq = "";
-
             frmInputBox msgbox = null;
             string result = null;
 
@@ -51,9 +49,7 @@ namespace GardeRa
 
             msgbox.Dispose();
 
-            resultq = result;
-
-            return resultq;
+            return result;
         }
 
         unsafe public static string GetInput(
@@ -64,8 +60,7 @@ namespace GardeRa
             bool *p_cancelled)
         {
             // Passes 0, 0 with p_useCoords false, so the position is left to the form.
-            string result = InputBox.GetInput(p_label, p_caption, p_default, p_maxLength, 0, 0, false, p_cancelled );
-            return result;
+            return InputBox.GetInput(p_label, p_caption, p_default, p_maxLength, 0, 0, false, p_cancelled );
         }
 
     }
