@@ -59,12 +59,6 @@ namespace GardeRa
 
         private void InitializeComponent()
         {
-            object[] objList1 = null;
-            object[] objList2 = null;
-            object[] objList3 = null;
-            object[] objList4 = null;
-            object[] objList5 = null;
-
             this.lstAngle = new ListBox();
             this.label1 = new Label();
             this.lstSize = new ListBox();
@@ -84,8 +78,7 @@ namespace GardeRa
             // lstAngle
             // 
             this.lstAngle.FormattingEnabled = true;
-            objList1 = new object[] { "    0 - Up", "  90 - Right", "180 - Down", "270 - Left" };
-            this.lstAngle.Items.AddRange(objList1);
+            this.lstAngle.Items.AddRange(new object[] { "    0 - Up", "  90 - Right", "180 - Down", "270 - Left" });
 
             this.lstAngle.Location = new Point(0xf5, 0x19);
             this.lstAngle.Name = "lstAngle";
@@ -106,8 +99,7 @@ namespace GardeRa
             // lstSize
             // 
             this.lstSize.FormattingEnabled = true;
-            objList2 = new object[] { "1 square", "5' (Blast 1)", "10' (Blast 2)", "15' (Blast 3, Burst 1)", "20' (Blast 4)", "25' (Blast 5, Burst 2)", "30' (Blast 6)", "35' (Blast 7, Burst 3)", "40' (Blast 8)", "45' (Blast 9, Burst 4)", "50' (Blast 10)", "55' (Blast 11, Burst 5)", "60' (Blast 12)", "70' (Blast 14)", "80' (Blast 16)" };
-            this.lstSize.Items.AddRange(objList2);
+            this.lstSize.Items.AddRange(new object[] { "1 square", "5' (Blast 1)", "10' (Blast 2)", "15' (Blast 3, Burst 1)", "20' (Blast 4)", "25' (Blast 5, Burst 2)", "30' (Blast 6)", "35' (Blast 7, Burst 3)", "40' (Blast 8)", "45' (Blast 9, Burst 4)", "50' (Blast 10)", "55' (Blast 11, Burst 5)", "60' (Blast 12)", "70' (Blast 14)", "80' (Blast 16)" });
 
             this.lstSize.Location = new Point(0x76, 0x19);
             this.lstSize.Name = "lstSize";
@@ -128,11 +120,10 @@ namespace GardeRa
             // lstStyle
             // 
             this.lstStyle.FormattingEnabled = true;
-            objList3 = new object[] { 
+            this.lstStyle.Items.AddRange(new object[] { 
 					"Circle", 
 					"Cone - straight", "Cone - angled", 
-					"Box (diameter)", "Diamond" };
-            this.lstStyle.Items.AddRange(objList3);
+					"Box (diameter)", "Diamond" });
             this.lstStyle.Location = new Point(15, 25);
             this.lstStyle.Name = "lstStyle";
             this.lstStyle.Size = new Size(90, 0x45);
@@ -195,8 +186,7 @@ namespace GardeRa
             // lstTransparency
             // 
             this.lstTransparency.FormattingEnabled = true;
-            objList4 = new object[] { "Solid", "Thick", "Medium", "Thin" };
-            this.lstTransparency.Items.AddRange(objList4);
+            this.lstTransparency.Items.AddRange(new object[] { "Solid", "Thick", "Medium", "Thin" });
             this.lstTransparency.Location = new Point(0xf5, 100);
             this.lstTransparency.Name = "lstTransparency";
             this.lstTransparency.Size = new Size(0x44, 0x38);
@@ -205,10 +195,9 @@ namespace GardeRa
             // lstInnerRadius
             // 
             this.lstInnerRadius.FormattingEnabled = true;
-            objList5 = new object[] { 
+            this.lstInnerRadius.Items.AddRange(new object[] { 
 					"0 squares", "1 square", "2 squares", "3 squares", 
-					"4 squares", "5 squares", "6 squares"};
-            this.lstInnerRadius.Items.AddRange(objList5);
+					"4 squares", "5 squares", "6 squares"});
             this.lstInnerRadius.Location = new Point(0xf5, 0xad);
             this.lstInnerRadius.Name = "lstInnerRadius";
             this.lstInnerRadius.Size = new Size(0x45, 0x5f);

@@ -79,8 +79,6 @@ namespace GardeRa
         /// </summary>
         private void InitializeComponent()
         {
-            object[] objList1 = null;
-
             this.btnOK = new Button();
             this.btnCancel = new Button();
             this.lstThickness = new ListBox();
@@ -130,8 +128,7 @@ namespace GardeRa
             // lstThickness
             // 
             this.lstThickness.FormattingEnabled = true;
-            objList1 = new object[] { "Hairline", "Thin", "Thick", "V. Thick" };
-            this.lstThickness.Items.AddRange(objList1);
+            this.lstThickness.Items.AddRange(new object[] { "Hairline", "Thin", "Thick", "V. Thick" });
 
             this.lstThickness.Location = new Point(0x7f, 0x20);
             this.lstThickness.Name = "lstThickness";
