@@ -399,25 +399,25 @@ namespace GardeRa
             int initValue;
             int index = this.lstvSpellEffects.SelectedItems[0].Index;
             CSpellEffect effect = (CSpellEffect)this.combatInfoRef.spellEffects[index];
-            var effect2 = new frmSpellEffect();
-            effect2.txtName.Text = effect.spell;
-            effect2.txtRounds.Text = Convert.ToString(effect.roundsLeft);
-            effect2.txtInitValue.Text = Convert.ToString((float)((double)((float)effect.initValue) / 1000.0));
+            var dialog = new frmSpellEffect();
+            dialog.txtName.Text = effect.spell;
+            dialog.txtRounds.Text = Convert.ToString(effect.roundsLeft);
+            dialog.txtInitValue.Text = Convert.ToString((float)((double)((float)effect.initValue) / 1000.0));
             // Editing never offers the start-of-turn option, since the one-thousandth bump was
             // already applied when the timer was added and is part of the stored value.
-            effect2.chkBeginningTurn.Visible = false;
-            effect2.lblDesc.Visible = true;
-            effect2.Text = "Edit Round Timer";
-            effect2.btnAdd.Text = "Apply";
-            effect2.editMode = true;
-            if (effect2.ShowDialog() == DialogResult.OK)
+            dialog.chkBeginningTurn.Visible = false;
+            dialog.lblDesc.Visible = true;
+            dialog.Text = "Edit Round Timer";
+            dialog.btnAdd.Text = "Apply";
+            dialog.editMode = true;
+            if (dialog.ShowDialog() == DialogResult.OK)
             {
                 float single;
-                effect.spell = effect2.txtName.Text;
-                effect.roundsLeft = Convert.ToInt16(effect2.txtRounds.Text);
+                effect.spell = dialog.txtName.Text;
+                effect.roundsLeft = Convert.ToInt16(dialog.txtRounds.Text);
                 // Same decimal-to-thousandths rounding as adding a timer; both paths must stay
                 // alike or an edited timer could shift order.
-                single = (float)(Tools.ToSingle(effect2.txtInitValue.Text) * 1000.0);
+                single = (float)(Tools.ToSingle(dialog.txtInitValue.Text) * 1000.0);
                 if (single < 0f)
                 {
                     effect.initValue = (int)((single - 0.5));
@@ -434,7 +434,7 @@ namespace GardeRa
                     this.lstvSpellEffects.EnsureVisible(index);
                 }
             }
-            effect2.Dispose();
+            dialog.Dispose();
         }
 
         /// <summary>
