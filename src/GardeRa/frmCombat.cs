@@ -219,7 +219,7 @@ namespace GardeRa
         {
             string input = null;
             bool cancelled;
-            float single;
+            float thousandths;
             int index = this.lstvCombatants.SelectedItems[0].Index;
             CCombatant combatant = (CCombatant)this.combatInfoRef.combatants[index];
             CMapIcon currentCombatantIcon = this.combatInfoRef.GetCurrentCombatantIcon();
@@ -229,14 +229,14 @@ namespace GardeRa
             {
                 return;
             }
-            single = (float)(Tools.ToSingle(input) * 1000.0);
-            if (single < 0f)
+            thousandths = (float)(Tools.ToSingle(input) * 1000.0);
+            if (thousandths < 0f)
             {
-                combatant.mapIconRef.initRolled = (int)((single - 0.5));
+                combatant.mapIconRef.initRolled = (int)((thousandths - 0.5));
             }
             else
             {
-                combatant.mapIconRef.initRolled = (int)((single + 0.5));
+                combatant.mapIconRef.initRolled = (int)((thousandths + 0.5));
             }
             // Re-inserting sorts the combatant into its new place, shifting ties as a newcomer
             // would; its status and notes are kept.
@@ -272,7 +272,7 @@ namespace GardeRa
         {
             int initValue;
             frmSpellEffect effect = null;
-            float single;
+            float thousandths;
             CMapIcon mapIconRef = p_icon;
             if (mapIconRef != null)
             {
@@ -288,14 +288,14 @@ namespace GardeRa
                     // Converts the typed decimal back to thousandths, rounding half away from
                     // zero: 15.25 gives 15250, -1.2345 gives -1235. Plain truncation would turn
                     // 15.2499 into 15249.
-                    single = (float)(Tools.ToSingle(effect.txtInitValue.Text) * 1000.0);
-                    if (single < 0f)
+                    thousandths = (float)(Tools.ToSingle(effect.txtInitValue.Text) * 1000.0);
+                    if (thousandths < 0f)
                     {
-                        initValue = (int)((single - 0.5));
+                        initValue = (int)((thousandths - 0.5));
                     }
                     else
                     {
-                        initValue = (int)((single + 0.5));
+                        initValue = (int)((thousandths + 0.5));
                     }
                     if (effect.chkBeginningTurn.Checked)
                     {
@@ -412,19 +412,19 @@ namespace GardeRa
             dialog.editMode = true;
             if (dialog.ShowDialog() == DialogResult.OK)
             {
-                float single;
+                float thousandths;
                 effect.spell = dialog.txtName.Text;
                 effect.roundsLeft = Convert.ToInt16(dialog.txtRounds.Text);
                 // Same decimal-to-thousandths rounding as adding a timer; both paths must stay
                 // alike or an edited timer could shift order.
-                single = (float)(Tools.ToSingle(dialog.txtInitValue.Text) * 1000.0);
-                if (single < 0f)
+                thousandths = (float)(Tools.ToSingle(dialog.txtInitValue.Text) * 1000.0);
+                if (thousandths < 0f)
                 {
-                    effect.initValue = (int)((single - 0.5));
+                    effect.initValue = (int)((thousandths - 0.5));
                 }
                 else
                 {
-                    effect.initValue = (int)((single + 0.5));
+                    effect.initValue = (int)((thousandths + 0.5));
                 }
                 this.PopulateSpellEffectsList();
                 this.combatInfoRef.SendCombatantList();
