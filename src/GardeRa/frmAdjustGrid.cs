@@ -3,7 +3,6 @@ namespace GardeRa
     using System;
     using System.ComponentModel;
     using System.Drawing;
-    using System.Runtime.InteropServices;
     using System.Windows.Forms;
 
     public class frmAdjustGrid : Form
@@ -59,15 +58,11 @@ namespace GardeRa
         /// Frees only the designer container; the Dispose(bool) override calls this before the base
         /// Form dispose.
         /// </summary>
-        private new void Dispose()
+        private void DisposeComponents()
         {
             if (this.components != null)
             {
-                IDisposable expr_17 = this.components;
-                if (expr_17 != null)
-                {
-                    expr_17.Dispose();
-                }
+                this.components.Dispose();
             }
         }
 
@@ -186,7 +181,7 @@ namespace GardeRa
             this.btnRestore.TabIndex = 12;
             this.btnRestore.Text = "Restore";
             this.btnRestore.UseVisualStyleBackColor = true;
-            this.btnRestore.Click += new EventHandler(this.button1_Click);
+            this.btnRestore.Click += new EventHandler(this.btnRestore_Click);
             this.trkGridXFine.Location = new Point(15, 0x3f);
             this.trkGridXFine.Maximum = 20;
             this.trkGridXFine.Minimum = -20;
@@ -346,53 +341,53 @@ namespace GardeRa
         {
             // Size is coarse plus fine/100. Example: coarse 30, fine -150 gives 28.5; a result
             // under 2 (coarse 1, fine below 100) is held at 2.
-            float num = this.trkSizeLarge.Value + (((float) this.trkSizeFine.Value) / 100f);
-            if (num < 2f)
+            float size = this.trkSizeLarge.Value + (this.trkSizeFine.Value / 100f);
+            if (size < 2f)
             {
-                num = 2f;
+                size = 2f;
             }
-            if (num > 100f)
+            if (size > 100f)
             {
-                num = 100f;
+                size = 100f;
             }
-            this.mapInfoRef.mapSize10f = num;
+            this.mapInfoRef.mapSize10f = size;
             // Pull the coarse slider inside the new half-cell range before Minimum is raised
             // below; raising Minimum past Value would throw.
-            if ((this.trkGridX.Minimum < (-num / 2f)) && (this.trkGridX.Value < (-num / 2f)))
+            if ((this.trkGridX.Minimum < (-size / 2f)) && (this.trkGridX.Value < (-size / 2f)))
             {
-                this.trkGridX.Value = -((int) (num / 2f));
+                this.trkGridX.Value = -((int) (size / 2f));
                 this.mapInfoRef.mapGridX10 = (this.trkGridX.Value * 10) + this.trkGridXFine.Value;
                 if (this.mapInfoRef.mapGridX10 > 0)
                 {
                     this.mapInfoRef.mapGridX10 = 0;
                 }
-                if (this.mapInfoRef.mapGridX10 < ((int) (-(num / 2f) * 10f)))
+                if (this.mapInfoRef.mapGridX10 < ((int) (-(size / 2f) * 10f)))
                 {
-                    this.mapInfoRef.mapGridX10 = (int) (-(num / 2f) * 10f);
+                    this.mapInfoRef.mapGridX10 = (int) (-(size / 2f) * 10f);
                 }
             }
-            if ((this.trkGridY.Minimum < (-num / 2f)) && (this.trkGridY.Value < (-num / 2f)))
+            if ((this.trkGridY.Minimum < (-size / 2f)) && (this.trkGridY.Value < (-size / 2f)))
             {
-                this.trkGridY.Value = -((int) (num / 2f));
+                this.trkGridY.Value = -((int) (size / 2f));
                 this.mapInfoRef.mapGridY10 = (this.trkGridY.Value * 10) + this.trkGridYFine.Value;
                 if (this.mapInfoRef.mapGridY10 > 0)
                 {
                     this.mapInfoRef.mapGridY10 = 0;
                 }
-                if (this.mapInfoRef.mapGridY10 < ((int) (-(num / 2f) * 10f)))
+                if (this.mapInfoRef.mapGridY10 < ((int) (-(size / 2f) * 10f)))
                 {
-                    this.mapInfoRef.mapGridY10 = (int) (-(num / 2f) * 10f);
+                    this.mapInfoRef.mapGridY10 = (int) (-(size / 2f) * 10f);
                 }
             }
             // Minimum follows half the cell size so the coarse offset cannot reach past half a
             // cell. Example: size 28.5 gives (int)(-14.25) = -14.
-            this.trkGridX.Minimum = (int) (-num / 2f);
-            this.trkGridY.Minimum = (int) (-num / 2f);
+            this.trkGridX.Minimum = (int) (-size / 2f);
+            this.trkGridY.Minimum = (int) (-size / 2f);
             this.picMapRef.Invalidate();
-            this.lblSize.Text = "Pixels per 10': " + Convert.ToString(num);
+            this.lblSize.Text = "Pixels per 10': " + Convert.ToString(size);
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void btnRestore_Click(object sender, EventArgs e)
         {
             this.mapInfoRef.mapSize10f = this.oldMapSize10f;
             this.mapInfoRef.mapGridX10 = this.oldMapGridX;
@@ -404,16 +399,16 @@ namespace GardeRa
             this.trkGridY.Minimum = (int) -(this.mapInfoRef.mapSize10f / 2f);
             // Integer division and remainder both truncate toward zero, so a negative offset like
             // -23 splits into -2 and -3, matching how the scroll handlers rebuild it (-2*10 + -3).
-            this.trkGridX.Value = (int) (this.mapInfoRef.mapGridX10 / 10);
-            this.trkGridY.Value = (int) (this.mapInfoRef.mapGridY10 / 10);
-            this.trkGridXFine.Value = (int) (this.mapInfoRef.mapGridX10 % 10);
-            this.trkGridYFine.Value = (int) (this.mapInfoRef.mapGridY10 % 10);
+            this.trkGridX.Value = this.mapInfoRef.mapGridX10 / 10;
+            this.trkGridY.Value = this.mapInfoRef.mapGridY10 / 10;
+            this.trkGridXFine.Value = this.mapInfoRef.mapGridX10 % 10;
+            this.trkGridYFine.Value = this.mapInfoRef.mapGridY10 % 10;
             // Stored size is at least 2 through ApplySize, so this stays inside the slider's
             // 1..100 range for sizes this dialog wrote.
             this.trkSizeLarge.Value = (int) this.mapInfoRef.mapSize10f;
             // Fractional part of the size as hundredths for the fine slider; float rounding can
             // make this one short, e.g. 28.57 may come back as 56.
-            this.trkSizeFine.Value = (int) ((this.mapInfoRef.mapSize10f - ((float) ((int) this.mapInfoRef.mapSize10f))) * 100f);
+            this.trkSizeFine.Value = (int) ((this.mapInfoRef.mapSize10f - ((int) this.mapInfoRef.mapSize10f)) * 100f);
             this.lblSize.Text = "Pixels per 10': " + this.mapInfoRef.mapSize10f;
             this.picMapRef.Invalidate();
         }
@@ -428,7 +423,7 @@ namespace GardeRa
             this.vScrollMap.Maximum = this.vScrollMapRef.Maximum;
             this.vScrollMap.LargeChange = this.vScrollMapRef.LargeChange;
             this.vScrollMap.Value = this.vScrollMapRef.Value;
-            this.button1_Click(null, null);
+            this.btnRestore_Click(null, null);
         }
 
         private void btnCenterXFine_Click(object sender, EventArgs e)
@@ -477,20 +472,20 @@ namespace GardeRa
         {
             // Cancel puts back the starting settings the same way Restore does, since every slider
             // move already wrote into the shared map info.
-            this.button1_Click(null, null);
+            this.btnRestore_Click(null, null);
         }
 
         private void btnOK_Click(object sender, EventArgs e)
         {
         }
 
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        protected override void Dispose(bool disposing)
         {
             if (disposing)
             {
                 try
                 {
-                    this.Dispose();
+                    this.DisposeComponents();
                 }
                 finally
                 {

@@ -34,14 +34,13 @@ namespace GardeRa
 
         public void PopulateCombatantsList()
         {
-            CCombatant combatant;
             ListViewItem item;
             string str;
             Color color;
             string format = ".";
             // Picks the decimal separator of the current culture by formatting a sample float, so
             // the packed initiative displays the way the user would type it back in.
-            if (Convert.ToString((float)123.45f).IndexOf(",") >= 0)
+            if (Convert.ToString(123.45f).IndexOf(",") >= 0)
             {
                 format = ",";
             }
@@ -49,19 +48,18 @@ namespace GardeRa
             this.lstvCombatants.Items.Clear();
             CMapIcon currentCombatantIcon = this.combatInfoRef.GetCurrentCombatantIcon();
             color = Color.LightBlue;
-            int num3 = 0;
-            foreach (CCombatant combatant2 in this.combatInfoRef.combatants)
+            foreach (CCombatant combatant in this.combatInfoRef.combatants)
             {
                 item = new ListViewItem();
                 // The first column is reserved for the turn marker and is set afterwards by
                 // SelectCurrentCombatant.
                 item.Text = "";
                 item.SubItems.Clear();
-                item.SubItems.Add(combatant2.mapIconRef.name);
+                item.SubItems.Add(combatant.mapIconRef.name);
                 // initRolled packs initiative as thousandths: 15250 shows as "15.250". The
                 // remainder is made positive and zero-padded to three digits so 15007 reads
                 // "15.007", not "15.7".
-                str = Convert.ToString((int)Math.Abs((int)(combatant2.mapIconRef.initRolled % 0x3e8)));
+                str = Convert.ToString(Math.Abs(combatant.mapIconRef.initRolled % 0x3e8));
                 int length = str.Length;
                 switch (length)
                 {
@@ -73,26 +71,24 @@ namespace GardeRa
                         str = "0" + str;
                         break;
                 }
-                item.SubItems.Add(Convert.ToString((int)(combatant2.mapIconRef.initRolled / 0x3e8)) + format + str);
+                item.SubItems.Add(Convert.ToString(combatant.mapIconRef.initRolled / 0x3e8) + format + str);
                 // Current hit points are max plus temporary minus lethal and nonlethal damage,
                 // shown against max plus temporary: 30 hp, 5 temp, 8 damage, 2 nonlethal gives
                 // "25/35".
-                item.SubItems.Add(Convert.ToString((int)(combatant2.mapIconRef.hitPoints + combatant2.mapIconRef.tempHP - combatant2.mapIconRef.damage - combatant2.mapIconRef.nonlethal)) + "/" + Convert.ToString(combatant2.mapIconRef.hitPoints + combatant2.mapIconRef.tempHP));
-                item.SubItems.Add(combatant2.notes);
+                item.SubItems.Add(Convert.ToString((int)(combatant.mapIconRef.hitPoints + combatant.mapIconRef.tempHP - combatant.mapIconRef.damage - combatant.mapIconRef.nonlethal)) + "/" + Convert.ToString(combatant.mapIconRef.hitPoints + combatant.mapIconRef.tempHP));
+                item.SubItems.Add(combatant.notes);
                 // Dead combatants are greyed out but still consume a colour in the alternating
                 // pattern, so stripes stay steady when one dies.
-                if (combatant2.mapIconRef.combatStatus == defCombatStatus.eOut)
+                if (combatant.mapIconRef.combatStatus == defCombatStatus.eOut)
                 {
-                    Color gray = Color.LightGray;
-                    item.BackColor = gray;
+                    item.BackColor = Color.LightGray;
                 }
                 else
                 {
                     item.BackColor = color;
                 }
                 this.lstvCombatants.Items.Add(item);
-                Color colorName = Color.LightBlue;
-                if (color == colorName)
+                if (color == Color.LightBlue)
                 {
                     color = Color.Beige;
                 }
@@ -100,7 +96,6 @@ namespace GardeRa
                 {
                     color = Color.LightBlue;
                 }
-                num3++;
             }
             this.lstvCombatants.EndUpdate();
             this.SelectCurrentCombatant();
@@ -126,7 +121,7 @@ namespace GardeRa
             ListViewItem item;
             Color color;
             string format = ".";
-            if (Convert.ToString((float)123.45f).IndexOf(",") >= 0)
+            if (Convert.ToString(123.45f).IndexOf(",") >= 0)
             {
                 format = ",";
             }
@@ -138,7 +133,7 @@ namespace GardeRa
                 item = new ListViewItem();
                 item.Text = spellEffect.spell;
                 item.SubItems.Add(Convert.ToString(spellEffect.roundsLeft));
-                str = Convert.ToString((int)Math.Abs((int)(spellEffect.initValue % 0x3e8)));
+                str = Convert.ToString(Math.Abs(spellEffect.initValue % 0x3e8));
                 int length = str.Length;
                 switch (length)
                 {
@@ -150,11 +145,10 @@ namespace GardeRa
                         str = "0" + str;
                         break;
                 }
-                item.SubItems.Add(Convert.ToString((int)(spellEffect.initValue / 0x3e8)) + format + str);
+                item.SubItems.Add(Convert.ToString(spellEffect.initValue / 0x3e8) + format + str);
                 item.BackColor = color;
                 this.lstvSpellEffects.Items.Add(item);
-                Color colorName = Color.LightBlue;
-                if (color == colorName)
+                if (color == Color.LightBlue)
                 {
                     color = Color.Beige;
                 }
@@ -225,7 +219,7 @@ namespace GardeRa
         {
             string input = null;
             bool cancelled;
-            float single;
+            float thousandths;
             int index = this.lstvCombatants.SelectedItems[0].Index;
             CCombatant combatant = (CCombatant)this.combatInfoRef.combatants[index];
             CMapIcon currentCombatantIcon = this.combatInfoRef.GetCurrentCombatantIcon();
@@ -235,14 +229,14 @@ namespace GardeRa
             {
                 return;
             }
-            single = (float)(Tools.ToSingle(input) * 1000.0);
-            if (single < 0f)
+            thousandths = (float)(Tools.ToSingle(input) * 1000.0);
+            if (thousandths < 0f)
             {
-                combatant.mapIconRef.initRolled = (int)((single - 0.5));
+                combatant.mapIconRef.initRolled = (int)((thousandths - 0.5));
             }
             else
             {
-                combatant.mapIconRef.initRolled = (int)((single + 0.5));
+                combatant.mapIconRef.initRolled = (int)((thousandths + 0.5));
             }
             // Re-inserting sorts the combatant into its new place, shifting ties as a newcomer
             // would; its status and notes are kept.
@@ -278,7 +272,7 @@ namespace GardeRa
         {
             int initValue;
             frmSpellEffect effect = null;
-            float single;
+            float thousandths;
             CMapIcon mapIconRef = p_icon;
             if (mapIconRef != null)
             {
@@ -294,14 +288,14 @@ namespace GardeRa
                     // Converts the typed decimal back to thousandths, rounding half away from
                     // zero: 15.25 gives 15250, -1.2345 gives -1235. Plain truncation would turn
                     // 15.2499 into 15249.
-                    single = (float)(Tools.ToSingle(effect.txtInitValue.Text) * 1000.0);
-                    if (single < 0f)
+                    thousandths = (float)(Tools.ToSingle(effect.txtInitValue.Text) * 1000.0);
+                    if (thousandths < 0f)
                     {
-                        initValue = (int)((single - 0.5));
+                        initValue = (int)((thousandths - 0.5));
                     }
                     else
                     {
-                        initValue = (int)((single + 0.5));
+                        initValue = (int)((thousandths + 0.5));
                     }
                     if (effect.chkBeginningTurn.Checked)
                     {
@@ -405,32 +399,32 @@ namespace GardeRa
             int initValue;
             int index = this.lstvSpellEffects.SelectedItems[0].Index;
             CSpellEffect effect = (CSpellEffect)this.combatInfoRef.spellEffects[index];
-            var effect2 = new frmSpellEffect();
-            effect2.txtName.Text = effect.spell;
-            effect2.txtRounds.Text = Convert.ToString(effect.roundsLeft);
-            effect2.txtInitValue.Text = Convert.ToString((float)((double)((float)effect.initValue) / 1000.0));
+            var dialog = new frmSpellEffect();
+            dialog.txtName.Text = effect.spell;
+            dialog.txtRounds.Text = Convert.ToString(effect.roundsLeft);
+            dialog.txtInitValue.Text = Convert.ToString((float)((double)((float)effect.initValue) / 1000.0));
             // Editing never offers the start-of-turn option, since the one-thousandth bump was
             // already applied when the timer was added and is part of the stored value.
-            effect2.chkBeginningTurn.Visible = false;
-            effect2.lblDesc.Visible = true;
-            effect2.Text = "Edit Round Timer";
-            effect2.btnAdd.Text = "Apply";
-            effect2.editMode = true;
-            if (effect2.ShowDialog() == DialogResult.OK)
+            dialog.chkBeginningTurn.Visible = false;
+            dialog.lblDesc.Visible = true;
+            dialog.Text = "Edit Round Timer";
+            dialog.btnAdd.Text = "Apply";
+            dialog.editMode = true;
+            if (dialog.ShowDialog() == DialogResult.OK)
             {
-                float single;
-                effect.spell = effect2.txtName.Text;
-                effect.roundsLeft = Convert.ToInt16(effect2.txtRounds.Text);
+                float thousandths;
+                effect.spell = dialog.txtName.Text;
+                effect.roundsLeft = Convert.ToInt16(dialog.txtRounds.Text);
                 // Same decimal-to-thousandths rounding as adding a timer; both paths must stay
                 // alike or an edited timer could shift order.
-                single = (float)(Tools.ToSingle(effect2.txtInitValue.Text) * 1000.0);
-                if (single < 0f)
+                thousandths = (float)(Tools.ToSingle(dialog.txtInitValue.Text) * 1000.0);
+                if (thousandths < 0f)
                 {
-                    effect.initValue = (int)((single - 0.5));
+                    effect.initValue = (int)((thousandths - 0.5));
                 }
                 else
                 {
-                    effect.initValue = (int)((single + 0.5));
+                    effect.initValue = (int)((thousandths + 0.5));
                 }
                 this.PopulateSpellEffectsList();
                 this.combatInfoRef.SendCombatantList();
@@ -440,7 +434,7 @@ namespace GardeRa
                     this.lstvSpellEffects.EnsureVisible(index);
                 }
             }
-            effect2.Dispose();
+            dialog.Dispose();
         }
 
         /// <summary>
@@ -453,7 +447,7 @@ namespace GardeRa
             {
                 try
                 {
-                    this.bne();
+                    this.DisposeComponents();
                 }
                 finally
                 {
@@ -488,7 +482,7 @@ namespace GardeRa
             }
         }
 
-        private void bne()
+        private void DisposeComponents()
         {
             if (this.components != null)
             {
