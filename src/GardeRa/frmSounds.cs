@@ -71,7 +71,7 @@ namespace GardeRa
             }
         }
 
-        private void boh()
+        private void DisposeComponents()
         {
             if (components != null)
             {
@@ -838,7 +838,7 @@ namespace GardeRa
         protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool e) {
             if (e) {
                 try {
-                    boh();
+                    DisposeComponents();
                 }
                 finally {
                     base.Dispose(true);
