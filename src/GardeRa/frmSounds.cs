@@ -835,8 +835,8 @@ namespace GardeRa
         /// Only a disposing call releases the components container; the finalizer path goes
         /// straight to the base class.
         /// </summary>
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool e) {
-            if (e) {
+        protected override void Dispose(bool disposing) {
+            if (disposing) {
                 try {
                     DisposeComponents();
                 }
