@@ -828,7 +828,6 @@ namespace GardeRa
             }
         }
 
-        [return: MarshalAs(UnmanagedType.U1)]
         public unsafe delegate bool SendFileFnc(String filePath, CClientInfo* p_client, int p_fileType);
 
         /// <summary>
