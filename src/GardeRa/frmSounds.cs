@@ -546,11 +546,11 @@ namespace GardeRa
             if (lstSounds.SelectedIndex < 0)
                 return;
 
-            CPortraitFileListItem test = (CPortraitFileListItem)lstSounds.SelectedItem;
+            CPortraitFileListItem selectedSound = (CPortraitFileListItem)lstSounds.SelectedItem;
             // The message carries a null-terminated file name starting 8 bytes in; replies for any
             // sound other than the one selected in the list are ignored, so the player colours
             // always describe the selected sound.
-            if (test.filePath != new string((sbyte*)((byte*)p_msg + 8))) //A null-terminated string is 
+            if (selectedSound.filePath != new string((sbyte*)((byte*)p_msg + 8))) //A null-terminated string is 
                 //represented by a pointer to the first byte in the string.  The bytes MUST be consecutive.
                 return; //not the right sound
             try
