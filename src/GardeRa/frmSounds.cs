@@ -550,7 +550,7 @@ namespace GardeRa
             // The message carries a null-terminated file name starting 8 bytes in; replies for any
             // sound other than the one selected in the list are ignored, so the player colours
             // always describe the selected sound.
-            if (selectedSound.filePath != new string((sbyte*)((byte*)p_msg + 8))) //A null-terminated string is 
+            if (selectedSound.filePath != new string(p_msg->fileName)) //A null-terminated string is 
                 //represented by a pointer to the first byte in the string.  The bytes MUST be consecutive.
                 return; //not the right sound
             try
@@ -753,7 +753,7 @@ namespace GardeRa
 										if (Module1.GetClient(networkRef, u)->valid != 0)
 										{
 											// File type 7 is passed as given to the send delegate.
-											SendFileToClient(path, Module1.GetClient(networkRef, u), 7);
+											SendFileToClient(path, Module1.GetClient(networkRef, u), (int)defFileType.eSound);
 										}
 								node.ForeColor = System.Drawing.Color.Gray;
 							}
