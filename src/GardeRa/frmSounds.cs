@@ -612,12 +612,10 @@ namespace GardeRa
 
         private unsafe void btnStopSound_Click(object sender, System.EventArgs e)
         {
-            IntPtr p;
-            p = new IntPtr(0);
             // A null sound name stops whatever sound this process is currently playing.
             PlaySoundW(
 				null //Name of sound (a path to a file or the application)
-				, p
+				, IntPtr.Zero
 				, 0);
         }
 
@@ -630,8 +628,6 @@ namespace GardeRa
             fileName = "";
             item = null;
             criteria = "";
-            name = "";
-            fileName = "";
             // p_qty counts completed soundName/soundFile pairs, not lines, so it drops only when a
             // soundFile line is read; a name must come before its file line, and reading past the
             // end of the stream gives a null line.
