@@ -213,9 +213,6 @@ namespace GardeRa
 		private void btnOK_Click(object sender, System.EventArgs e)
 		{
 			ushort tempArc=0;
-			Exception exception1=null;
-			Exception exception2=null;
-			exception1 = null;
 			txtRadius.Text = txtRadius.Text.Trim();
 			try
 			{
@@ -223,30 +220,22 @@ namespace GardeRa
 				// 3 the radius is at most 999.
 				ushort testRadius = ushort.Parse(txtRadius.Text);
 			}
-			catch (Exception exception3)
+			catch (Exception)
 			{
-				exception2 = exception3;
-				if (exception2!=null)
-				{
-					MessageBox.Show("Radius must be a non-negative integer!");
-					txtRadius.Focus();
-					return;
-				}
+				MessageBox.Show("Radius must be a non-negative integer!");
+				txtRadius.Focus();
+				return;
 			}
 			txtArc.Text = txtArc.Text.Trim();
 			try
 			{
 				tempArc = ushort.Parse(txtArc.Text);
 			}
-			catch (Exception exception4)
+			catch (Exception)
 			{
-				exception1 = exception4;
-				if (exception1!=null)
-				{
-					MessageBox.Show("Arc must be a non-negative integer from 0 to 360!");
-					txtArc.Focus();
-					return;
-				}
+				MessageBox.Show("Arc must be a non-negative integer from 0 to 360!");
+				txtArc.Focus();
+				return;
 			}
 			// ushort is never below 0, so only the upper limit of 360 can fail here. For example
 			// 400 parses but is rejected.
