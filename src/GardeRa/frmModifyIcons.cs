@@ -26,7 +26,7 @@ namespace GardeRa
 			// Names reject these characters. AC and speed reject only ';'; the numeric fields are
 			// limited by parsing instead.
 			char[] disallowed = new char[] {'\\','/',':','*','?','<','>','|','"', ';'};
-			String sName; sName = null;
+			String sName = null;
 			String sAC = null;
 			String sSpeed = null;
 			String sHP = null;

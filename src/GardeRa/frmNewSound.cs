@@ -383,8 +383,7 @@ namespace GardeRa
 
 		private void btnPreviewSelectedSound_Click(object sender, System.EventArgs e)
 		{
-			string previewPath;
-			previewPath = null;
+			string previewPath = null;
 			FileStream currentFileStream = null;
 			CPortraitFileListItem selectedSound = null;
 			if (lstSounds.SelectedIndex < 0)

@@ -287,8 +287,6 @@ namespace GardeRa
             PictureBox tmpColor = null;
             PictureBox panColor = null;
 
-            tmpColor = null;
-
             int r = 0, g = 0, b = 0;
 
             // The palette steps each channel through 0, 64, 128, 192 and 255: adding 64 to 192

@@ -583,8 +583,6 @@ namespace GardeRa
         {
             String l_strCompareWith = null;
             String l_stringIn = null;
-            //Hack to avoid compiler warning
-            l_strCompareWith = null;
             // Each line is tested against every key. Unknown lines are skipped, and a repeated key
             // means the later line wins.
             for (int l_i = 0; l_i < p_qty; l_i++)
