@@ -488,13 +488,11 @@ namespace GardeRa
 		{
 			if (e.Button == MouseButtons.Left)
 			{
-				Color color_from = ((PictureBox) sender).BackColor;
-				borderColor.BackColor = color_from;
+				borderColor.BackColor = ((PictureBox) sender).BackColor;
 			}
 			else
 			{
-				Color color_from = ((PictureBox) sender).BackColor;
-				fillColor.BackColor = color_from;
+				fillColor.BackColor = ((PictureBox) sender).BackColor;
 				this.shapeSelectedImagePath = "";
 				fillColor.Image = null;
 			}
@@ -535,12 +533,10 @@ namespace GardeRa
 				form.btnCommonImage.Visible = false;
 				form.Text="Border Select";
 
-				Color theColor = this.borderColor.BackColor;
-				form.picResult.BackColor = theColor;
+				form.picResult.BackColor = this.borderColor.BackColor;
 				if (form.ShowDialog() == DialogResult.OK)
 				{
-					Color colorFrom = form.picResult.BackColor;
-					borderColor.BackColor = colorFrom;
+					borderColor.BackColor = form.picResult.BackColor;
 				}
 				form.Dispose();
 			}
@@ -561,14 +557,12 @@ namespace GardeRa
 					// Hands over the current texture and its path so the picker opens on it rather
 					// than on the plain colour.
 					form.picResult.Image = fillColor.Image;
-					Color colorFrom = Color.White;
-					form.picResult.BackColor = colorFrom;
+					form.picResult.BackColor = Color.White;
 					form.selectedImagePath = this.shapeSelectedImagePath;
 				}
 				else
 				{
-					Color theColor = this.fillColor.BackColor;
-					form.picResult.BackColor = theColor;
+					form.picResult.BackColor = this.fillColor.BackColor;
 				}
 
 				if (form.ShowDialog() == DialogResult.OK)
@@ -578,8 +572,7 @@ namespace GardeRa
 					bool blnError = true;
 					if ((form.selectedImagePath == ""))
 					{
-						Color colorFrom = form.picResult.BackColor;
-						fillColor.BackColor = colorFrom;
+						fillColor.BackColor = form.picResult.BackColor;
 						fillColor.Image = null;
 						this.shapeSelectedImagePath = "";
 						blnError = false;
@@ -589,8 +582,7 @@ namespace GardeRa
 						//Show the Texture:
 						fillColor.Image = Tools.ImageFromFile(form.selectedImagePath);
 						// An opaque white background sits behind the zoomed texture.
-						Color colorFrom = Color.FromArgb(255, 255, 255, 255);
-						fillColor.BackColor = colorFrom;
+						fillColor.BackColor = Color.FromArgb(255, 255, 255, 255);
 						this.shapeSelectedImagePath = form.selectedImagePath;
 						blnError = false;
 					}
