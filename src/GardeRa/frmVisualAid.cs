@@ -198,11 +198,11 @@ namespace GardeRa
 				{
 					SuspendLayout();
 
-					// This local oldHeight shadows the field. Here it holds the caption's previous
-					// height, while this.oldHeight is the form's height.
-					int newYDescription, oldHeight;
+					// oldDescriptionHeight holds the caption's previous height, while oldHeight is the
+					// form's height.
+					int newYDescription, oldDescriptionHeight;
 					int heightDiffFromDescription;
-					oldHeight = lblDescription.Height;
+					oldDescriptionHeight = lblDescription.Height;
 					// For example, if the form widens from 301 to 401, the picture, the text box,
 					// the caption wrap width and the Edit button each shift or grow by 100.
 					picAid.Width = picAid.Width+(Width-oldWidth);
@@ -215,7 +215,7 @@ namespace GardeRa
 					btnEdit.Top = btnEdit.Top+(Height-this.oldHeight);
 					// If the caption rewrapped to more lines, it moves up by the extra height so
 					// its bottom stays in place.
-					newYDescription-=(lblDescription.Height-oldHeight);
+					newYDescription-=(lblDescription.Height-oldDescriptionHeight);
 
 					int maxBottom;
 					int decHeight, decDescriptionBottom;
@@ -229,23 +229,23 @@ namespace GardeRa
 					{
 						decDescriptionBottom = maxDescriptionBottom-(Height-maxBottom);
 						newYDescription-=decDescriptionBottom;
-						oldHeight-=decDescriptionBottom;
+						oldDescriptionHeight-=decDescriptionBottom;
 					}
 					//handle minimum
 					if (newYDescription < 100)
 					{
 						decHeight = 100-newYDescription;
 						newYDescription = 100;
-						oldHeight+=decHeight;
+						oldDescriptionHeight+=decHeight;
 					}
 
 					lblDescription.Top = newYDescription;
 					// The picture grows by the form's height change, less whatever the caption
 					// grew.
 					picAid.Height = picAid.Height+(Height-this.oldHeight-
-						(lblDescription.Height-oldHeight));
+						(lblDescription.Height-oldDescriptionHeight));
 					richAid.Height = richAid.Height+(Height-this.oldHeight-
-						(lblDescription.Height-oldHeight));
+						(lblDescription.Height-oldDescriptionHeight));
 
 					ResumeLayout(true);
 					// The baselines advance only after a non-minimized pass. A minimize therefore
