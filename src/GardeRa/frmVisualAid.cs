@@ -201,7 +201,6 @@ namespace GardeRa
 					// oldDescriptionHeight holds the caption's previous height, while oldHeight is the
 					// form's height.
 					int newYDescription, oldDescriptionHeight;
-					int heightDiffFromDescription;
 					oldDescriptionHeight = lblDescription.Height;
 					// For example, if the form widens from 301 to 401, the picture, the text box,
 					// the caption wrap width and the Edit button each shift or grow by 100.
