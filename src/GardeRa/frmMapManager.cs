@@ -283,14 +283,14 @@ namespace GardeRa
         }
 
         /// <summary>
-        /// ValidGraphic is read the other way round from its name: false means a new graphic was
-        /// applied to the index, and true means nothing changed. Every failure path sets it back to
-        /// true, so only a full success reaches the refresh at the end.
+        /// graphicUnchanged is false only when a new graphic was applied to the index. Every
+        /// failure path sets it back to true, so only a full success reaches the refresh at the
+        /// end.
         /// </summary>
         private void btnReplaceMap_Click(object sender, EventArgs e)
         {
             string OriginalAppDir = null;
-            bool ValidGraphic = false;
+            bool graphicUnchanged = false;
             string NewMapfileName = "";
             string usedByMap = null;
             DialogResult proceed;
@@ -305,7 +305,7 @@ namespace GardeRa
             }
 
             // Get the graphic by browsing
-            ValidGraphic = true;
+            graphicUnchanged = true;
             // All other file access uses relative "campaigns/..." paths, so the working directory
             // has to be put back after the dialog, which may change it.
             OriginalAppDir = Directory.GetCurrentDirectory();
@@ -314,11 +314,11 @@ namespace GardeRa
             openFileDialog1.InitialDirectory = currentDirectory;
             openFileDialog1.Title = "Select New Map Graphic";
             openFileDialog1.Filter = "Graphic files (bmp, jpg, png, gif)|*.bmp;*.jpg;*.png;*.gif";
-            ValidGraphic = true;
+            graphicUnchanged = true;
             if (openFileDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 NewMapfileName = "";
-                ValidGraphic = false; //Presume Graphic Loaded OK
+                graphicUnchanged = false; //Presume Graphic Loaded OK
 
                 // reset the current directory to the application's directory, in case it is now a different directory due to the OpenFileDialog
                 currentDirectory = Path.GetDirectoryName(openFileDialog1.FileName);
@@ -330,7 +330,7 @@ namespace GardeRa
                 if (tInImage == null)
                 {
                     MessageBox.Show("Invalid graphic file!  Check the file and try again.");
-                    ValidGraphic = true;
+                    graphicUnchanged = true;
                 }
                 else
                 {
@@ -343,7 +343,7 @@ namespace GardeRa
                     if (usedByMap == "")
                     {
                         MessageBox.Show("Problem with map index - unable to retrieve current map used");
-                        ValidGraphic = true;
+                        graphicUnchanged = true;
                     }
                     else
                     {
@@ -355,7 +355,7 @@ namespace GardeRa
                         if (openFileDialog1.FileName.ToUpper() == currentMapImageFileName.ToUpper())
                         {
                             MessageBox.Show("You're replacing a file with itself?  No.");
-                            ValidGraphic = true;
+                            graphicUnchanged = true;
                         }
                         else
                         {
@@ -373,7 +373,7 @@ namespace GardeRa
                                     if (NewMapfileName.ToUpper() != usedByMap.ToUpper())
                                     {
                                         MessageBox.Show("The selected graphic file's name (" + NewMapfileName + ") matches the name of a graphic that is already in the campaign map folder, but is not used by the map you selected.  Select the one in the campaign map folder or rename the file you want to select.");
-                                        ValidGraphic = true;
+                                        graphicUnchanged = true;
                                     }
                                     else
                                     {
@@ -382,7 +382,7 @@ namespace GardeRa
                                         File.Delete(replacementImageFileName);
                                     }
                                 }
-                                if (ValidGraphic == false)
+                                if (graphicUnchanged == false)
                                 {
                                     File.Copy(openFileDialog1.FileName, replacementImageFileName);
                                     SetMapfileUsedByMap(lstMaps.Text, NewMapfileName);
@@ -401,7 +401,7 @@ namespace GardeRa
 
             Directory.SetCurrentDirectory(OriginalAppDir);
 
-            if (ValidGraphic == false)
+            if (graphicUnchanged == false)
             {
                 // Only the caller's current map changes what the caller has to reload. After a
                 // removal currentMapName is "" and could not match anyway.
