@@ -278,23 +278,23 @@ namespace GardeRa
 			}
 			else
 			{
-				string subset = null;
-				subset = txtFilepath.Text.Trim();
-				if (subset == "")
+				string sourcePath = null;
+				sourcePath = txtFilepath.Text.Trim();
+				if (sourcePath == "")
 				{
 					MessageBox.Show("File required");
 					btnBrowse.Focus();
 				}
-				else if (!File.Exists(subset))
-					MessageBox.Show("Unable to find file "+subset);
+				else if (!File.Exists(sourcePath))
+					MessageBox.Show("Unable to find file "+sourcePath);
 				else
 				{
 					string newFullPath = null;
 					CPortraitFileListItem newPortrait = null;
-					bool cont = false;
+					bool cancel = false;
 					// This path is relative to the current directory. btnBrowse_Click therefore
 					// restores that directory after the dialog.
-					newFullPath = path+"/"+Path.GetFileName(subset);
+					newFullPath = path+"/"+Path.GetFileName(sourcePath);
 					// An existing file with the same name is never overwritten. Answering No
 					// aborts the add, and Yes reuses the file already in the folder.
 					if (File.Exists(newFullPath))
@@ -302,16 +302,16 @@ namespace GardeRa
 						if (MessageBox.Show("Warning: Image file already exists in "+
 							"the folder.  That file will be used instead.  Proceed?",
 							"Confirm Use Existing", MessageBoxButtons.YesNo) == DialogResult.No)
-							cont = true;//don't
+							cancel = true;//don't
 					}
 					else
-						File.Copy(subset, newFullPath);
-					if (!cont)
+						File.Copy(sourcePath, newFullPath);
+					if (!cancel)
 					{	//update the list and the index
 						newPortrait = new CPortraitFileListItem();
 						newPortrait.commonName = txtName.Text;
 						// Only the file name is stored, relative to the index's folder.
-						newPortrait.filePath = Path.GetFileName(subset);
+						newPortrait.filePath = Path.GetFileName(sourcePath);
 						lstPortraits.Items.Add(newPortrait);
 						WriteIndex();
 						lstPortraits.SelectedItem = newPortrait;
