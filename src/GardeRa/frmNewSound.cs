@@ -290,7 +290,7 @@ namespace GardeRa
 				else
 				{
 					string newFullPath = null;
-					CPortraitFileListItem newPortrait = null;
+					CPortraitFileListItem newSound = null;
 					bool cancel = false;
 					// This path is relative to the current directory. btnBrowse_Click therefore
 					// restores that directory after the dialog.
@@ -308,11 +308,11 @@ namespace GardeRa
 						File.Copy(sourcePath, newFullPath);
 					if (!cancel)
 					{	//update the master list
-						newPortrait = new CPortraitFileListItem();
-						newPortrait.commonName = txtName.Text;
+						newSound = new CPortraitFileListItem();
+						newSound.commonName = txtName.Text;
 						// Only the file name is stored. Previews resolve it against path.
-						newPortrait.filePath = Path.GetFileName(sourcePath);
-						masterListBoxRef.Items.Add(newPortrait);
+						newSound.filePath = Path.GetFileName(sourcePath);
+						masterListBoxRef.Items.Add(newSound);
 						PopulateSoundList();
 						// Setting Text selects the entry whose display text matches the new name.
 						lstSounds.Text = txtName.Text;
