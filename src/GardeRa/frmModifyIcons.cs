@@ -566,7 +566,7 @@ namespace GardeRa
 			}
 		}
 		
-		void frmIcon_FormClosed(object sender, FormClosedEventArgs e)
+		void frmModifyIcons_FormClosed(object sender, FormClosedEventArgs e)
 		{
 
 		}
