@@ -392,11 +392,11 @@ namespace GardeRa
 
             string[] indexLines = null;
 
-            CPortraitFileListItem drawShape = null;
+            CPortraitFileListItem commonTexture = null;
 
             string[] textureIndexLines = null;
 
-            CPortraitFileListItem campaignShape = null;
+            CPortraitFileListItem campaignTexture = null;
 
             lstTextures.Items.Clear();
 
@@ -409,11 +409,11 @@ namespace GardeRa
 
                 for (i = 0; i < (indexLines.Length - 1); i += 2)
                 {
-                    drawShape = new CPortraitFileListItem();
-                    drawShape.commonName = "(c)" + indexLines[i];
-                    drawShape.filePath = "textures/" + indexLines[i + 1];
+                    commonTexture = new CPortraitFileListItem();
+                    commonTexture.commonName = "(c)" + indexLines[i];
+                    commonTexture.filePath = "textures/" + indexLines[i + 1];
 
-                    lstTextures.Items.Add(drawShape);
+                    lstTextures.Items.Add(commonTexture);
                 }                
             }
 
@@ -425,11 +425,11 @@ namespace GardeRa
 
                 for (i = 0; i < (textureIndexLines.Length - 1); i += 2)
                 {
-                    campaignShape = new CPortraitFileListItem();
-                    campaignShape.commonName = textureIndexLines[i];
-                    campaignShape.filePath = "campaigns/" + currentCampaignName + "/textures/" + textureIndexLines[i + 1];
+                    campaignTexture = new CPortraitFileListItem();
+                    campaignTexture.commonName = textureIndexLines[i];
+                    campaignTexture.filePath = "campaigns/" + currentCampaignName + "/textures/" + textureIndexLines[i + 1];
 
-                    lstTextures.Items.Add(campaignShape);
+                    lstTextures.Items.Add(campaignTexture);
                 }                
             }
         }
