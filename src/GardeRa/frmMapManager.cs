@@ -455,7 +455,7 @@ namespace GardeRa
         /// </summary>
         public void PopulateMapList()
         {
-            string mapIndexFile = null;
+            string indexLine = null;
             string[] inLine = null;
             // Must run before Items.Clear so the handler sees no selection and resets the buttons.
             lstMaps.SelectedIndex = -1;
@@ -469,10 +469,10 @@ namespace GardeRa
                 targetStart = "mapName=";
                 foreach (string i in inLine)
                 {
-                    mapIndexFile = i;
-                    if (mapIndexFile.StartsWith(targetStart))
+                    indexLine = i;
+                    if (indexLine.StartsWith(targetStart))
                     {
-                        lstMaps.Items.Add(mapIndexFile.Substring(targetStart.Length));
+                        lstMaps.Items.Add(indexLine.Substring(targetStart.Length));
                     }
                 }
             }
@@ -485,7 +485,7 @@ namespace GardeRa
         /// </summary>
         private void DisplaySelectedMap(string p_mapName)
         {
-            string mapIndexFile = null;
+            string indexLine = null;
             string[] inLine = null;
             bool inTargetMap = false;
             string targetStart = null;
@@ -498,22 +498,22 @@ namespace GardeRa
 
                 for (int m = 0; m <= inLine.Length - 1; m++)
                 {
-                    mapIndexFile = inLine[m];
+                    indexLine = inLine[m];
                     targetStart = "mapName=";
-                    if (mapIndexFile.StartsWith(targetStart) && (mapIndexFile.Substring(targetStart.Length) == p_mapName))
+                    if (indexLine.StartsWith(targetStart) && (indexLine.Substring(targetStart.Length) == p_mapName))
                     {
                         inTargetMap = true;
                         // Blanks the header line once it has matched, so the "mapName=" check
                         // below does not end the search on the target's own header.
-                        mapIndexFile = "";
+                        indexLine = "";
                     }
                     if (inTargetMap)
                     {
                         targetStart = "mapFile=";
-                        if (mapIndexFile.StartsWith(targetStart))
+                        if (indexLine.StartsWith(targetStart))
                         {
                             lblBlankMap.Visible = false;
-                            mapFile = mapIndexFile.Substring(targetStart.Length);
+                            mapFile = indexLine.Substring(targetStart.Length);
                             if (File.Exists("campaigns/" + currentCampaignName + "/maps/" + mapFile))
                             {
                                 picMap.Image = Tools.ImageFromFile("campaigns/" + currentCampaignName + "/maps/" + mapFile);
@@ -528,7 +528,7 @@ namespace GardeRa
                         targetStart = "mapName=";
                         // The next map's header came before any "mapFile=" line, so the target
                         // block has no graphic.
-                        if (mapIndexFile.StartsWith(targetStart))
+                        if (indexLine.StartsWith(targetStart))
                         {
                             lblBlankMap.Visible = true;
                             btnReplaceMap.Enabled = false;
@@ -662,7 +662,7 @@ namespace GardeRa
         /// </summary>
         private string GetMapfileUsedByMap(string p_mapName)
         {
-            string mapIndexFile = null;
+            string indexLine = null;
             string[] inLine = null;
             bool inTargetMap = false;
             string targetStart = "";
@@ -675,11 +675,11 @@ namespace GardeRa
 
                 foreach (string i in inLine)
                 {
-                    mapIndexFile = i;
+                    indexLine = i;
                     targetStart = "mapName=";
-                    if (mapIndexFile.StartsWith(targetStart))
+                    if (indexLine.StartsWith(targetStart))
                     {
-                        if (mapIndexFile.Substring(targetStart.Length) == p_mapName)
+                        if (indexLine.Substring(targetStart.Length) == p_mapName)
                         {
                             inTargetMap = true;
                         }
@@ -687,9 +687,9 @@ namespace GardeRa
                     else if (inTargetMap)
                     {
                         targetStart = "mapFile=";
-                        if (mapIndexFile.StartsWith(targetStart))
+                        if (indexLine.StartsWith(targetStart))
                         {
-                            returnString = mapIndexFile.Substring(targetStart.Length);
+                            returnString = indexLine.Substring(targetStart.Length);
                             return returnString;
                         }
                     }
