@@ -283,14 +283,14 @@ namespace GardeRa
         }
 
         /// <summary>
-        /// ValidGraphic is read the other way round from its name: false means a new graphic was
-        /// applied to the index, and true means nothing changed. Every failure path sets it back to
-        /// true, so only a full success reaches the refresh at the end.
+        /// graphicUnchanged is false only when a new graphic was applied to the index. Every
+        /// failure path sets it back to true, so only a full success reaches the refresh at the
+        /// end.
         /// </summary>
         private void btnReplaceMap_Click(object sender, EventArgs e)
         {
             string OriginalAppDir = null;
-            bool ValidGraphic = false;
+            bool graphicUnchanged = false;
             string NewMapfileName = "";
             string usedByMap = null;
             DialogResult proceed;
@@ -305,7 +305,7 @@ namespace GardeRa
             }
 
             // Get the graphic by browsing
-            ValidGraphic = true;
+            graphicUnchanged = true;
             // All other file access uses relative "campaigns/..." paths, so the working directory
             // has to be put back after the dialog, which may change it.
             OriginalAppDir = Directory.GetCurrentDirectory();
@@ -314,11 +314,11 @@ namespace GardeRa
             openFileDialog1.InitialDirectory = currentDirectory;
             openFileDialog1.Title = "Select New Map Graphic";
             openFileDialog1.Filter = "Graphic files (bmp, jpg, png, gif)|*.bmp;*.jpg;*.png;*.gif";
-            ValidGraphic = true;
+            graphicUnchanged = true;
             if (openFileDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 NewMapfileName = "";
-                ValidGraphic = false; //Presume Graphic Loaded OK
+                graphicUnchanged = false; //Presume Graphic Loaded OK
 
                 // reset the current directory to the application's directory, in case it is now a different directory due to the OpenFileDialog
                 currentDirectory = Path.GetDirectoryName(openFileDialog1.FileName);
@@ -330,7 +330,7 @@ namespace GardeRa
                 if (tInImage == null)
                 {
                     MessageBox.Show("Invalid graphic file!  Check the file and try again.");
-                    ValidGraphic = true;
+                    graphicUnchanged = true;
                 }
                 else
                 {
@@ -343,7 +343,7 @@ namespace GardeRa
                     if (usedByMap == "")
                     {
                         MessageBox.Show("Problem with map index - unable to retrieve current map used");
-                        ValidGraphic = true;
+                        graphicUnchanged = true;
                     }
                     else
                     {
@@ -355,7 +355,7 @@ namespace GardeRa
                         if (openFileDialog1.FileName.ToUpper() == currentMapImageFileName.ToUpper())
                         {
                             MessageBox.Show("You're replacing a file with itself?  No.");
-                            ValidGraphic = true;
+                            graphicUnchanged = true;
                         }
                         else
                         {
@@ -373,7 +373,7 @@ namespace GardeRa
                                     if (NewMapfileName.ToUpper() != usedByMap.ToUpper())
                                     {
                                         MessageBox.Show("The selected graphic file's name (" + NewMapfileName + ") matches the name of a graphic that is already in the campaign map folder, but is not used by the map you selected.  Select the one in the campaign map folder or rename the file you want to select.");
-                                        ValidGraphic = true;
+                                        graphicUnchanged = true;
                                     }
                                     else
                                     {
@@ -382,7 +382,7 @@ namespace GardeRa
                                         File.Delete(replacementImageFileName);
                                     }
                                 }
-                                if (ValidGraphic == false)
+                                if (graphicUnchanged == false)
                                 {
                                     File.Copy(openFileDialog1.FileName, replacementImageFileName);
                                     SetMapfileUsedByMap(lstMaps.Text, NewMapfileName);
@@ -401,7 +401,7 @@ namespace GardeRa
 
             Directory.SetCurrentDirectory(OriginalAppDir);
 
-            if (ValidGraphic == false)
+            if (graphicUnchanged == false)
             {
                 // Only the caller's current map changes what the caller has to reload. After a
                 // removal currentMapName is "" and could not match anyway.
@@ -455,7 +455,7 @@ namespace GardeRa
         /// </summary>
         public void PopulateMapList()
         {
-            string mapIndexFile = null;
+            string indexLine = null;
             string[] inLine = null;
             // Must run before Items.Clear so the handler sees no selection and resets the buttons.
             lstMaps.SelectedIndex = -1;
@@ -469,10 +469,10 @@ namespace GardeRa
                 targetStart = "mapName=";
                 foreach (string i in inLine)
                 {
-                    mapIndexFile = i;
-                    if (mapIndexFile.StartsWith(targetStart))
+                    indexLine = i;
+                    if (indexLine.StartsWith(targetStart))
                     {
-                        lstMaps.Items.Add(mapIndexFile.Substring(targetStart.Length));
+                        lstMaps.Items.Add(indexLine.Substring(targetStart.Length));
                     }
                 }
             }
@@ -485,7 +485,7 @@ namespace GardeRa
         /// </summary>
         private void DisplaySelectedMap(string p_mapName)
         {
-            string mapIndexFile = null;
+            string indexLine = null;
             string[] inLine = null;
             bool inTargetMap = false;
             string targetStart = null;
@@ -498,22 +498,22 @@ namespace GardeRa
 
                 for (int m = 0; m <= inLine.Length - 1; m++)
                 {
-                    mapIndexFile = inLine[m];
+                    indexLine = inLine[m];
                     targetStart = "mapName=";
-                    if (mapIndexFile.StartsWith(targetStart) && (mapIndexFile.Substring(targetStart.Length) == p_mapName))
+                    if (indexLine.StartsWith(targetStart) && (indexLine.Substring(targetStart.Length) == p_mapName))
                     {
                         inTargetMap = true;
                         // Blanks the header line once it has matched, so the "mapName=" check
                         // below does not end the search on the target's own header.
-                        mapIndexFile = "";
+                        indexLine = "";
                     }
                     if (inTargetMap)
                     {
                         targetStart = "mapFile=";
-                        if (mapIndexFile.StartsWith(targetStart))
+                        if (indexLine.StartsWith(targetStart))
                         {
                             lblBlankMap.Visible = false;
-                            mapFile = mapIndexFile.Substring(targetStart.Length);
+                            mapFile = indexLine.Substring(targetStart.Length);
                             if (File.Exists("campaigns/" + currentCampaignName + "/maps/" + mapFile))
                             {
                                 picMap.Image = Tools.ImageFromFile("campaigns/" + currentCampaignName + "/maps/" + mapFile);
@@ -528,7 +528,7 @@ namespace GardeRa
                         targetStart = "mapName=";
                         // The next map's header came before any "mapFile=" line, so the target
                         // block has no graphic.
-                        if (mapIndexFile.StartsWith(targetStart))
+                        if (indexLine.StartsWith(targetStart))
                         {
                             lblBlankMap.Visible = true;
                             btnReplaceMap.Enabled = false;
@@ -662,7 +662,7 @@ namespace GardeRa
         /// </summary>
         private string GetMapfileUsedByMap(string p_mapName)
         {
-            string mapIndexFile = null;
+            string indexLine = null;
             string[] inLine = null;
             bool inTargetMap = false;
             string targetStart = "";
@@ -675,11 +675,11 @@ namespace GardeRa
 
                 foreach (string i in inLine)
                 {
-                    mapIndexFile = i;
+                    indexLine = i;
                     targetStart = "mapName=";
-                    if (mapIndexFile.StartsWith(targetStart))
+                    if (indexLine.StartsWith(targetStart))
                     {
-                        if (mapIndexFile.Substring(targetStart.Length) == p_mapName)
+                        if (indexLine.Substring(targetStart.Length) == p_mapName)
                         {
                             inTargetMap = true;
                         }
@@ -687,9 +687,9 @@ namespace GardeRa
                     else if (inTargetMap)
                     {
                         targetStart = "mapFile=";
-                        if (mapIndexFile.StartsWith(targetStart))
+                        if (indexLine.StartsWith(targetStart))
                         {
-                            returnString = mapIndexFile.Substring(targetStart.Length);
+                            returnString = indexLine.Substring(targetStart.Length);
                             return returnString;
                         }
                     }

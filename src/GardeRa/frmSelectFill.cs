@@ -287,8 +287,6 @@ namespace GardeRa
             PictureBox tmpColor = null;
             PictureBox panColor = null;
 
-            tmpColor = null;
-
             int r = 0, g = 0, b = 0;
 
             // The palette steps each channel through 0, 64, 128, 192 and 255: adding 64 to 192
@@ -394,11 +392,11 @@ namespace GardeRa
 
             string[] indexLines = null;
 
-            CPortraitFileListItem drawShape = null;
+            CPortraitFileListItem commonTexture = null;
 
             string[] textureIndexLines = null;
 
-            CPortraitFileListItem campaignShape = null;
+            CPortraitFileListItem campaignTexture = null;
 
             lstTextures.Items.Clear();
 
@@ -411,11 +409,11 @@ namespace GardeRa
 
                 for (i = 0; i < (indexLines.Length - 1); i += 2)
                 {
-                    drawShape = new CPortraitFileListItem();
-                    drawShape.commonName = "(c)" + indexLines[i];
-                    drawShape.filePath = "textures/" + indexLines[i + 1];
+                    commonTexture = new CPortraitFileListItem();
+                    commonTexture.commonName = "(c)" + indexLines[i];
+                    commonTexture.filePath = "textures/" + indexLines[i + 1];
 
-                    lstTextures.Items.Add(drawShape);
+                    lstTextures.Items.Add(commonTexture);
                 }                
             }
 
@@ -427,11 +425,11 @@ namespace GardeRa
 
                 for (i = 0; i < (textureIndexLines.Length - 1); i += 2)
                 {
-                    campaignShape = new CPortraitFileListItem();
-                    campaignShape.commonName = textureIndexLines[i];
-                    campaignShape.filePath = "campaigns/" + currentCampaignName + "/textures/" + textureIndexLines[i + 1];
+                    campaignTexture = new CPortraitFileListItem();
+                    campaignTexture.commonName = textureIndexLines[i];
+                    campaignTexture.filePath = "campaigns/" + currentCampaignName + "/textures/" + textureIndexLines[i + 1];
 
-                    lstTextures.Items.Add(campaignShape);
+                    lstTextures.Items.Add(campaignTexture);
                 }                
             }
         }

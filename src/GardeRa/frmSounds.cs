@@ -71,7 +71,7 @@ namespace GardeRa
             }
         }
 
-        private void boh()
+        private void DisposeComponents()
         {
             if (components != null)
             {
@@ -546,11 +546,11 @@ namespace GardeRa
             if (lstSounds.SelectedIndex < 0)
                 return;
 
-            CPortraitFileListItem test = (CPortraitFileListItem)lstSounds.SelectedItem;
+            CPortraitFileListItem selectedSound = (CPortraitFileListItem)lstSounds.SelectedItem;
             // The message carries a null-terminated file name starting 8 bytes in; replies for any
             // sound other than the one selected in the list are ignored, so the player colours
             // always describe the selected sound.
-            if (test.filePath != new string((sbyte*)((byte*)p_msg + 8))) //A null-terminated string is 
+            if (selectedSound.filePath != new string(p_msg->fileName)) //A null-terminated string is 
                 //represented by a pointer to the first byte in the string.  The bytes MUST be consecutive.
                 return; //not the right sound
             try
@@ -612,12 +612,10 @@ namespace GardeRa
 
         private unsafe void btnStopSound_Click(object sender, System.EventArgs e)
         {
-            IntPtr p;
-            p = new IntPtr(0);
             // A null sound name stops whatever sound this process is currently playing.
             PlaySoundW(
 				null //Name of sound (a path to a file or the application)
-				, p
+				, IntPtr.Zero
 				, 0);
         }
 
@@ -630,8 +628,6 @@ namespace GardeRa
             fileName = "";
             item = null;
             criteria = "";
-            name = "";
-            fileName = "";
             // p_qty counts completed soundName/soundFile pairs, not lines, so it drops only when a
             // soundFile line is read; a name must come before its file line, and reading past the
             // end of the stream gives a null line.
@@ -753,7 +749,7 @@ namespace GardeRa
 										if (Module1.GetClient(networkRef, u)->valid != 0)
 										{
 											// File type 7 is passed as given to the send delegate.
-											SendFileToClient(path, Module1.GetClient(networkRef, u), 7);
+											SendFileToClient(path, Module1.GetClient(networkRef, u), (int)defFileType.eSound);
 										}
 								node.ForeColor = System.Drawing.Color.Gray;
 							}
@@ -828,17 +824,16 @@ namespace GardeRa
             }
         }
 
-        [return: MarshalAs(UnmanagedType.U1)]
         public unsafe delegate bool SendFileFnc(String filePath, CClientInfo* p_client, int p_fileType);
 
         /// <summary>
         /// Only a disposing call releases the components container; the finalizer path goes
         /// straight to the base class.
         /// </summary>
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool e) {
-            if (e) {
+        protected override void Dispose(bool disposing) {
+            if (disposing) {
                 try {
-                    boh();
+                    DisposeComponents();
                 }
                 finally {
                     base.Dispose(true);
